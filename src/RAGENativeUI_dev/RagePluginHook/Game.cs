@@ -1,0 +1,956 @@
+using Rage.Native;
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+namespace Rage
+{
+	/// <summary>
+	/// Provides functionality for accessing, creating and modifying the game world.
+	/// </summary>
+	public static class Game
+	{
+		/// <summary>
+		/// Occurs when the game is rendering a new frame.
+		/// </summary>
+		/// <remarks>
+		/// Draw commands to the graphics object provided use the native screen resolution (see <see cref="P:Rage.Game.Resolution" />).
+		/// </remarks>
+		public static event EventHandler<GraphicsEventArgs> FrameRender;
+
+		/// <summary>
+		/// Occurs for each 2D and 3D rendering event of the game.
+		/// </summary>
+		/// <remarks>
+		/// <para>Note that this event is very frequent and may occur multiple times per frame. If you need access for the 2D game render hook, please see <see cref="E:Rage.Game.FrameRender" />.</para>
+		/// <para>Draw commands to the graphics object provided use the rendering resolution of the game (which may be different from the native screen resolution).</para>
+		/// </remarks>
+		public static event EventHandler<GraphicsEventArgs> RawFrameRender;
+
+		/// <summary>
+		/// Gets or sets whether the game is paused (eg. opening the map or the pause menu).
+		/// </summary>
+		public static bool IsPaused
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[return: MarshalAs(UnmanagedType.U1)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[param: MarshalAs(UnmanagedType.U1)]
+			set;
+		}
+
+		/// <summary>
+		/// Adds all methods decorated with attribute in specified array to the game console.
+		/// </summary>
+		/// <param name="methods">The array of methods to add to console.</param>
+		public static void AddConsoleCommands(MethodInfo[] methods)
+		{
+		}
+
+		/// <summary>
+		/// Adds all methods decorated with attribute in specified array to the game console.
+		/// </summary>
+		/// <param name="types">The array of types which methods should be added to console.</param>
+		public static void AddConsoleCommands(Type[] types)
+		{
+		}
+
+		/// <summary>
+		/// Adds all methods decorated with attribute in each defined type in the calling assembly to the game console.
+		/// </summary>
+		public static void AddConsoleCommands()
+		{
+		}
+
+		/// <summary>
+		/// Writes a message to the log with trivial log level.
+		/// </summary>
+		/// <param name="text">The message to write.</param>
+		public static void LogTrivial(string text)
+		{
+		}
+
+		/// <summary>
+		/// Writes a message to the log with verbose log level.
+		/// </summary>
+		/// <param name="text">The message to write.</param>
+		public static void LogVerbose(string text)
+		{
+		}
+
+		/// <summary>
+		/// Writes a message to the log with very verbose log level.
+		/// </summary>
+		/// <param name="text">The message to write.</param>
+		public static void LogVeryVerbose(string text)
+		{
+		}
+
+		/// <summary>
+		/// Writes a message to the log with extremely verbose log level.
+		/// </summary>
+		/// <param name="text">The message to write.</param>
+		public static void LogExtremelyVerbose(string text)
+		{
+		}
+
+		/// <summary>
+		/// Writes a message to the log with trivial log level in debug builds only.
+		/// </summary>
+		/// <param name="text">The message to write.</param>
+		[Conditional("DEBUG")]
+		public static void LogTrivialDebug(string text)
+		{
+		}
+
+		/// <summary>
+		/// Writes a message to the log with verbose log level in debug builds only.
+		/// </summary>
+		/// <param name="text">The message to write.</param>
+		[Conditional("DEBUG")]
+		public static void LogVerboseDebug(string text)
+		{
+		}
+
+		/// <summary>
+		/// Writes a message to the log with very verbose log level in debug builds only.
+		/// </summary>
+		/// <param name="text">The message to write.</param>
+		[Conditional("DEBUG")]
+		public static void LogVeryVerboseDebug(string text)
+		{
+		}
+
+		/// <summary>
+		/// Writes a message to the log with extremely verbose log level in debug builds only.
+		/// </summary>
+		/// <param name="text">The message to write.</param>
+		[Conditional("DEBUG")]
+		public static void LogExtremelyVerboseDebug(string text)
+		{
+		}
+
+		/// <summary>
+		/// Returns the build number of the game.
+		/// </summary>
+		public static int BuildNumber
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			get;
+		}
+
+		/// <summary>
+		/// Returns a <see cref="T:Rage.Player" /> object that represents the local player.
+		/// </summary>
+		public static Player LocalPlayer
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			get;
+		}
+
+		/// <summary>
+		/// Returns the current resolution of the game window.
+		/// </summary>
+		public static Size Resolution
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			get;
+		}
+
+		/// <summary>
+		/// Gets the number of milliseconds elapsed since the system started.
+		/// </summary>
+		public static ulong TickCount
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			get;
+		}
+
+		/// <summary>
+		/// Gets the number of milliseconds elapsed since the current game session started.
+		/// </summary>
+		[CLSCompliant(false)]
+		public static uint GameTime
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			get;
+		}
+
+		/// <summary>
+		/// Returns the gap, in seconds, since the last frame.
+		/// </summary>
+		public static float FrameTime
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			get;
+		}
+
+		/// <summary>
+		/// Returns the total number of frames that have rendered for the current game session.
+		/// </summary>
+		[CLSCompliant(false)]
+		public static uint FrameCount
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			get;
+		}
+
+		/// <summary>
+		/// Returns the number of frames being rendered per second.
+		/// </summary>
+		public static float FrameRate
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			get;
+		}
+
+		/// <summary>
+		/// Gets or sets the amount of time passing in the game.
+		/// </summary>
+		public static float TimeScale
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			set;
+		}
+
+		/// <summary>
+		/// Gets or sets the maximum wanted level from 0 to 5 that can be assigned to a <see cref="T:Rage.Player" /> via Player.WantedLevel.
+		/// </summary>
+		public static int MaxWantedLevel
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			set;
+		}
+
+		/// <summary>
+		/// Sets whether police vehicles on the player's radar appear as blips.
+		/// </summary>
+		public static extern bool ShowPoliceBlipsOnRadar
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[param: MarshalAs(UnmanagedType.U1)]
+			set;
+		}
+
+		/// <summary>
+		/// Gets the game's product version.
+		/// </summary>
+		public static Version ProductVersion
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			get;
+		}
+
+		/// <summary>
+		/// Provides access to game console functions.
+		/// </summary>
+		public static GameConsole Console
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			get;
+		}
+
+		/// <summary>
+		/// Gets whether the screen is currently fading in.
+		/// </summary>
+		public static bool IsScreenFadingIn
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[return: MarshalAs(UnmanagedType.U1)]
+			get;
+		}
+
+		/// <summary>
+		/// Gets whether the screen is currently fading out.
+		/// </summary>
+		public static bool IsScreenFadingOut
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[return: MarshalAs(UnmanagedType.U1)]
+			get;
+		}
+
+		/// <summary>
+		/// Gets whether the screen is currently faded in.
+		/// </summary>
+		public static bool IsScreenFadedIn
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[return: MarshalAs(UnmanagedType.U1)]
+			get;
+		}
+
+		/// <summary>
+		/// Gets whether the screen is currently faded out.
+		/// </summary>
+		public static bool IsScreenFadedOut
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[return: MarshalAs(UnmanagedType.U1)]
+			get;
+		}
+
+		/// <summary>
+		/// Gets or sets whether a mission is currently active.
+		/// </summary>
+		public static bool IsMissionActive
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[return: MarshalAs(UnmanagedType.U1)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[param: MarshalAs(UnmanagedType.U1)]
+			set;
+		}
+
+		/// <summary>
+		/// Sets whether the screen will automatically fade out after the <see cref="T:Rage.Player" /> dies.
+		/// </summary>
+		public static bool FadeScreenOutOnDeath
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[return: MarshalAs(UnmanagedType.U1)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[param: MarshalAs(UnmanagedType.U1)]
+			set;
+		}
+
+		/// <summary>
+		/// Gets or sets whether or not the player will be automatically re-spawned after being knocked out.
+		/// </summary>
+		public static bool DisableAutomaticRespawn
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[return: MarshalAs(UnmanagedType.U1)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[param: MarshalAs(UnmanagedType.U1)]
+			set;
+		}
+
+		/// <summary>
+		/// Gets whether games assets are currently loading.
+		/// </summary>
+		public static bool IsLoading
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[return: MarshalAs(UnmanagedType.U1)]
+			get;
+		}
+
+		/// <summary>
+		/// Sets whether plugins will always receive key events even if they are not focused. Use with caution.
+		/// </summary>
+		public static bool AlwaysReceiveKeyEvents
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[return: MarshalAs(UnmanagedType.U1)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[param: MarshalAs(UnmanagedType.U1)]
+			set;
+		}
+
+		/// <summary>
+		/// Gets whether the player is usign a keyboard or a controller.
+		/// </summary>
+		public static bool IsControllerConnected
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[return: MarshalAs(UnmanagedType.U1)]
+			get;
+		}
+
+		/// <summary>
+		/// Gets whether the Control key is currently pressed.
+		/// </summary>
+		public static bool IsControlKeyDownRightNow
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[return: MarshalAs(UnmanagedType.U1)]
+			get;
+		}
+
+		/// <summary>
+		/// Gets whether the Shift key is currently pressed.
+		/// </summary>
+		public static bool IsShiftKeyDownRightNow
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[return: MarshalAs(UnmanagedType.U1)]
+			get;
+		}
+
+		/// <summary>
+		/// Gets whether the Alt key is currently pressed.
+		/// </summary>
+		public static bool IsAltKeyDownRightNow
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[return: MarshalAs(UnmanagedType.U1)]
+			get;
+		}
+
+		/// <summary>
+		/// Sets whether the map is revealed on the map.
+		/// </summary>
+		/// <remarks>
+		/// <para>The player is still required to open the map to actually see revealed areas.</para>
+		/// <para>Useful for adding your own mission maps.</para>
+		/// </remarks>
+		public static extern bool IsFullMapRevealForced
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[param: MarshalAs(UnmanagedType.U1)]
+			set;
+		}
+
+		/// <summary>
+		/// Loads a new texture from an image file.
+		/// </summary>
+		/// <remarks>
+		/// All parameters are case insensitive. Supported formats include: BMP, DDS, DIB, JPG, PNG.
+		/// </remarks>
+		/// <param name="file">A <see cref="T:System.String" /> containing the image file name.</param>
+		public static Texture CreateTextureFromFile(string file)
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Gets an array of pointers to all addresses that at least one instruction in the current process that uses the given signature scanning pattern.
+		/// </summary>
+		/// <param name="pattern">A signature scanning pattern targeting an instruction that uses some address.</param>
+		/// <param name="startAddress">A pointer to the start of where the search should begin in the game's code.</param>
+		/// <returns>Pointers to all addresses that the specified pattern uses, or <see cref="F:System.IntPtr.Zero" /> if no match is found.</returns>
+		public static IntPtr[] FindAllOccurrencesOfPattern(string pattern, IntPtr startAddress)
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Gets an array of pointers to all addresses that at least one instruction in the current process that uses the given signature scanning pattern.
+		/// </summary>
+		/// <param name="pattern">A signature scanning pattern targeting an instruction that uses some address.</param>
+		/// <returns>Pointers to all addresses that the specified pattern uses, or <see cref="F:System.IntPtr.Zero" /> if no match is found.</returns>
+		public static IntPtr[] FindAllOccurrencesOfPattern(string pattern)
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Gets a pointer to the first address that uses the given signature scanning pattern between the specified address and the end of the executable.
+		/// </summary>
+		/// <param name="pattern">A signature scanning pattern.</param>
+		/// <param name="startAddress">A pointer to the start of where the search should begin in the game's code.</param>
+		/// <returns>A pointer to the first address that uses the specified pattern, or <see cref="F:System.IntPtr.Zero" /> if no match is found.</returns>
+		/// <exception cref="T:System.FormatException">Thrown if an invalid method signature pattern is specified.</exception>
+		public static IntPtr FindPattern(string pattern, IntPtr startAddress)
+		{
+			return IntPtr.Zero;
+		}
+
+		/// <summary>
+		/// Gets a pointer to the first address that uses the given signature scanning pattern in the current process.
+		/// </summary>
+		/// <param name="pattern">A signature scanning pattern.</param>
+		/// <returns>A pointer to the first address that uses the specified pattern, or <see cref="F:System.IntPtr.Zero" /> if no match is found.</returns>
+		/// <exception cref="T:System.FormatException">Thrown if an invalid method signature pattern is specified.</exception>
+		public static IntPtr FindPattern(string pattern)
+		{
+			return IntPtr.Zero;
+		}
+
+		/// <summary>
+		/// Allocates memory in global process' heap and returns a pointer to that block to allow reads and writes between.
+		/// </summary>
+		/// <param name="size">The size of the memory block to allocate in bytes.</param>
+		/// <returns>A pointer to the allocated memory, or <see cref="F:System.IntPtr.Zero" /> if the allocation failed.</returns>
+		/// <remarks>The operating system might round the specified size up or otherwise adjust the value.</remarks>
+		/// <exception cref="T:System.OutOfMemoryException">Thrown when native method fails to allocate specified block of memory of the specified size.</exception>
+		public static IntPtr AllocateMemory(long size)
+		{
+			return IntPtr.Zero;
+		}
+
+		/// <summary>
+		/// Releases allocated block of memory and resets the pointer to that block.
+		/// </summary>
+		/// <param name="address">The handle to the memory block that is to be freed. The block must have been previously allocated by <see cref="AllocateMemory(long)" />.</param>
+		public static void FreeMemory(IntPtr address)
+		{
+		}
+
+		/// <summary>
+		/// Executes the specified code in GTA V main thread using its' own thread local storage (TLS).
+		/// </summary>
+		/// <param name="action">Actions to execute in GTA V main thread.</param>
+		public static void ExecuteWithTls(Action action)
+		{
+		}
+
+		/// <summary>
+		/// Gets the memory address of the specified native through the native's name.
+		/// </summary>
+		/// <param name="name">The name of the native, as a <see cref="T:System.String" />.</param>
+		public static IntPtr GetNativeAddress(string name)
+		{
+			return IntPtr.Zero;
+		}
+
+		/// <summary>
+		/// Gets the hash key of the given string using the game's hashing algorithm.
+		/// </summary>
+		/// <param name="text">The string containing the text to hash.</param>
+		/// <returns>The hash code for the specified value.</returns>
+		public static uint GetHashKey(string text)
+		{
+			return 0u;
+		}
+
+		/// <summary>
+		/// Gets the text assigned to the specified ID key by the game's text database.
+		/// </summary>
+		/// <param name="localizationStringId">The text string ID to get the text of.</param>
+		/// <returns>The assigned string value if found; otherwise, an empty string.</returns>
+		public static string GetLocalizedString(string localizationStringId)
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Returns true if the specified controller button is currently down, and was not reported as down on the previous frame.
+		/// </summary>
+		/// <param name="controllerButton">The controller button to check.</param>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool IsControllerButtonDown(ControllerButtons controllerButton)
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// Returns true if the specified controller button is currently down.
+		/// </summary>
+		/// <param name="controllerButton">The controller button to check.</param>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool IsControllerButtonDownRightNow(ControllerButtons controllerButton)
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// Returns true if the specified key is currently down, and was not reported as down on the previous frame.
+		/// </summary>
+		/// <param name="key">The key to check.</param>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool IsKeyDown(Keys key)
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// Returns true if the specified key is currently down.
+		/// </summary>
+		/// <param name="key">The key to check.</param>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool IsKeyDownRightNow(Keys key)
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// Returns the current state of keyboard.
+		/// </summary>
+		public static KeyboardState GetKeyboardState()
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Returns the current state of mouse.
+		/// </summary>
+		public static MouseState GetMouseState()
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Gets the state of mouse wheel scroll during current frame.
+		/// </summary>
+		/// <remarks>
+		/// This is typically -1, +1 (or +120, -120 in alternate units), but may vary depending on game's settings.
+		/// </remarks>
+		public static int GetMouseWheelDelta()
+		{
+			return 0;
+		}
+
+		/// <summary>
+		/// Handles the player's re-spawn with the default settings.
+		/// </summary>
+		/// <remarks>
+		/// Once the player has fully respawned, you must remove the lose weapons flag or the player will lose all their weapons the next time they get wasted. In addition, the player must be faded in to play, and function <see cref="M:Rage.Game.FadeScreenIn(System.Int32)" /> should be used for this.
+		/// </remarks>
+		public static void HandleRespawn()
+		{
+		}
+
+		/// <summary>
+		/// Displays a help text message in the GXT.
+		/// </summary>
+		/// <param name="text">The message to display. It should be assigned as a GXT entry.</param>
+		/// <param name="duration">The time (in milliseconds) before the message disappears.</param>
+		public static void DisplayHelp(string text, int duration)
+		{
+		}
+
+		/// <summary>
+		/// Displays a help text message in the GXT with the option to display forever.
+		/// </summary>
+		/// <param name="text">The message to display. It should be assigned as a GXT entry.</param>
+		/// <param name="forever">Will diaplay the message until <see cref="M:Rage.Game.HideHelp" /> has been called.</param>
+		public static void DisplayHelp(string text, [MarshalAs(UnmanagedType.U1)] bool forever)
+		{
+		}
+
+		/// <summary>
+		/// Displays a help text message in the GXT.
+		/// </summary>
+		/// <param name="text">The message to display. It should be assigned as a GXT entry.</param>
+		public static void DisplayHelp(string text)
+		{
+		}
+
+		/// <summary>
+		/// Hides the help text message and removes it from display.
+		/// </summary>
+		public static void HideHelp()
+		{
+		}
+
+		/// <summary>
+		/// Displays a help message in the GXT for a set amount of time.
+		/// </summary>
+		/// <param name="text">The message to display. It should be assigned as a GXT entry.</param>
+		/// <param name="duration">The time (in milliseconds) before the message disappears.</param>
+		public static void DisplaySubtitle(string text, int duration)
+		{
+		}
+
+		/// <summary>
+		/// Displays a help message in the GXT.
+		/// </summary>
+		/// <param name="text">The message to display. It should be assigned as a GXT entry.</param>
+		public static void DisplaySubtitle(string text)
+		{
+		}
+
+		/// <summary>
+		/// Displays a GXT text message with a non-interactive Talk icon, with a Title, and Subtitle.
+		/// </summary>
+		/// <param name="textureDictionaryName">A <see cref="T:System.String" /> name of the texture dictionary.</param>
+		/// <param name="textureName">A <see cref="T:System.String" /> name of the texture.</param>
+		/// <param name="title">A <see cref="T:System.String" /> with the title.</param>
+		/// <param name="subtitle">A <see cref="T:System.String" /> with the subtitle.</param>
+		/// <param name="text">The message to display. It should be assigned as a GXT entry.</param>
+		/// <returns>The notification handle as a <see cref="T:System.UInt32" />.</returns>
+		/// <remarks>
+		/// 		<para>The usage of this function is identical to the ThefeedPostMessagetextAdvanced scaleform function.</para>
+		/// 		<para>A set of notification textures can be found in the notifications.ytd texture dictionary.</para>
+		/// 	</remarks>
+		public static uint DisplayNotification(string textureDictionaryName, string textureName, string title, string subtitle, string text)
+		{
+			return 0u;
+		}
+
+		/// <summary>
+		/// Displays a simple GXT text message.
+		/// </summary>
+		/// <param name="text">The message to display. It should be assigned as a GXT entry.</param>
+		/// <returns>The notification handle as a <see cref="T:System.UInt32" />.</returns>
+		public static uint DisplayNotification(string text)
+		{
+			return 0u;
+		}
+
+		/// <summary>
+		/// Removes a notification by its handle.
+		/// </summary>
+		/// <param name="handle">The notification handle as a <see cref="T:System.UInt32" />.</param>
+		public static void RemoveNotification(uint handle)
+		{
+		}
+
+		/// <summary>
+		/// Gets an array containing the names of all scripts which are currently executing.
+		/// </summary>
+		/// <returns><see cref="T:System.String" /> array containing the names of all scripts which are currently executing.</returns>
+		public static string[] GetRunningScripts()
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Starts a new script which starts executing immediately.
+		/// </summary>
+		/// <param name="name">A <see cref="T:System.String" /> with the name of the script.</param>
+		/// <param name="stackSize">A <see cref="T:System.Int32" /> with the new script's stack size.</param>
+		/// <returns>The handle of the new script as a <see cref="T:System.UInt32" /> or 0 if the new script could not be launched.</returns>
+		public static uint StartNewScript(string name, int stackSize)
+		{
+			return 0u;
+		}
+
+		/// <summary>
+		/// Starts a new script which starts executing immediately.
+		/// </summary>
+		/// <param name="name">A <see cref="T:System.String" /> with the name of the script.</param>
+		/// <returns>The handle of the new script as a <see cref="T:System.UInt32" /> or 0 if the new script could not be launched.</returns>
+		public static uint StartNewScript(string name)
+		{
+			return 0u;
+		}
+
+		/// <summary>
+		/// Aborts all scripts with the given name.
+		/// </summary>
+		/// <param name="name">A <see cref="T:System.String" /> with the name of the script.</param>
+		public static void TerminateAllScriptsWithName(string name)
+		{
+		}
+
+		/// <summary>
+		/// Aborts all scripts except some.
+		/// </summary>
+		/// <param name="exceptions">A <see cref="T:System.String" /> array with one or many exceptions.</param>
+		public static void TerminateAllScripts(params string[] exceptions)
+		{
+		}
+
+		/// <summary>
+		/// Gets the address of a global script variable by its index.
+		/// </summary>
+		/// <param name="globalId">A <see cref="T:System.Int32" /> of the global variable.</param>
+		/// <returns>The address as an <see cref="T:System.IntPtr" /> or <see cref="F:System.IntPtr.Zero" /> on errors.</returns>
+		public static IntPtr GetScriptGlobalVariableAddress(int globalId)
+		{
+			return IntPtr.Zero;
+		}
+
+		/// <summary>
+		/// Runs the user defined main method in the current plugin.
+		/// </summary>
+		public static void ReloadActivePlugin()
+		{
+		}
+
+		/// <summary>
+		/// Stops all threads (if any) and unloads the current plugin from the game.
+		/// </summary>
+		public static void UnloadActivePlugin()
+		{
+		}
+
+		/// <summary>
+		/// Stop all threads (if any) of the current plugin but leave it in the game.
+		/// </summary>
+		/// <remarks>Useful when the current plugin shall be deleted through the file system, which would only be possible after <see cref="M:Rage.Game.UnloadActivePlugin" />.</remarks>
+		public static void TerminateActivePlugin()
+		{
+		}
+
+		/// <summary>
+		/// Gets the current progress of the player with respect to the specified achievement.
+		/// </summary>
+		/// <param name="achievement">An element of the <see cref="T:Rage.Achievement" /> enumeration, identifying which achievement local the player has progression data on.</param>
+		/// <returns>The achievement progress as a <see cref="T:System.Int32" />.</returns>
+		public static int GetAchievementProgress(Achievement achievement)
+		{
+			return 0;
+		}
+
+		/// <summary>
+		/// Gets whether the player has passed the specified achievement.
+		/// </summary>
+		/// <param name="achievement">An element of the <see cref="T:Rage.Achievement" /> enumeration, identifying which achievement local the player has progression data on.</param>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool HasAchievementBeenPassed(Achievement achievement)
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// Sets the relationship between groups to one of the following options:
+		/// 	<para><see cref="F:Rage.Relationship.Neutral" />,</para>
+		/// 	<para><see cref="F:Rage.Relationship.Companion" />,</para>
+		/// 	<para><see cref="F:Rage.Relationship.Respect" />,</para>
+		/// 	<para><see cref="F:Rage.Relationship.Like" />,</para>
+		/// 	<para><see cref="F:Rage.Relationship.Dislike" />,</para>
+		/// 	or <see cref="F:Rage.Relationship.Hate" /></summary>
+		/// <param name="sourceGroup">The <see cref="T:Rage.RelationshipGroup" /> to change.</param>
+		/// <param name="targetGroup">The <see cref="T:Rage.RelationshipGroup" /> to configure the source's relationship towards.</param>
+		/// <param name="relationship">The new <see cref="T:Rage.Relationship" /> to set.</param>
+		public static void SetRelationshipBetweenRelationshipGroups(RelationshipGroup sourceGroup, RelationshipGroup targetGroup, Relationship relationship)
+		{
+		}
+
+		/// <summary>
+		/// Fades in the screen.
+		/// </summary>
+		/// <param name="ms">The amount of milliseconds to fade.</param>
+		/// <param name="wait">If the script should wait while fading.</param>
+		public static void FadeScreenIn(int ms, [MarshalAs(UnmanagedType.U1)] bool wait)
+		{
+		}
+
+		/// <summary>
+		/// Fades in the screen without waiting for the process to complete.
+		/// </summary>
+		/// <param name="ms">The amount of milliseconds to fade.</param>
+		public static void FadeScreenIn(int ms)
+		{
+		}
+
+		/// <summary>
+		/// Fades the screen out.
+		/// </summary>
+		/// <param name="ms">The amount of milliseconds to fade.</param>
+		/// <param name="wait">If the script should wait while fading.</param>
+		public static void FadeScreenOut(int ms, [MarshalAs(UnmanagedType.U1)] bool wait)
+		{
+		}
+
+		/// <summary>
+		/// Fades out the screen without waiting for the process to complete.
+		/// </summary>
+		/// <param name="ms">The amount of milliseconds to fade.</param>
+		public static void FadeScreenOut(int ms)
+		{
+		}
+
+		/// <summary>
+		/// Locks the current minimap angle.
+		/// </summary>
+		/// <param name="angle">The angle to lock.</param>
+		public static void LockMinimapAngle(int angle)
+		{
+		}
+
+		/// <summary>
+		/// Unlocks the minimap angle.
+		/// </summary>
+		public static void UnlockMinimapAngle()
+		{
+		}
+
+		/// <summary>
+		/// Sets the map world position to these inputs, but only if minimap is locked.
+		/// </summary>
+		/// <param name="x">The world X position to display the minimap at.</param>
+		/// <param name="y">The world Y position to display the minimap at.</param>
+		public static void LockMinimapPosition(float x, float y)
+		{
+		}
+
+		/// <summary>
+		/// Sets the map world position to this input, but only if minimap is locked.
+		/// </summary>
+		/// <param name="position">The world position to display the minimap at.</param>
+		public static void LockMinimapPosition(Vector2 position)
+		{
+		}
+
+		/// <summary>
+		/// Sets the map world position to this input, but only if minimap is locked.
+		/// </summary>
+		/// <param name="position">The world position to display the minimap at.</param>
+		public static void LockMinimapPosition(Vector3 position)
+		{
+		}
+
+		/// <summary>
+		/// Unlocks the minimap position, allowing it to render normally.
+		/// </summary>
+		public static void UnlockMinimapPosition()
+		{
+		}
+
+		/// <summary>
+		/// Sets the zoom level of the minimap during the current frame to the specified zoom level.
+		/// </summary>
+		/// <param name="zoomLevel">The zoom level of the minimap, must be between 1.0f (vehicle map zoom level, equiv. to pressing DPAD up) and 1150.0f (equiv. to pressing DPAD down).</param>
+		/// <remarks>The minimap will immediately render at the final zoom level the same frame it is called, rather than zooming out smoothly.</remarks>
+		public static void SetRadarZoomLevelThisFrame(float zoomLevel)
+		{
+		}
+
+		/// <summary>
+		/// Gets whether the game control with the specified index is pressed.
+		/// </summary>
+		/// <param name="index">The control context index of the control to determine if pressed.</param>
+		/// <param name="control">The game control of the control to determine if pressed.</param>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool IsControlPressed(int index, GameControl control)
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// Gets whether the game control with the specified index is just pressed and changed states this frame (on + off -> on).
+		/// </summary>
+		/// <param name="index">The control context index of the control to determine if just pressed and changed states this frame.</param>
+		/// <param name="control">The game control of the control to determine if just pressed and changed states this frame.</param>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool IsControlJustPressed(int index, GameControl control)
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// Gets whether the game control with the specified index is just release and changed states this frame (on + on -> off).
+		/// </summary>
+		/// <param name="index">The control context index of the control to determine if just released.</param>
+		/// <param name="control">The game control of the control to determine if just released.</param>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool IsControlJustReleased(int index, GameControl control)
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// Disables or enables the input for the specified individual game action.
+		/// </summary>
+		/// <param name="index">The control context index of the control to disable or enable.</param>
+		/// <param name="control">The game control of the control to disable or enable.</param>
+		/// <param name="disable">"true" to disable the specified game action, "false" to enable the game action.</param>
+		public static void DisableControlAction(int index, GameControl control, [MarshalAs(UnmanagedType.U1)] bool disable)
+		{
+		}
+
+		/// <summary>
+		/// Gets the text from the clipboard.
+		/// </summary>
+		public static string GetClipboardText()
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Sets the text in the clipboard.
+		/// </summary>
+		/// <param name="text">The text to set in the clipboard.</param>
+		public static void SetClipboardText(string text)
+		{
+		}
+	}
+}

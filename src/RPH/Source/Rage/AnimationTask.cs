@@ -1,0 +1,95 @@
+namespace Rage
+{
+	/// <summary>
+	/// Instructs the the <see cref="Ped"/> to the play the specified animation. This class cannot be inherited.
+	/// </summary>
+	public sealed class AnimationTask : Task
+	{
+		/// <summary>
+		/// Initializes a new instance of the <see cref="AnimationTask"/> class.
+		/// </summary>
+		/// <param name="ped">The <see cref="Ped"/> to play the animation.</param>
+		/// <param name="id">The unique identifier of the <see cref="AnimationTask"/>.</param>
+		/// <param name="animationDictionary">The <see cref="AnimationDictionary"/> to pull the animation from.</param>
+		/// <param name="animationName">The specified animation name from the animation dictionary.</param>
+		internal extern AnimationTask(Ped ped, uint id, AnimationDictionary animationDictionary, string animationName);
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="AnimationTask"/> class.
+		/// </summary>
+		/// <param name="ped">The <see cref="Ped"/> to play the animation.</param>
+		/// <param name="id">The unique identifier of the <see cref="AnimationTask"/>.</param>
+		/// <param name="name">The <see cref="string"/> containing a unique name to reference the <see cref="AnimationTask"/> as.</param>
+		/// <param name="animationDictionary">The <see cref="AnimationDictionary"/> to pull the animation from.</param>
+		/// <param name="animationName">The specified animation name from the animation dictionary.</param>
+		internal extern AnimationTask(Ped ped, uint id, string name, AnimationDictionary animationDictionary, string animationName);
+
+		/// <summary>
+		/// Gets the <see cref="AnimationDictionary"/> that the animation is pulled from.
+		/// </summary>
+		public extern AnimationDictionary AnimationDictionary
+		{
+			get;
+		}
+
+		/// <summary>
+		/// Gets the name of the animation set in the dictionary playing.
+		/// </summary>
+		public extern string AnimationName
+		{
+			get;
+		}
+
+		/// <summary>
+		/// Gets the total length in seconds of the animation playing.
+		/// </summary>
+		public extern float Length
+		{
+			get;
+		}
+
+		/// <summary>
+		/// Gets a <see cref="System.Boolean"/> indicating whether or not the animation is currently playing.
+		/// </summary>
+		public extern bool IsPlaying
+		{
+			[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+			get;
+		}
+
+		/// <summary>
+		/// Gets or sets the current time of the animation playing in seconds.
+		/// </summary>
+		public extern float CurrentTime
+		{
+			get;
+			set;
+		}
+
+		/// <summary>
+		/// Gets or sets the ratio (0.0 - 1.0) of the animation's current time to its total length.
+		/// </summary>
+		public extern float CurrentTimeRatio
+		{
+			get;
+			set;
+		}
+
+		/// <summary>
+		/// Gets or sets the ratio (0.0 - 1.0) of the animation's total length remaining.
+		/// </summary>
+		public extern float RemainingTimeRatio
+		{
+			get;
+			set;
+		}
+
+		/// <summary>
+		/// Gets or sets the play rate ratio of the animation.  1.0f is considered normal speed, 2.0f would be double speed, etc.
+		/// </summary>
+		public extern float PlayRate
+		{
+			set;
+		}
+	}
+}

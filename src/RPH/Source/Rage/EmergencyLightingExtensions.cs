@@ -1,0 +1,7 @@
+using System.Runtime.InteropServices;
+
+public static class EmergencyLightingExtensions
+{
+	[return: MarshalAs (UnmanagedType.U1)]
+	public static extern bool Exists(this Rage.EmergencyLighting els);
+}

@@ -1,0 +1,78 @@
+using System;
+
+namespace Rage.ConsoleCommands
+{
+    #nullable enable
+
+    #region Enums
+
+    /// <summary>
+    /// Specifies the basic type of a console command parameter.
+    /// </summary>
+    #pragma warning disable CA1717
+    public enum ConsoleCommandParameterType
+    {
+        /// <summary>
+        /// Any <see cref="string"/>.
+        /// </summary>
+        Any = 0,
+
+        /// <summary>
+        /// Any <see cref="int"/>.
+        /// </summary>
+        Integer = 1,
+
+        /// <summary>
+        /// Any fractional number like <see cref="float"/>, <see cref="double"/> or <see cref="decimal"/>.
+        /// </summary>
+        Fractional = 2,
+
+        /// <summary>
+        /// Any <see cref="string"/>.
+        /// </summary>
+        String = 3,
+
+        /// <summary>
+        /// A custom type which specifies a specific type.
+        /// </summary>
+        Custom = 4,
+    }
+    #endregion
+    #pragma warning restore CA1717
+}
+namespace Rage.ConsoleCommands
+{
+    using System;
+    using Rage.Attributes;
+
+    #nullable enable
+
+    [Serializable]
+    #pragma warning disable CA1010
+    public sealed class AutoCompleteOption
+    {
+        /// <summary>
+        /// Gets or sets the value.
+        /// </summary>
+        /// <value>The value.</value>
+        public string Value { get { throw null; } set { throw null; } }
+
+        /// <summary>
+        /// Gets or sets the text.
+        /// </summary>
+        /// <value>The text.</value>
+        public string Text { get { throw null; } set { throw null; } }
+
+        /// <summary>
+        /// Gets or sets the description.
+        /// </summary>
+        /// <value>The description.</value>
+        public string? Description { get { throw null; } set { throw null; } }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="AutoCompleteOption"/> class.
+        /// </summary>
+        public AutoCompleteOption(string value, string text, string? description) { throw null; }
+    }
+    #pragma warning restore CA1010
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Rage
+{
+    public interface IAddressable
+    {
+        IntPtr MemoryAddress { get; }
+    }
+}

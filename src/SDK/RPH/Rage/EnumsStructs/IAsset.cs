@@ -1,0 +1,13 @@
+namespace Rage
+{
+	public interface IAsset
+	{
+		bool IsLoaded { get; }
+
+		void Load();
+
+		void LoadAndWait();
+
+		void Dismiss();
+	}
+}

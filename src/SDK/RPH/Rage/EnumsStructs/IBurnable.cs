@@ -1,0 +1,7 @@
+namespace Rage
+{
+	public interface IBurnable
+	{
+		bool IsBurning { get; set; }
+	}
+}

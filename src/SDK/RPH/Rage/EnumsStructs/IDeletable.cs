@@ -1,0 +1,6 @@
+namespace Rage;
+
+public interface IDeletable
+{
+    void Delete();
+}

@@ -1,0 +1,7 @@
+namespace Rage
+{
+	public interface IDirectional
+	{
+		Vector3 Direction { get; set; }
+	}
+}

@@ -1,0 +1,9 @@
+using System.Runtime.CompilerServices;
+using System.Security;
+
+namespace Rage;
+
+public interface IFreezable
+{
+    bool IsFrozen { get; set; }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Rage
+{
+	public interface IHandleable : IEquatable<IHandleable>
+	{
+		PoolHandle Handle { get; }
+		bool IsValid();
+	}
+}

@@ -1,0 +1,7 @@
+namespace Rage
+{
+	public interface IHashedAsset : IAsset
+	{
+		uint Hash { get; }
+	}
+}

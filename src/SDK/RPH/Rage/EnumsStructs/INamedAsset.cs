@@ -1,0 +1,7 @@
+namespace Rage
+{
+	public interface INamedAsset : IAsset
+	{
+		string Name { get; }
+	}
+}

@@ -1,0 +1,11 @@
+using System.Runtime.CompilerServices;
+using System.Security;
+
+namespace Rage;
+
+public interface IPersistable
+{
+    bool IsPersistent { get; set; }
+
+    void Dismiss();
+}

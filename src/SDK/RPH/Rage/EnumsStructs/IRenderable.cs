@@ -1,0 +1,9 @@
+using System.Runtime.CompilerServices;
+using System.Security;
+
+namespace Rage;
+
+public interface IRenderable
+{
+    Model Model { get; set; }
+}

@@ -1,0 +1,7 @@
+namespace Rage
+{
+	public interface IVisual
+	{
+		bool IsVisible { get; set; }
+	}
+}

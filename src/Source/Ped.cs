@@ -1,0 +1,612 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace Rage
+{
+    /// <exclude />
+    [Serializable]
+    public class Ped : Entity
+    {
+        #region Constructors
+
+        /// <exclude />
+        public Ped(Model model, Vector3 position, float heading)
+        {
+        }
+
+
+        /// <exclude />
+        public Ped(Vector3 position, float heading)
+        {
+        }
+
+
+        /// <exclude />
+        public Ped(Vector3 position)
+        {
+        }
+
+
+        /// <exclude />
+        public Ped()
+        {
+        }
+
+
+        /// <exclude />
+        public Ped(Predicate<Model> modelPredicate, Vector3 position, float heading)
+        {
+        }
+
+
+        /// <exclude />
+        public Ped(Predicate<Model> modelPredicate, Vector3 position)
+        {
+        }
+
+
+        /// <exclude />
+        public Ped(Predicate<Model> modelPredicate)
+        {
+        }
+
+
+        /// <exclude />
+        protected internal Ped(PoolHandle handle)
+        {
+        }
+
+        #endregion
+
+        #region Properties
+
+        /// <exclude />
+        public bool IsLocalPlayer { get; }
+
+        /// <exclude />
+        public bool IsPlayer { get; }
+
+        /// <exclude />
+        public bool IsInjured { get; }
+
+        /// <exclude />
+        public float InjuryHealthThreshold { get; set; }
+
+        /// <exclude />
+        public float FatalInjuryHealthThreshold { get; set; }
+
+        /// <exclude />
+        [Obsolete("Use IsDead instead. This property will be removed in a later update.", true)]
+        public bool IsFatallyInjured { get; }
+
+        /// <exclude />
+        public bool IsStopped { get; }
+
+        /// <exclude />
+        public extern bool CanOnlyBeDamagedByPlayer { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public bool IsShooting { get; }
+
+        /// <exclude />
+        public int Accuracy { get; set; }
+
+        /// <exclude />
+        public Vehicle CurrentVehicle { get; }
+
+        /// <exclude />
+        public Vehicle LastVehicle { get; }
+
+        /// <exclude />
+        public bool IsGettingIntoVehicle { get; }
+
+        /// <exclude />
+        public RelationshipGroup RelationshipGroup { get; set; }
+
+        /// <exclude />
+        public bool IsMale { get; }
+
+        /// <exclude />
+        public bool IsFemale { get; }
+
+        /// <exclude />
+        public bool IsHuman { get; }
+
+        /// <exclude />
+        public bool IsOnFoot { get; }
+
+        /// <exclude />
+        public bool IsOnBike { get; }
+
+        /// <exclude />
+        public bool IsInBoat { get; }
+
+        /// <exclude />
+        public bool IsInSubmersible { get; }
+
+        /// <exclude />
+        public bool IsInHelicopter { get; }
+
+        /// <exclude />
+        public bool IsInPlane { get; }
+
+        /// <exclude />
+        public bool IsInAirVehicle { get; }
+
+        /// <exclude />
+        public bool IsInSeaVehicle { get; }
+
+        /// <exclude />
+        public bool IsPlantingBomb { get; }
+
+        /// <exclude />
+        public TaskInvoker Tasks { get; }
+
+        /// <exclude />
+        public extern string Voice { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public bool IsAimingFromCover { get; }
+
+        /// <exclude />
+        public bool IsReloading { get; }
+
+        /// <exclude />
+        public bool IsInCombat { get; }
+
+        /// <exclude />
+        public bool IsInMeleeCombat { get; }
+
+        /// <exclude />
+        public extern bool CanDrownOutsideVehicles { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public extern bool CanDrownInVehicles { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public extern bool StaysInVehiclesWhenJacked { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public extern bool CanBeShotInVehicles { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public int Money { get; set; }
+
+        /// <exclude />
+        public int Armor { get; set; }
+
+        /// <exclude />
+        public extern bool CanBeTargetted { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public bool IsFalling { get; }
+
+        /// <exclude />
+        public bool IsJumping { get; }
+
+        /// <exclude />
+        public bool IsClimbing { get; }
+
+        /// <exclude />
+        public bool IsSwimming { get; }
+
+        /// <exclude />
+        public bool IsDiving { get; }
+
+        /// <exclude />
+        public bool IsPassenger { get; }
+
+        /// <exclude />
+        public bool IsInTaxi { get; }
+
+        /// <exclude />
+        public extern float VisionRange { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public extern float HearingRange { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public extern float VisualFieldMinimumHorizontalAngle { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public extern float VisualFieldMaximumHorizontalAngle { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public extern float VisualFieldMinimumVerticalAngle { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public extern float VisualFieldMaximumVerticalAngle { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public bool IsDoingDriveby { get; }
+
+        /// <exclude />
+        public bool IsJacking { get; }
+
+        /// <exclude />
+        public bool IsBeingJacked { get; }
+
+        /// <exclude />
+        public Ped Jacker { get; }
+
+        /// <exclude />
+        public Ped JackingTarget { get; }
+
+        /// <exclude />
+        public bool IsFleeing { get; }
+
+        /// <exclude />
+        public bool IsInCover { get; }
+
+        /// <exclude />
+        public bool IsInCoverFacingLeft { get; }
+
+        /// <exclude />
+        public bool IsInCoverFacingRight { get; }
+
+        /// <exclude />
+        public bool IsGoingIntoCover { get; }
+
+        /// <exclude />
+        public extern bool WillGetOutOfUpsideDownVehiclesAutomatically { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public extern bool CanAttackFriendlies { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public bool IsGettingUp { get; }
+
+        /// <exclude />
+        public bool IsRagdoll { get; set; }
+
+        /// <exclude />
+        public bool IsWearingHelmet { get; }
+
+        /// <exclude />
+        public bool IsPerformingStealthKill { get; }
+
+        /// <exclude />
+        public bool IsBeingStealthKilled { get; }
+
+        /// <exclude />
+        public extern bool BlockPermanentEvents { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public int SeatIndex { get; }
+
+        /// <exclude />
+        public AnimationSet? MovementAnimationSet { get; set; }
+
+        /// <exclude />
+        public Group Group { get; }
+
+        /// <exclude />
+        public string LastEuphoriaMessageName { get; }
+
+        /// <exclude />
+        public extern bool KeepTasks { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public bool IsInAnyPoliceVehicle { get; }
+
+        /// <exclude />
+        public bool IsInParachuteFreeFall { get; }
+
+        /// <exclude />
+        public bool IsVaulting { get; }
+
+        /// <exclude />
+        public bool IsBailingOutOfVehicle { get; }
+
+        /// <exclude />
+        public ParachuteState ParachuteState { get; }
+        /// <exclude />
+        public ParachuteLandingType ParachuteLandingType { get; }
+        /// <exclude />
+        public bool IsInStealthMode { get; }
+
+        /// <exclude />
+        public bool IsHangingOnToVehicle { get; }
+
+        /// <exclude />
+        public int SeatIndexTryingToEnter { get; }
+
+        /// <exclude />
+        public Vehicle VehicleTryingToEnter { get; }
+
+        /// <exclude />
+        public bool CanRagdoll { get; set; }
+
+        /// <exclude />
+        public Ped MeleeTarget { get; }
+
+        /// <exclude />
+        public Ped CombatTarget { get; }
+
+        /// <exclude />
+        public bool IsStill { get; }
+
+        /// <exclude />
+        public bool IsWalking { get; }
+
+        /// <exclude />
+        public bool IsRunning { get; }
+
+        /// <exclude />
+        public bool IsSprinting { get; }
+
+        /// <exclude />
+        public bool IsAiming { get; }
+
+        /// <exclude />
+        public int Alertness { get; set; }
+
+        /// <exclude />
+        public bool IsInWrithe { get; }
+
+        /// <exclude />
+        public bool IsCuffed { get; }
+
+        /// <exclude />
+        public bool IsRingtonePlaying { get; }
+
+        /// <exclude />
+        public bool IsWeaponReadyToShoot { get; }
+
+        /// <exclude />
+        public bool IsCurrentWeaponSilenced { get; }
+
+        /// <exclude />
+        public bool CanFlyThroughWindshields { get; set; }
+
+        /// <exclude />
+        public bool CanBeKnockedOffBikes { get; set; }
+
+        /// <exclude />
+        public extern bool CanBePulledOutOfVehicles { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public extern bool CanPlayAmbientAnimations { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public extern bool CanPlayGestureAnimations { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public extern bool CanPlayVisemeAnimations { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public extern bool IsArmIkEnabled { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public extern bool IsHeadIkEnabled { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public extern bool IsLegIkEnabled { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public extern bool IsTorsoIkEnabled { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public bool IsAnySpeechPlaying { get; }
+
+        /// <exclude />
+        public extern bool IsPainAudioEnabled { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public extern bool StaysInGroups { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public extern FiringPattern FiringPattern { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public extern bool DropsCurrentWeaponOnDeath { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public extern bool DiesInstantlyInWater { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public PedInventory Inventory { get; }
+
+        /// <exclude />
+        public DecisionMaker DecisionMaker { get; set; }
+
+        /// <exclude />
+        public PedBoneId LastDamageBone { get; }
+
+        /// <exclude />
+        public extern int MinimumGroundTimeForStungun { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public bool IsStunned { get; }
+
+        #endregion
+
+        #region Methods
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public override void Delete();
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public Ped Clone();
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void OpenParachute();
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void ClearLastDamageBone();
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void ClearLastVehicle();
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void KnockOffBike();
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public int GetBoneIndex(PedBoneId boneId);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public Vector3 GetBonePosition(PedBoneId boneId);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void GetBoneAxes(PedBoneId boneId, out Vector3 right, out Vector3 forward, out Vector3 up);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public Quaternion GetBoneOrientation(PedBoneId boneId);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public Rotator GetBoneRotation(PedBoneId boneId);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public bool IsBoneValid(PedBoneId boneId);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public Ped[] GetNearbyPeds(int maximumCount);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public Vehicle[] GetNearbyVehicles(int maximumCount);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void SetTargetableByPlayer(Player player, bool value);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public bool IsStandingOnVehicle(Vehicle vehicle);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public bool IsStandingOnVehicle();
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void WarpIntoVehicle(Vehicle vehicle, int seatIndex);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public bool IsInAnyVehicle(bool atGetIn);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public bool IsInVehicle(Vehicle vehicle, bool atGetIn);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void GiveHelmet(bool canBeRemovedByPed, HelmetTypes helmetType, int textureIndex);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void RemoveHelmet(bool instantly);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void PlayAmbientSpeech(string voiceName, string speechName, int number, SpeechModifier modifier);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void PlayAmbientSpeech(string speechName, bool useMegaphoneEffect);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void PlayAmbientSpeech(string speechName);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void Kill();
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void SetWetnessHeight(float height);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void ClearWetness();
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void Resurrect();
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public int GetDrawableVariationCount(int componentIndex);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public int GetTextureVariationCount(int componentIndex, int drawableIndex);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void GetVariation(int componentIndex, out int drawableIndex, out int drawableTextureIndex);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void SetVariation(int componentIndex, int drawableIndex, int drawableTextureIndex);
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void RandomizeVariation();
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void ResetVariation();
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public void ClearBlood();
+
+
+        /// <exclude />
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern public override void Face(Vector3 position);
+
+        #endregion
+    }
+}

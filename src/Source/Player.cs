@@ -1,0 +1,123 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace Rage
+{
+    /// <exclude />
+    public sealed class Player
+    {
+        #region Constructors
+
+        internal Player(int id)
+        {
+            this.Id = id;
+        }
+
+        #endregion
+
+        #region Properties
+
+        /// <exclude />
+        public int Id { get; set; }
+
+        /// <exclude />
+        public int Index { get; set; }
+
+        /// <exclude />
+        public bool IsPlaying { get; }
+
+        /// <exclude />
+        public Ped Character { get; set; }
+
+        /// <exclude />
+        public Model Model { get; set; }
+
+        /// <exclude />
+        public bool HasControl { get; set; }
+
+        /// <exclude />
+        public int WantedLevel { get; set; }
+
+        /// <exclude />
+        public bool AreWantedLevelStarsFlashing { get; }
+
+        /// <exclude />
+        public extern bool CanUseCover { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public bool IsDead { get; }
+
+        /// <exclude />
+        public bool IsPressingHorn { get; }
+
+        /// <exclude />
+        public bool IsInvincible { get; set; }
+
+        /// <exclude />
+        public Vehicle LastVehicle { get; }
+
+        /// <exclude />
+        public Group Group { get; }
+
+        /// <exclude />
+        public extern bool DispatchCops { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        /// <exclude />
+        public bool IsIgnoredByPolice { get; set; }
+
+        /// <exclude />
+        public bool IsIgnoredByEveryone { get; set; }
+
+        /// <exclude />
+        public string Name { get; }
+
+        /// <exclude />
+        public bool IsDrivingOnPavement { get; }
+
+        /// <exclude />
+        public bool IsDrivingAgainstTraffic { get; }
+
+        /// <exclude />
+        public int TimeSincePlayerLastDroveOnPavement { get; }
+
+        /// <exclude />
+        public int TimeSincePlayerLastDroveAgainstTraffic { get; }
+
+        /// <exclude />
+        public int TimeSincePlayerLastHitAnyPed { get; }
+
+        /// <exclude />
+        public int TimeSincePlayerLastHitAnyVehicle { get; }
+
+        /// <exclude />
+        public bool IsFreeAiming { get; }
+
+        /// <exclude />
+        public bool IsFreeAimingAtAnyEntity { get; }
+
+        #endregion
+
+        #region Methods
+
+        /// <exclude />
+        public bool IsFreeAimingAtEntity(Entity entity)
+        {
+            return false;
+        }
+
+
+        /// <exclude />
+        public Entity GetFreeAimingTarget()
+        {
+            return null;
+        }
+
+
+        /// <exclude />
+        public void LimitPlayerToVehicle(Vehicle vehicle)
+        {
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,66 @@
+namespace Rage
+{
+	using System;
+	
+	/// <summary>
+	/// Represents an animation dictionary in the game.
+	/// </summary>
+	public struct AnimationDictionary : INamedAsset
+	{
+		/// <summary>
+		/// Initializes a new instance of <see cref="AnimationDictionary"/> with the specified name.
+		/// </summary>
+		/// <param name="name">A <see cref="string"/> containing the name of this <see cref="AnimationDictionary"/>.</param>
+		public extern AnimationDictionary(string name);
+		
+		/// <summary>
+		/// Gets a <see cref="System.String"/> containing the name of this <see cref="Rage.AnimationDictionary"/>.
+		/// </summary>
+		public extern string Name
+		{
+			get;
+		}
+
+		/// <summary>
+		/// Gets a <see cref="System.Boolean"/> indicating whether this <see cref="AnimationDictionary"/> has finished loading into memory.
+		/// </summary>
+		public extern bool IsLoaded
+		{
+			[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+			get;
+		}
+
+		/// <summary>
+		/// Initiates a request to load this <see cref="AnimationDictionary"/>.  Loading of the dictionary will begin on the next tick.  Use the Loaded property to determine when it is ready to be used.
+		/// </summary>
+		public extern void Load();
+		
+		/// <summary>
+		/// Loads stream assets of this AnimationDictionary into GTA V's memory.
+		/// It will cause a freeze, until the asset is loaded. How long it will be a freeze
+		/// depends on a stream asset size.
+		/// </summary>
+		/// <exception cref="InvalidOperationException">
+		/// The stream asset does not exist.
+		/// </exception>
+		/// <remarks>
+		/// GamePool for the stream asset enumeration should be refreshed after calling that method.
+		/// </remarks>
+		public extern void LoadAndWait();
+
+		/// <summary>
+		/// Dismisses the <see cref="AnimationDictionary"/>, removing a request to load this set.  This neither immediately nor guarantees the dictionary will be removed from memory until all dependencies to it are removed.
+		/// </summary>
+		public extern void Dismiss();
+		/// <summary>
+		/// Creates a new <see cref="Rage.AnimationDictionary"/> instance from the provided value.
+		/// </summary>
+		/// <exception cref="System.ArgumentNullException">Thrown if the value to convert is <see langword="null" />.</exception>
+		public static extern implicit operator AnimationDictionary(string animationDictionaryName);
+
+		/// <summary>
+		/// Implicitly converts an <see cref="AnimationDictionary"/> to its <c>string</c> representation.
+		/// </summary>
+		public static extern implicit operator string(AnimationDictionary animationDictionary);
+	}
+}

@@ -1,0 +1,10 @@
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// A helper class used to determine the game edition.
+/// </summary>
+public class GameEditionHelper
+{
+	[return: MarshalAs (UnmanagedType.U1)]
+	public static extern bool IsEnhancedEdition();
+}

@@ -1,0 +1,1345 @@
+using System;
+using System.Drawing;
+using System.Runtime.InteropServices;
+
+namespace Rage
+{
+    /// <summary>
+    /// Descriptor for an emergency light instance found in an <see cref="EmergencyLighting"/> collection.
+    /// </summary>
+    public class EmergencyLight
+    {
+        /// <summary>
+        /// An arbitrary rotation delta.
+        /// </summary>
+        public extern float RotationDelta   { get; set; }
+
+        /// <summary>
+        /// The starting rotation.
+        /// </summary>
+        public extern float RotationStart   { get; set; }
+
+        /// <summary>
+        /// The speed of rotation.
+        /// </summary>
+        public extern float RotationSpeed   { get; set; }
+
+        /// <summary>
+        /// The rotation sequence.
+        /// </summary>
+        public extern string RotationSequence { get; set; }
+ 
+        /// <summary>
+        /// Unsigned 32-bit representation of the
+        /// rotation sequence.
+        /// </summary>
+        public extern uint RotationSequenceRaw { get; set; }
+
+
+        /// <summary>
+        /// Rotation delta multiples.
+        /// </summary>
+        public extern byte RotationMultiples { get; set; }
+
+        /// <summary>
+        /// Whether or not the rotation should be reversed.
+        /// </summary>
+        public extern bool RotationDirection { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+        /// <summary>
+        /// Whether or not the rotation should be changed with according to song BPM.
+        /// </summary>
+        public extern bool RotationSynchronizeToBpm { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+
+        /// <summary>
+        /// An arbitrary flashiness delta.
+        /// </summary>
+        public extern float FlashinessDelta { get; set; }
+
+        /// <summary>
+        /// The starting flashiness.
+        /// </summary>
+        public extern float FlashinessStart { get; set; }
+
+        /// <summary>
+        /// The speed of flashiness.
+        /// </summary>
+        public extern float FlashinessSpeed { get; set; }
+
+        /// <summary>
+        /// The flashiness sequence.
+        /// </summary>
+        public extern string FlashinessSequence { get; set; }
+
+        /// <summary>
+        /// Unsigned 32-bit representation of the
+        /// flashiness sequence.
+        /// </summary>
+        public extern uint FlashinessSequenceRaw { get; set; }
+
+
+        /// <summary>
+        /// Flash delta multiples.
+        /// </summary>
+        public extern byte FlashinessMultiples { get; set; }
+
+        /// <summary>
+        /// Whether or not the flash should be reversed.
+        /// </summary>
+        public extern bool FlashinessDirection { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+        /// <summary>
+        /// Whether or not the flash should be changed with according to song BPM.
+        /// </summary>
+        public extern bool FlashinessSynchronizeToBpm { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+
+        /// <summary>
+        /// The corona intensity, where a corona is the
+        /// outer part of a light bulb.
+        /// </summary>
+        public extern float CoronaIntensity { get; set; }
+
+        /// <summary>
+        /// The corona size, where a corona is the
+        /// outer part of a light bulb.
+        /// </summary>
+        public extern float CoronaSize { get; set; }
+
+        /// <summary>
+        /// The apparent distance how far the bulb will be offset
+        /// towards its direct target.
+        /// </summary>
+        public extern float CoronaPull { get; set; }
+
+        /// <summary>
+        /// Whether or not the corona light is always facing the camera.
+        /// </summary>
+        public extern bool CoronaFaceCamera { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+
+        /// <summary>
+        /// The color of the light.
+        /// </summary>
+        public extern Color Color { get; set; }
+
+        /// <summary>
+        /// The intensity, or brightness of the light.
+        /// </summary>
+        public extern float Intensity { get; set; }
+
+        /// <summary>
+        /// The group of lights that this light belongs to.
+        /// </summary>
+        public extern byte LightGroup { get; set; }
+
+        /// <summary>
+        /// Whether or not this light will rotate.
+        /// </summary>
+        public extern bool Rotate { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+        /// <summary>
+        /// Whether or not this light will scale.
+        /// </summary>
+        public extern bool Scale { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+        /// <summary>
+        /// The factor used to scale this light.
+        /// </summary>
+        public extern byte ScaleFactor { get; set; }
+
+        /// <summary>
+        /// Whether or not this light will flash.
+        /// </summary>
+        public extern bool Flash { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+        /// <summary>
+        /// Whether or not this light will be included.
+        /// </summary>
+        public extern bool Light { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+        /// <summary>
+        /// Whether or not this light will be a spot light.
+        /// </summary>
+        public extern bool SpotLight { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+        /// <summary>
+        /// Whether or not this light will cast shadows.
+        /// </summary>
+        public extern bool CastShadows { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+
+        internal extern EmergencyLight(EmergencyLighting emergencyLighting, int lightIndex);
+    }
+
+
+    /// <summary>
+    /// An emergency lighting container.
+    /// </summary>
+    /// <seealso cref="Get(bool,bool)"/>
+    /// <seealso cref="GetByName(string)"/>
+    public sealed class EmergencyLighting : IEquatable<EmergencyLighting>
+    {
+        /// <summary>
+        /// Gets or sets the identifier, or key.
+        /// </summary>
+        public extern uint Id { get; set; }
+
+        /// <summary>
+        /// Gets or sets the name.
+        /// </summary>
+        public extern string Name { get; set; }
+
+        /// <summary>
+        /// The maximum number of lights each instance can have.
+        /// </summary>
+        public static extern int MaxLights { get; }
+
+        /// <summary>
+        /// Gets or sets the time multiplier applied to all light-sequence calculations.
+        /// </summary>
+        public extern float TimeMultiplier { get; set; }
+
+        /// <summary>
+        /// Gets or sets the max light falloff.
+        /// </summary>
+        public extern float LightFalloffMax { get; set; }
+
+        /// <summary>
+        /// Gets or sets the light falloff exponent.<para/>
+        /// Refer to <see cref="LightFalloffMax"/> for more details.
+        /// </summary>
+        public extern float LightFalloffExponent { get; set; }
+
+        /// <summary>
+        /// Gets or sets the light inner cone angle.<para/>
+        /// An attribute for spot lights.
+        /// </summary>
+        public extern float LightInnerConeAngle { get; set; }
+
+        /// <summary>
+        /// Gets or sets the light outer cone angle.<para/>
+        /// An attribute for spot lights.
+        /// </summary>
+        public extern float LightOuterConeAngle { get; set; }
+
+        /// <summary>
+        /// Gets or sets the light offset.
+        /// </summary>
+        public extern float LightOffset { get; set; }
+
+        /// <summary>
+        /// Gets or sets the texture hash for emergency lighting instances.
+        /// </summary>
+        public extern uint TextureHash { get; set; }
+
+        /// <summary>
+        /// Gets or sets the sequencer's current Beats-Per-Minute, or BPM (used for calculating sequences based on music).
+        /// </summary>
+        public extern uint SequencerBpm { get; set; }
+
+
+        /// <summary>
+        /// Gets or sets the sequence of sequences for a left-hand head-light.
+        /// </summary>
+        public extern string LeftHeadLightSequence { get; set; }
+
+        /// <summary>
+        /// Gets or sets the sequence of sequences for a right-hand head-light.
+        /// </summary>
+        public extern string RightHeadLightSequence { get; set; }
+
+        /// <summary>
+        /// Gets or sets the sequence of sequences for a left-hand tail-light.
+        /// </summary>
+        public extern string LeftTailLightSequence { get; set; }
+
+        /// <summary>
+        /// Gets or sets the sequence of sequences for a right-hand tail-light.
+        /// </summary>
+        public extern string RightTailLightSequence { get; set; }
+ 
+
+        /// <summary>
+        /// Gets or sets the unsigned 32-bit representation
+        /// of the sequence of sequences for a left-hand head-light.
+        /// </summary>
+        public extern uint LeftHeadLightSequenceRaw { get; set; }
+
+        /// <summary>
+        /// Gets or sets the unsigned 32-bit representation
+        /// of the sequence of sequences for a right-hand head-light.
+        /// </summary>
+        public extern uint RightHeadLightSequenceRaw { get; set; }
+
+        /// <summary>
+        /// Gets or sets the unsigned 32-bit representation
+        /// of the sequence of sequences for a left-hand tail-light.
+        /// </summary>
+        public extern uint LeftTailLightSequenceRaw { get; set; }
+
+        /// <summary>
+        /// Gets or sets the unsigned 32-bit representation
+        /// of the sequence of sequences for a right-hand tail-light.
+        /// </summary>
+        public extern uint RightTailLightSequenceRaw { get; set; }
+
+
+        /// <summary>
+        /// Gets or sets the multiplier for <see cref="LeftHeadLightSequence"/> properties.
+        /// </summary>
+        public extern byte LeftHeadLightMultiples { get; set; }
+
+        /// <summary>
+        /// Gets or sets the multiplier for <see cref="RightHeadLightSequence"/> properties.
+        /// </summary>
+        public extern byte RightHeadLightMultiples { get; set; }
+
+        /// <summary>
+        /// Gets or sets the multiplier for <see cref="LeftTailLightSequence"/> properties.
+        /// </summary>
+        public extern byte LeftTailLightMultiples { get; set; }
+
+        /// <summary>
+        /// Gets or sets the multiplier for <see cref="RightTailLightSequence"/> properties.
+        /// </summary>
+        public extern byte RightTailLightMultiples { get; set; }
+
+
+        /// <summary>
+        /// Gets or sets whether real lights, which are lights that affect other objects
+        /// and the area around them, should be used.
+        /// </summary>
+        public extern bool UseRealLights { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+
+        /// <summary>
+        /// An array of lights contained in an emergency lighting instance.
+        /// </summary>
+        public extern EmergencyLight[] Lights { get; }
+
+
+        /// <summary>
+        /// Gets emergency lighting containers loaded in memory, built-in or custom.
+        /// </summary>
+        /// <param name="builtIn">Include built-in containers.</param>
+        /// <param name="custom">Include custom containers.</param>
+        /// <returns>An array of <see cref="EmergencyLighting"/>.</returns>
+        public static extern EmergencyLighting[] Get([MarshalAs(UnmanagedType.U1)] bool builtIn, [MarshalAs(UnmanagedType.U1)] bool custom);
+
+        /// <summary>
+        /// Gets an emergency lighting container by name.
+        /// </summary>
+        /// <param name="name">The name of the container.</param>
+        /// <returns>A loaded emergency lighting instance.</returns>
+        public static extern EmergencyLighting GetByName(string name);
+
+
+        /// <summary>
+        /// Creates a new clone of this emergency lighting container instance.
+        /// </summary>
+        /// <param name="name">The name to assign to the new clone.</param>
+        /// <returns>A new <see cref="EmergencyLighting"/> instance loaded into memory.</returns>
+        public extern EmergencyLighting Clone(string name);
+
+        /// <summary>
+        /// Creates a new clone of this emergency lighting container instance.
+        /// </summary>
+        /// <returns>A new <see cref="EmergencyLighting"/> instance loaded into memory.</returns>
+        public extern EmergencyLighting Clone();
+
+        /// <summary>
+        /// Deletes the instance from memory.
+        /// </summary>
+        public extern void Delete();
+
+        /// <summary>
+        /// Specifies whether this instance is valid.
+        /// </summary>
+        /// <returns>Yes, or no.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public extern bool IsValid();
+
+        /// <summary>
+        /// Specifies whether this instance is a built-in container.
+        /// </summary>
+        /// <returns>Yes, or no.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public extern bool IsBuiltIn();
+
+        /// <summary>
+        /// Specifies whether this emergency light container instance is equal to another object.
+        /// </summary>
+        /// <param name="obj">An object to compare for equality.</param>
+        /// <returns>Whether or not the instances are equal.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public sealed override extern bool Equals(object obj);
+
+        /// <summary>
+        /// Specifies whether this emergency light container instance is equal to another <see cref="EmergencyLighting"/>.
+        /// </summary>
+        /// <param name="other">An instance of an emergency light object to compare for equality.</param>
+        /// <returns>Whether or not the instances are equal.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public extern bool Equals(EmergencyLighting other);
+
+        public sealed override extern int GetHashCode();
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static extern bool operator !=(EmergencyLighting A_0, EmergencyLighting A_1);
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static extern bool operator ==(EmergencyLighting A_0, EmergencyLighting A_1);
+
+        internal extern EmergencyLighting(IntPtr address);
+        public extern EmergencyLighting(EmergencyLighting templateEls);
+        public extern EmergencyLighting();
+    }
+
+    [Flags]
+    public enum EnterVehicleFlags : uint
+    {
+        /// <summary>No flags provided.</summary>
+        None                            = 0,
+
+        ResumeIfInterrupted             = (1 << 0),
+
+        WarpTo                          = (1 << 1),
+
+        AllowJacking                    = (1 << 3),
+
+        WarpIn                          = (1 << 4),
+
+        DoNotCloseDoor                  = (1 << 8),
+
+        WarpIfDoorIsBlocked             = (1 << 9),
+
+        EnterFromDefaultSide            = 0x20000,
+
+        EnterFromOppositeSide           = 0x40000,
+
+        /// <summary>Same as <see cref="DoNotEnter"/>.</summary>
+        [Obsolete("Use DoNotEnter instead.", true)]
+        AbortAfterOpeningDoor           = 0x80000,
+
+        DoNotEnter                      = 0x80000,
+
+        DisableSeatShuffling            = 0x100000,
+
+        WarpIfDoorAndShuffleIsBlocked   = 0x400000,
+
+        DoNotJackAnyone                 = 0x800000
+    }
+
+    /// <summary>
+    /// Represents a pooled entity with a physical presence in the game world.
+    /// </summary>
+    [Serializable]
+    public abstract class Entity : IHandleable, IAddressable, ISpatial, IRotatable, IDeletable, IPersistable, IRenderable, IVisual
+    {
+        internal extern Entity(PoolHandle handle);
+
+        /// <summary>
+        /// The <see cref="PoolHandle"/> of this instance.
+        /// When this instance is disposed, this handle will become disassociated with any underlying native object.<para/>
+        /// However, if the underlying native object later becomes reassociated with a new <see cref="PoolHandle"/> by being restored from a previous save,
+        /// the original <see cref="PoolHandle"/> obtained when this instance was first created will also be restored.<para/>
+        /// Use <see cref="MakePersistent"/> to prevent the object from being garbage-collected once all references to it are no longer alive,
+        /// and to prevent it from being cleaned up between save-game boundaries.
+        /// </summary>
+        public virtual extern PoolHandle Handle { get; protected set; }
+
+        /// <summary>
+        /// The memory address for this entity instance.
+        /// </summary>
+        public virtual extern IntPtr MemoryAddress { get; }
+
+        /// <summary>
+        /// Associated data for this entity, if any.
+        /// </summary>
+        public extern object Metadata { get; }
+
+        /// <summary>
+        /// Whether this entity is dead.
+        /// </summary>
+        public extern bool IsDead { [return: MarshalAs(UnmanagedType.U1)] get; }
+
+        /// <summary>
+        /// Whether this entity is alive.
+        /// </summary>
+        public extern bool IsAlive { [return: MarshalAs(UnmanagedType.U1)] get; }
+
+        /// <summary>
+        /// Whether this entity is invincible.
+        /// </summary>
+        [Obsolete("Use IsInvincible instead. This property will be removed in an update.", true)]
+        public extern bool Invincible { [param: MarshalAs(UnmanagedType.U1)] set; }
+
+        /// <summary>
+        /// Whether this entity is invincible.
+        /// </summary>
+        public extern bool IsInvincible { [param: MarshalAs(UnmanagedType.U1)] set; }
+
+        /// <summary>
+        /// Gets or sets the model for this instance.
+        /// </summary>
+        public virtual extern Model Model { get; set; }
+
+        /// <summary>
+        /// Gets or sets the position of this instance's center axes.
+        /// </summary>
+        public virtual extern Vector3 Position { get; set; }
+
+        /// <summary>
+        /// Gets or sets the quaternion of this instance.
+        /// </summary>
+        [Obsolete("Use Orientation instead. This property will be removed in a future update.", true)]
+        public virtual extern Quaternion Quaternion { get; set; }
+
+        /// <summary>
+        /// Gets or sets the orientation in the game world for this instance.
+        /// </summary>
+        public virtual extern Quaternion Orientation { get; set; }
+ 
+        /// <summary>
+        /// Gets or sets the spatial rotation of this instance.
+        /// </summary>
+        public virtual extern Rotator Rotation { get; set; }
+
+        /// <summary>
+        /// Gets or sets the direction this instance is facing in the game world.
+        /// </summary>
+        public virtual extern Vector3 Direction { get; set; }
+
+        /// <summary>
+        /// Gets a vector pointing in the forward direction of this instance's <see cref="Orientation"/>, relative to the game world.
+        /// </summary>
+        public extern Vector3 ForwardVector { get; }
+
+        /// <summary>
+        /// Gets a vector pointing in the right direction of this instance's <see cref="Orientation"/>, relative to the game world.
+        /// </summary>
+        public extern Vector3 RightVector { get; }
+
+        /// <summary>
+        /// Gets a vector pointing in the upward direction of this instance's <see cref="Orientation"/>, relative to the game world.
+        /// </summary>
+        public extern Vector3 UpVector { get; }
+
+        /// <summary>
+        /// Gets or sets the angle in degrees this instance is facing in relative to the game world.
+        /// </summary>
+        public virtual extern float Heading { get; set; }
+
+        /// <summary>
+        /// Gets or sets the velocity of this instance.
+        /// </summary>
+        public extern Vector3 Velocity { get; set; }
+
+        /// <summary>
+        /// Gets or sets the angular velocity of this instance.
+        /// </summary>
+        public extern Rotator AngularVelocity { get; set; }
+
+        /// <summary>
+        /// Gets the speed at which this instance is moving in the game world.
+        /// </summary>
+        public extern float Speed { get; }
+
+        /// <summary>
+        /// Gets or sets whether this instance is persistent.
+        /// </summary>
+        public virtual extern bool IsPersistent { [param: MarshalAs(UnmanagedType.U1)] set; [return: MarshalAs(UnmanagedType.U1)] get; }
+
+
+        /// <summary>
+        /// Gets or sets the health of this instance.
+        /// </summary>
+        public extern int Health { get; set; }
+
+        /// <summary>
+        /// Gets or sets the maximum number of health points this entity can have.
+        /// </summary>
+        public extern int MaxHealth { get; set; }
+
+
+        /// <summary>
+        /// Gets or sets whether this instance is visible.
+        /// </summary>
+        public virtual extern bool IsVisible { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+        /// <summary>
+        /// Controls whether this instance has its position frozen.
+        /// </summary>
+        public extern bool IsPositionFrozen { [param: MarshalAs(UnmanagedType.U1)] set; }
+
+        /// <summary>
+        /// Gets whether this instance is in water.
+        /// </summary>
+        public extern bool IsInWater { [return: MarshalAs(UnmanagedType.U1)] get; }
+
+        /// <summary>
+        /// Gets the submersion level of this instance.
+        /// </summary>
+        public extern float SubmersionLevel { get; }
+
+        /// <summary>
+        /// Gets whether this instance is off the ground.
+        /// </summary>
+        public extern bool IsInAir { [return: MarshalAs(UnmanagedType.U1)] get; }
+
+        /// <summary>
+        /// Gets the altitude this instance is above the ground.
+        /// </summary>
+        public extern float HeightAboveGround { get; }
+
+        /// <summary>
+        /// Gets whether this instance is within the player's view.
+        /// </summary>
+        public extern bool IsOnScreen { [return: MarshalAs(UnmanagedType.U1)] get; }
+
+        /// <summary>
+        /// Gets whether this instance is rendered.
+        /// </summary>
+        public extern bool IsRendered { [return: MarshalAs(UnmanagedType.U1)] get; }
+
+        /// <summary>
+        /// Gets or sets whether this instance is burning.
+        /// </summary>
+        public extern bool IsOnFire { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+        /// <summary>
+        ///  Gets or sets how opaque this instance is.
+        /// </summary>
+        public extern float Opacity { get; set; }
+
+        /// <summary>
+        /// Controls whether this instance needs collision.
+        /// </summary>
+        public extern bool NeedsCollision { [param: MarshalAs(UnmanagedType.U1)] set; }
+
+
+        /// <summary>
+        /// Gets the width of this instance.
+        /// </summary>
+        public extern float Width { get; }
+
+        /// <summary>
+        /// Gets the length of this instance.
+        /// </summary>
+        public extern float Length { get; }
+
+        /// <summary>
+        /// Gets the height of this instance.
+        /// </summary>
+        public extern float Height { get; }
+
+        /// <summary>
+        /// Gets the position in front of of this instance relative to its position in the world.
+        /// </summary>
+        public extern Vector3 FrontPosition { get; }
+
+        /// <summary>
+        /// Gets the position behind this instance relative to its position in the world.
+        /// </summary>
+        public extern Vector3 RearPosition { get; }
+
+        /// <summary>
+        /// Gets the position to the left of this instance relative to its position in the world.
+        /// </summary>
+        public extern Vector3 LeftPosition { get; }
+
+        /// <summary>
+        /// Gets the position to the right of this instance relative to its position in the world.
+        /// </summary>
+        public extern Vector3 RightPosition { get; }
+
+        /// <summary>
+        /// Gets the position above of this instance relative to its position in the world.
+        /// </summary>
+        public extern Vector3 AbovePosition { get; }
+
+        /// <summary>
+        /// Gets the position beneath of this instance relative to its position in the world.
+        /// </summary>
+        public extern Vector3 BelowPosition { get; }
+
+
+        /// <summary>
+        /// Gets or sets whether gravity is disabled for this instance.
+        /// </summary>
+        public extern bool IsGravityDisabled { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+        /// <summary>
+        /// Gets whether this instance is upside-down.
+        /// </summary>
+        public extern bool IsUpsideDown { [return: MarshalAs(UnmanagedType.U1)] get; }
+
+        /// <summary>
+        /// Sets whether this instance can suffer damage.
+        /// </summary>
+        public extern bool CanBeDamaged { [param: MarshalAs(UnmanagedType.U1)] set; }
+
+
+        /// <summary>
+        /// Gets or sets whether this instance can collide physically.
+        /// </summary>
+        public extern bool IsCollisionEnabled { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+        /// <summary>
+        /// Gets or sets the specified <see cref="Entity"/> to disregard during collision.
+        /// </summary>
+        public extern Entity CollisionIgnoredEntity { get; set; }
+
+        /// <summary>
+        /// Gets whether this instance has been damaged by a <see cref="Ped"/>.
+        /// </summary>
+        public extern bool HasBeenDamagedByAnyPed { [return: MarshalAs(UnmanagedType.U1)] get; }
+
+        /// <summary>
+        /// Gets whether this instance has been damaged by a <see cref="Vehicle"/>.
+        /// </summary>
+        public extern bool HasBeenDamagedByAnyVehicle { [return: MarshalAs(UnmanagedType.U1)] get; }
+
+        /// <summary>
+        /// Gets whether this instance has been damaged by an object.
+        /// </summary>
+        public extern bool HasBeenDamagedByAnyObject { [return: MarshalAs(UnmanagedType.U1)] get; }
+
+        /// <summary>
+        /// Gets or sets whether collisions are recorded for this instance.
+        /// </summary>
+        public extern bool IsRecordingCollisions { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+
+        /// <summary>
+        /// Gets or sets whether this instance is resistant to damage from bullets.
+        /// </summary>
+        public extern bool IsBulletProof { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+        /// <summary>
+        /// Gets or sets whether this instance is resistant to damage from fire.
+        /// </summary>
+        public extern bool IsFireProof { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+        /// <summary>
+        /// Gets or sets whether this instance is resistant to damage from explosions.
+        /// </summary>
+        public extern bool IsExplosionProof { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+        /// <summary>
+        /// Gets or sets whether this instance is resistant to damage from collision.
+        /// </summary>
+        public extern bool IsCollisionProof { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+        /// <summary>
+        /// Gets or sets whether this instance is resistant to damage from melee attacks.
+        /// </summary>
+        public extern bool IsMeleeProof { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+
+        /// <summary>
+        /// Gets whether this instance was created by the calling plugin.
+        /// </summary>
+        public extern bool CreatedByTheCallingPlugin { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] protected set; }
+
+
+        /// <summary>
+        /// Determines whether the specified object instance is considered equal to the current object instance.
+        /// </summary>
+        /// <param name="obj">The object to compare with the current instance.</param>
+        /// <returns><see langword="true"/> if the specified object instance is considered equal to the current instance; otherwise, <see langword="false"/>.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual extern bool Equals(IHandleable obj);
+
+        /// <summary>
+        /// Determines whether this <see cref="Entity"/> instance instance is considered equal to another instance of the same type.
+        /// </summary>
+        /// <param name="obj">The object to compare with the current instance.</param>
+        /// <returns><see langword="true"/> if the specified instance is considered equal to the current entity instance; otherwise, <see langword="false"/>.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual extern bool Equals(Entity obj);
+
+        /// <summary>
+        /// Determines whether the two instances provided are considered equal.
+        /// </summary>
+        /// <param name="left">The first instance to compare.</param>
+        /// <param name="right">The second instance to compare.</param>
+        /// <returns><see langword="true"/> if the specified instances are considered equal; otherwise, <see langword="false"/>.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static extern bool operator ==(Entity left, Entity right);
+
+        /// <summary>
+        /// Determines whether the two instances provided are not considered to be equal.
+        /// </summary>
+        /// <param name="left">The first instance to compare.</param>
+        /// <param name="right">The second instance to compare.</param>
+        /// <returns><see langword="true"/> if the specified instances are not considered equal; otherwise, <see langword="false"/>.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static extern bool operator !=(Entity left, Entity right);
+
+
+        /// <summary>
+        /// Gets the most recent collision for this instance.
+        /// </summary>
+        /// <param name="position">The location of the collision, if any.</param>
+        /// <param name="normal">The normal of the collision, if any.</param>
+        /// <param name="materialName">The name of the material of the collision, if any.</param>
+        /// <returns>Whether a collision was obtained.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public extern bool GetLastCollision(out Vector3 position, out Vector3 normal, out string materialName);
+
+        /// <summary>
+        /// Gets the most recent collision for this instance.
+        /// </summary>
+        /// <param name="position">The location of the collision, if any.</param>
+        /// <param name="normal">The normal of the collision, if any.</param>
+        /// <returns>Whether a collision was obtained.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public extern bool GetLastCollision(out Vector3 position, out Vector3 normal);
+
+        /// <summary>
+        /// Gets the most recent collision for this instance.
+        /// </summary>
+        /// <param name="position">The location of the collision, if any.</param>
+        /// <returns>Whether a collision was obtained.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public extern bool GetLastCollision(out Vector3 position);
+
+
+        /// <summary>
+        /// Gets whether the specified <paramref name="entity"/> has damaged this instance.
+        /// </summary>
+        /// <param name="entity">The entity to check.</param>
+        /// <returns><see langword="true"/> if the specified entity has damaged this instance; otherwise <see langword="false"/>.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public extern bool HasBeenDamagedBy(Entity entity);
+
+
+        /// <summary>
+        /// Applies a force to this instance.
+        /// </summary>
+        /// <param name="force">The desired directional force (and its magnitude) to apply to this instance.</param>
+        /// <param name="offset">The origin of the specified direction of force.</param>
+        /// <param name="isForceRelative">Whether the specified <paramref name="force"/> is to be considered relative to this instance.</param>
+        /// <param name="isOffsetRelative">Whether the specified <paramref name="offset"/> is to be considered relative to this instance.</param>
+        public extern void ApplyForce(Vector3 force, Vector3 offset, [MarshalAs(UnmanagedType.U1)] bool isForceRelative, [MarshalAs(UnmanagedType.U1)] bool isOffsetRelative);
+
+
+        /// <summary>
+        /// Gets whether this instance is touching the specified <paramref name="entity"/>.
+        /// </summary>
+        /// <param name="entity">The specified <see cref="Entity"/> to compare.</param>
+        /// <returns><see langword="true"/> if this instance is touching the specified entity; otherwise, <see langword="false"/>.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public extern bool IsTouching(Entity entity);
+
+        /// <summary>
+        /// Attaches this instance to the specified <paramref name="entity"/>.
+        /// </summary>
+        /// <param name="entity">The specified <see cref="Entity"/> to attach to.</param>
+        /// <param name="boneIndex">The skeletal bone index to attach to.</param>
+        /// <param name="offset">The position to attach this instance to the specified <paramref name="boneIndex"/>.</param>
+        /// <param name="rotation">The spatial rotation to attach this instance to the specified <paramref name="boneIndex"/> with.</param>
+        public extern void AttachTo(Entity entity, int boneIndex, Vector3 offset, Rotator rotation);
+
+        /// <summary>
+        /// Detaches this instance from its parent entity, if any.
+        /// </summary>
+        public extern void Detach();
+
+        /// <summary>
+        /// Returns the bone index for a given bone name.
+        /// </summary>
+        /// <param name="boneName">An existing bone name in this entity's model.</param>
+        /// <returns>The bone index for this entity's model.</returns>
+        public extern int GetBoneIndex(string boneName);
+
+        /// <summary>
+        /// Gets the position of the specified <paramref name="boneIndex"/>.
+        /// </summary>
+        /// <param name="boneIndex">The skeletal bone index to get the position from.</param>
+        /// <returns>The position of the given bone index for this entity.</returns>
+        public extern Vector3 GetBonePosition(int boneIndex);
+ 
+        /// <summary>
+        /// Gets the position of the specified <paramref name="boneName"/>.
+        /// </summary>
+        /// <param name="boneName">An existing bone name in this entity's model.</param>
+        /// <returns>The position of the specified bone for this entity.</returns>
+        public extern Vector3 GetBonePosition(string boneName);
+
+        /// <summary>
+        /// Gets the axis directions of the specified bone in the world.
+        /// </summary>
+        /// <param name="boneIndex">A bone index of this entity's model.</param>
+        /// <param name="right">The <see cref="Vector3"/> pointing right of the bone.</param>
+        /// <param name="forward">The <see cref="Vector3"/> pointing forward of the bone.</param>
+        /// <param name="up">The <see cref="Vector3"/> pointing up of the bone.</param>
+        public extern void GetBoneAxes(int boneIndex, out Vector3 right, out Vector3 forward, out Vector3 up);
+
+        /// <summary>
+        /// Gets the axis directions of the specified bone in the world.
+        /// </summary>
+        /// <param name="boneName">An existing bone name in this entity's model.</param>
+        /// <param name="right">The <see cref="Vector3"/> pointing right of the bone.</param>
+        /// <param name="forward">The <see cref="Vector3"/> pointing forward of the bone.</param>
+        /// <param name="up">The <see cref="Vector3"/> pointing up of the bone.</param>
+        public extern void GetBoneAxes(string boneName, out Vector3 right, out Vector3 forward, out Vector3 up);
+
+        /// <summary>
+        /// Gets the <see cref="Quaternion"/> orientation of the specified bone in the world.
+        /// </summary>
+        /// <param name="boneIndex">A bone index of this entity's model.</param>
+        /// <returns>The <see cref="Quaternion"/> of the specified bone in the world.</returns>
+        public extern Quaternion GetBoneOrientation(int boneIndex);
+
+        /// <summary>
+        /// Gets the <see cref="Quaternion"/> orientation of the specified bone in the world.
+        /// </summary>
+        /// <param name="boneName">An existing bone name in this entity's model.</param>
+        /// <returns>The <see cref="Quaternion"/> of the specified bone in the world.</returns>
+        public extern Quaternion GetBoneOrientation(string boneName);
+
+        /// <summary>
+        /// Gets the <see cref="Rotator"/> orientation of the specified bone in the world.
+        /// </summary>
+        /// <param name="boneIndex">A bone index of this entity's model.</param>
+        /// <returns>The <see cref="Rotator"/> of the specified bone in the world.</returns>
+        public extern Rotator GetBoneRotation(int boneIndex);
+ 
+        /// <summary>
+        /// Gets the <see cref="Rotator"/> orientation of the specified bone in the world.
+        /// </summary>
+        /// <param name="boneName">An existing bone name in this entity's model.</param>
+        /// <returns>The <see cref="Rotator"/> of the specified bone in the world.</returns>
+        public extern Rotator GetBoneRotation(string boneName);
+
+
+        /// <summary>
+        /// Determines whether this instance has the specified bone index.
+        /// </summary>
+        /// <param name="boneIndex">A bone index for this entity instance's model.</param>
+        /// <returns><see langword="true"/> if this instance has the specified bone index; otherwise, <see langword="false"/>.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public extern bool HasBone(int boneIndex);
+
+        /// <summary>
+        /// Determines whether this instance has the specified bone name.
+        /// </summary>
+        /// <param name="boneName">A bone name for this entity instance's model.</param>
+        /// <returns><see langword="true"/> if this instance has the specified bone name; otherwise, <see langword="false"/>.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public extern bool HasBone(string boneName);
+
+
+        /// <summary>
+        /// Makes this entity instance persistent.
+        /// </summary>
+        public virtual extern void MakePersistent();
+
+
+        /// <summary>
+        /// Attaches a blip to this entity instance.
+        /// </summary>
+        public extern Blip AttachBlip();
+
+        /// <summary>
+        /// Gets the attached <see cref="Blip"/> instance, if any.
+        /// </summary>
+        public extern Blip GetAttachedBlip();
+
+        /// <summary>
+        /// Gets all attached blips, if any.
+        /// </summary>
+        public extern Blip[] GetAttachedBlips();
+
+
+        /// <summary>
+        /// Gets the offset of this instance to the specified global position in the world.
+        /// </summary>
+        /// <param name="position">The absolute global position to get the offset for.</param>
+        /// <returns>The offset of <paramref name="position"/> relative to this instance.</returns>
+        public extern Vector3 GetPositionOffset(Vector3 position);
+
+        /// <summary>
+        /// Gets the absolute position of the provided offset from this entity's perspective.
+        /// </summary>
+        /// <param name="offset">The offset relative to this instance.</param>
+        public extern Vector3 GetOffsetPosition(Vector3 offset);
+
+        /// <summary>
+        /// Gets the absolute position at the provided offset to the right of this entity.
+        /// </summary>
+        /// <param name="offset">The distance away from this entity's right based on its orientation.</param>
+        public extern Vector3 GetOffsetPositionRight(float offset);
+
+        /// <summary>
+        /// Gets the absolute position at the provided offset to the front of this entity.
+        /// </summary>
+        /// <param name="offset">The distance away from this entity's front based on its orientation.</param>
+        public extern Vector3 GetOffsetPositionFront(float offset);
+
+        /// <summary>
+        /// Gets the absolute position at the provided offset above this entity.
+        /// </summary>
+        /// <param name="offset">The distance away from this entity's upward position based on its orientation.</param>
+        public extern Vector3 GetOffsetPositionUp(float offset);
+
+
+        /// <summary>
+        /// Forces transformation to the specified position.
+        /// </summary>
+        /// <param name="position">A new position to transport to.</param>
+        public extern void SetPositionWithSnap(Vector3 position);
+
+        /// <summary>
+        /// Sets the X component of this entity's position.
+        /// </summary>
+        /// <param name="value">The new value.</param>
+        public extern void SetPositionX(float value);
+
+        /// <summary>
+        /// Sets the Y component of this entity's position.
+        /// </summary>
+        /// <param name="value">The new value.</param>
+        public extern void SetPositionY(float value);
+
+        /// <summary>
+        /// Sets the Z component of this entity's position.
+        /// </summary>
+        /// <param name="value">The new value.</param>
+        public extern void SetPositionZ(float value);
+
+        /// <summary>
+        /// Sets the X component of this entity's orientation.
+        /// </summary>
+        /// <param name="value">The new value.</param>
+        public extern void SetQuaternionX(float value);
+
+        /// <summary>
+        /// Sets the Y component of this entity's orientation.
+        /// </summary>
+        /// <param name="value">The new value.</param>
+        public extern void SetQuaternionY(float value);
+
+        /// <summary>
+        /// Sets the Z component of this entity's orientation.
+        /// </summary>
+        /// <param name="value">The new value.</param>
+        public extern void SetQuaternionZ(float value);
+
+        /// <summary>
+        /// Sets the W component of this entity's orientation.
+        /// </summary>
+        /// <param name="value">The new value.</param>
+        public extern void SetQuaternionW(float value);
+
+        /// <summary>
+        /// Sets the pitch of this entity's rotation.
+        /// </summary>
+        /// <param name="value">The new value.</param>
+        public extern void SetRotationPitch(float value);
+
+        /// <summary>
+        /// Sets the roll of this entity's rotation.
+        /// </summary>
+        /// <param name="value">The new value.</param>
+        public extern void SetRotationRoll(float value);
+
+        /// <summary>
+        /// Sets the yaw of this entity's rotation.
+        /// </summary>
+        /// <param name="value">The new value.</param>
+        public extern void SetRotationYaw(float value);
+
+
+        /// <summary>
+        /// Gets the distance between this instance and the provided position.
+        /// </summary>
+        /// <param name="position">The position to calculate the distance to.</param>
+        public virtual extern float DistanceTo(Vector3 position);
+
+        /// <summary>
+        /// Gets the distance between this instance and the provided entity's position.
+        /// </summary>
+        /// <param name="spatialObject">The target entity to calculate the distance to.</param>
+        public virtual extern float DistanceTo(ISpatial spatialObject);
+
+        /// <summary>
+        /// Gets the distance between this instance and the provided position, ignoring the distance
+        /// on the Z axis.
+        /// </summary>
+        /// <param name="position">The position to calculate the distance to.</param>
+        public virtual extern float DistanceTo2D(Vector3 position);
+
+        /// <summary>
+        /// Gets the distance between this instance and the provided entity's position, ignoring the distance
+        /// on the Z axis.
+        /// </summary>
+        /// <param name="spatialObject">The target entity to calculate the distance to.</param>
+        public virtual extern float DistanceTo2D(ISpatial spatialObject);
+
+
+        /// <summary>
+        /// Gets the travel distance to the provided position.
+        /// </summary>
+        /// <param name="position">The position to calculate the distance to.</param>
+        /// <returns>The travel distance from <see cref="Position"/> to <paramref name="position"/>.</returns>
+        public virtual extern float TravelDistanceTo(Vector3 position);
+
+        /// <summary>
+        /// Gets the travel distance to the provided <paramref name="spatialObject"/>.
+        /// </summary>
+        /// <param name="spatialObject">The target object to calculate the distance to.</param>
+        /// <returns>The travel distance from <see cref="Position"/> to the position of <paramref name="spatialObject"/>.</returns>
+        public virtual extern float TravelDistanceTo(ISpatial spatialObject);
+
+
+        /// <summary>
+        /// Instructs this instance to face the specified position.
+        /// </summary>
+        /// <param name="position">The position to face.</param>
+        public virtual extern void Face(Vector3 position);
+
+        /// <summary>
+        /// Instructs this instance to face the specified spatial object.
+        /// </summary>
+        /// <param name="spatialObject">The object to face.</param>
+        public virtual extern void Face(ISpatial spatialObject);
+
+        /// <summary>
+        /// Dismisses this instance.
+        /// </summary>
+        public virtual extern void Dismiss();
+
+
+        /// <summary>
+        /// Determines whether this entity instance is still valid.
+        /// </summary>
+        /// <returns><see langword="true"/> if the entity instance is still valid, otherwise <see langword="false"/>.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual extern bool IsValid();
+
+
+        /// <summary>
+        /// Deletes this entity instance from the world.<para/>
+        /// Use <see cref="Dismiss"/> if you need the entity to be dismissed instead.
+        /// </summary>
+        public virtual extern void Delete();
+
+
+        /// <summary>
+        /// Determines whether this entity instance is considered valid.
+        /// </summary>
+        /// <returns><see langword="true"/> if the entity instance is still valid, otherwise <see langword="false"/>.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static extern implicit operator bool(Entity value);
+    }
+
+    /// <summary>
+    /// Method selection for a cover exit task.
+    /// </summary>
+    public enum ExitCoverTaskFlags
+    {
+        Simple = 1,
+        AimAtPosition = 2,
+        TowardsTarget = 3,
+    }
+
+    /// <summary>
+    /// Defines the different types of explosions.
+    /// </summary>
+    public enum ExplosionType
+    {
+        Grenade                 = 0,
+        GrenadeLauncher         = 1,
+        StickyBomb              = 2,
+        Molotov                 = 3,
+        Rocket                  = 4,
+        TankShell               = 5,
+        HiOctane                = 6,
+        Car                     = 7,
+        Plane                   = 8,
+        PetrolPump              = 9,
+        Bike                    = 10,
+        Steam                   = 11,
+        Flame                   = 12,
+        WaterHydrant            = 13,
+        GasCanister             = 14,
+        Boat                    = 15,
+        ShipDestroy             = 16,
+        Truck                   = 17,
+        Bullet                  = 18,
+        SmokeGrenadeLauncher    = 19,
+        SmokeGrenade            = 20,
+        BzGasGrenade            = 21,
+        Flare                   = 22,
+        GasCanister2            = 23,
+        Extinguisher            = 24,
+        ProgrammableAR          = 25,
+        Train                   = 26,
+        Barrel                  = 27,
+        Propane                 = 28,
+        Blimp                   = 29,
+        FlameExplode            = 30,
+        Tanker                  = 31,
+        PlaneRocket             = 32,
+        VehicleBullet           = 33,
+        GasTank                 = 34,
+        BirdCrap                = 35,
+        Railgun                 = 36,
+        Blimp2                  = 37,
+        Firework                = 38,
+        Snowball                = 39,
+        ProximityMine           = 40,
+        Valkyrie                = 41,
+        AirDefense              = 42,
+        PipeBomb                = 43,
+        VehicleMine             = 44,
+        ExplosiveAmmo           = 45,
+        APCShell                = 46,
+        BombCluster             = 47,
+        BombGas                 = 48,
+        BombIncendiary          = 49,
+        BombStandard            = 50,
+        Torpedo                 = 51,
+        TorpedoUnderwater       = 52,
+        BombushkaCannon         = 53,
+        BombClusterSecondary    = 54,
+        HunterBarrage           = 55,
+        HunterCannon            = 56,
+        RogueCannon             = 57,
+        MineUnderwater          = 58,
+        OrbitalCannon           = 59,
+        BombStandardWide        = 60,
+        ExplosiveAmmoShotgun    = 61,
+        Oppressor2Cannon        = 62,
+        MortarKinetic           = 63,
+        VehicleMineKinetic      = 64,
+        VehicleMineEMP          = 65,
+        VehicleMineSpike        = 66,
+        VehicleMineSlick        = 67,
+        VehicleMineTar          = 68,
+        ScriptDrone             = 69,
+        RayGun                  = 70,
+        BuriedMine              = 71,
+        ScriptMissile           = 72,
+        RCTankRocket            = 73,
+        BombWater               = 74,
+        BombWaterSecondary      = 75,
+        ScriptMissileLarge      = 81,
+        SubmarineBig            = 82,
+        EMPLauncherEMP          = 83,
+        RailgunXmas3            = 84,
+        BalancedCannons         = 85,
+    }
+
+    /// <summary>
+    /// Represents a game-simulated fire.
+    /// </summary>
+    public class Fire : ISpatial, IDeletable
+    {
+        /// <summary>
+        /// The <see cref="Entity"/> to which this fire is attached, if any.
+        /// </summary>
+        public extern Entity ParentEntity { get; }
+
+        /// <summary>
+        /// Gets or sets the causer of this fire instance.
+        /// </summary>
+        public extern Entity OwningEntity { get; set; }
+
+        /// <summary>
+        /// Gets or sets the world space position of this fire instance.
+        /// </summary>
+        public virtual extern Vector3 Position { get; set; }
+
+        /// <summary>
+        /// Gets or sets the relative offset related to the <see cref="ParentEntity"/> of this instance.
+        /// </summary>
+        public extern Vector3 Offset { get; set; }
+
+        /// <summary>
+        /// Gets or sets the desired burn duration of this fire instance.
+        /// </summary>
+        public extern float DesiredBurnDuration { get; set; }
+
+        /// <summary>
+        /// Gets or sets the elapsed duration of time this fire instance has been burning.
+        /// </summary>
+        public extern float ElapsedBurnDuration { get; set; }
+
+        /// <summary>
+        /// Gets or sets the spread radius of this fire.
+        /// </summary>
+        public extern float SpreadRadius { get; set; }
+
+
+        internal extern Fire(int index);
+
+
+        /// <summary>
+        /// Gets the distance between this instance and the provided position.
+        /// </summary>
+        /// <param name="position">The position to calculate the distance to.</param>
+        public virtual extern float DistanceTo(Vector3 position);
+
+        /// <summary>
+        /// Gets the distance between this instance and the provided entity's position.
+        /// </summary>
+        /// <param name="spatialObject">The target entity to calculate the distance to.</param>
+        public virtual extern float DistanceTo(ISpatial spatialObject);
+
+        /// <summary>
+        /// Gets the distance between this instance and the provided position, ignoring the distance
+        /// on the Z axis.
+        /// </summary>
+        /// <param name="position">The position to calculate the distance to.</param>
+        public virtual extern float DistanceTo2D(Vector3 position);
+
+        /// <summary>
+        /// Gets the distance between this instance and the provided entity's position, ignoring the distance
+        /// on the Z axis.
+        /// </summary>
+        /// <param name="spatialObject">The target entity to calculate the distance to.</param>
+        public virtual extern float DistanceTo2D(ISpatial spatialObject);
+
+
+        /// <summary>
+        /// Gets the travel distance to the provided position.
+        /// </summary>
+        /// <param name="position">The position to calculate the distance to.</param>
+        /// <returns>The travel distance from <see cref="Position"/> to <paramref name="position"/>.</returns>
+        public virtual extern float TravelDistanceTo(Vector3 position);
+
+        /// <summary>
+        /// Gets the travel distance to the provided <paramref name="spatialObject"/>.
+        /// </summary>
+        /// <param name="spatialObject">The target object to calculate the distance to.</param>
+        /// <returns>The travel distance from <see cref="Position"/> to the position of <paramref name="spatialObject"/>.</returns>
+        public virtual extern float TravelDistanceTo(ISpatial spatialObject);
+
+
+        /// <summary>
+        /// Extinguishes this fire instance.
+        /// </summary>
+        public virtual extern void Delete();
+
+
+        /// <summary>
+        /// Determines whether this fire instance is considered valid.
+        /// </summary>
+        /// <returns><see langword="true"/> if the fire instance is valid, otherwise <see langword="false"/>.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static extern implicit operator bool(Fire value);
+    
+        /// <summary>
+        /// Determines whether this fire instance is still valid.
+        /// </summary>
+        /// <returns><see langword="true"/> if the fire instance is still valid, otherwise <see langword="false"/>.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public extern bool IsValid();
+    }
+}
