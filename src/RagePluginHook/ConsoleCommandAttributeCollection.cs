@@ -44,6 +44,7 @@ namespace Rage.ConsoleCommands
 {
     using System;
     using Rage.Attributes;
+    using Rage.ConsoleCommands.AutoCompleters;
 
     #nullable enable
 
@@ -73,6 +74,33 @@ namespace Rage.ConsoleCommands
         /// Initializes a new instance of the <see cref="AutoCompleteOption"/> class.
         /// </summary>
         public AutoCompleteOption(string value, string text, string? description) { throw null; }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="AutoCompleteOption"/> class for an option that names an <see cref="IHandleable"/>.
+        /// </summary>
+        /// <param name="description">The description.</param>
+        /// <param name="order">Gives the ordering value of the option.</param>
+        /// <param name="option">The option, the text that the console completes.</param>
+        public AutoCompleteOption(string description, Func<OptionHandleablePair, float> order, string option) : this(option, option, description)
+        {
+            Order = order;
+        }
+
+        /// <summary>
+        /// Gets the option, the text that the console completes.
+        /// </summary>
+        public string Option => Value;
+
+        /// <summary>
+        /// Gets the ordering value of the option, if any.
+        /// </summary>
+        public Func<OptionHandleablePair, float>? Order { get; }
+
+        /// <summary>
+        /// Performs an implicit conversion from <see cref="string"/> to an <see cref="AutoCompleteOption"/> whose value and text are that string.
+        /// </summary>
+        /// <param name="option">The option.</param>
+        public static implicit operator AutoCompleteOption(string option) => new AutoCompleteOption(option, option, null);
     }
     #pragma warning restore CA1010
 }

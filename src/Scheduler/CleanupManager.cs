@@ -31,7 +31,7 @@ namespace Rage
             {
                 // Resource objects which need to be persisted across AppDomains are also added to this CleanupManager,
                 // so we need to avoid doubly-destroying them.
-                if (reapable.IsPersistent)
+                if (reapable is IPersistable { IsPersistent: true })
                     continue;
 
 				reapable.Delete();

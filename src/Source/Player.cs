@@ -23,6 +23,11 @@ namespace Rage
         /// <exclude />
         public int Index { get; set; }
 
+        /// <summary>
+        /// Gets the handle that natives take for this player: its <see cref="Id"/>.
+        /// </summary>
+        public int Handle => Id;
+
         /// <exclude />
         public bool IsPlaying { get; }
 

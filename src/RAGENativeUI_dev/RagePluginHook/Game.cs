@@ -32,6 +32,30 @@ namespace Rage
 		public static event EventHandler<GraphicsEventArgs> RawFrameRender;
 
 		/// <summary>
+		/// Gets the hook's pool of entities and other handleables.
+		/// </summary>
+		public static EntityPoolProvider EntityPoolProvider { get; } = new EntityPoolProvider();
+
+		/// <summary>
+		/// Gets the version of the world: a number that changes whenever an entity is created or deleted.
+		/// </summary>
+		internal static int World => EntityPoolProvider.Version;
+
+		/// <summary>
+		/// Gets the folder that the game and the hook run in.
+		/// </summary>
+		public static string InstallFolder => System.IO.Path.GetDirectoryName(typeof(Game).Assembly.Location);
+
+		/// <summary>
+		/// Logs an exception that the hook handled, and notifies the user of it.
+		/// </summary>
+		/// <param name="exception">The exception that was handled.</param>
+		public static void LogAndNotifyHandled(Exception exception)
+		{
+			LogTrivial($"Handled exception: {exception}");
+		}
+
+		/// <summary>
 		/// Gets or sets whether the game is paused (eg. opening the map or the pause menu).
 		/// </summary>
 		public static bool IsPaused
@@ -515,7 +539,19 @@ namespace Rage
 		/// <returns>The hash code for the specified value.</returns>
 		public static uint GetHashKey(string text)
 		{
-			return 0u;
+			uint hash = 0;
+
+			foreach (char ch in text.ToLowerInvariant())
+			{
+				hash += (byte)ch;
+				hash += hash << 10;
+				hash ^= hash >> 6;
+			}
+
+			hash += hash << 3;
+			hash ^= hash >> 11;
+			hash += hash << 15;
+			return hash;
 		}
 
 		/// <summary>

@@ -81,6 +81,45 @@ namespace Rage.ConsoleCommands
 		/// </summary>
 		/// <param name="arguments">Arguments as <see cref="string"/>.</param>
 		public void ParseAndExecute(params string[] arguments) { throw null; }
+
+		/// <summary>
+		/// Finds the auto-completer types that support a console command parameter type: each loaded class marked with
+		/// <see cref="Attributes.ConsoleCommandParameterAutoCompleterAttribute"/> whose supported types hold that type or a base of it.
+		/// </summary>
+		/// <param name="parameterType">The console command parameter <see cref="Type"/>.</param>
+		internal static Attributes.ConsoleCommandParameterAutoCompleterTypesAttribute FindConsoleCommandParameterAutoCompleterTypesAttributeFromConsoleCommandParameterType(Type parameterType)
+		{
+			var types = new List<Type>();
+
+			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type[] assemblyTypes;
+				try { assemblyTypes = assembly.GetTypes(); }
+				catch (ReflectionTypeLoadException) { continue; }
+
+				foreach (Type type in assemblyTypes)
+				{
+					if (type.IsAbstract || !typeof(AutoCompleters.ConsoleCommandParameterAutoCompleter).IsAssignableFrom(type)) continue;
+
+					var attribute = type.GetCustomAttribute<Attributes.ConsoleCommandParameterAutoCompleterAttribute>();
+					if (attribute?.SupportedTypes != null && Array.Exists(attribute.SupportedTypes, supported => supported.IsAssignableFrom(parameterType)))
+						types.Add(type);
+				}
+			}
+
+			return new Attributes.ConsoleCommandParameterAutoCompleterTypesAttribute(types.ToArray());
+		}
+
+		internal static ArgumentNullException CreateArgumentNullException(string parameterName) => new ArgumentNullException(parameterName);
+
+		internal static Exception CreateException(string message, Exception innerException) => new ArgumentException(message, innerException);
+
+		internal static string ConvertConsoleCommandParameterAutoCompleterTypeArrayToString(Type[] types) => string.Join(", ", Array.ConvertAll(types, type => type.Name));
+
+		internal static AutoCompleters.ConsoleCommandParameterAutoCompleter CreateConsoleCommandParameterAutoCompleterFromType(Type autoCompleterParameterType, Type parameterType)
+		{
+			return (AutoCompleters.ConsoleCommandParameterAutoCompleter)Activator.CreateInstance(autoCompleterParameterType, parameterType);
+		}
     }
     #pragma warning restore CA1010
 }

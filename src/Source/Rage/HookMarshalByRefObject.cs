@@ -12,4 +12,18 @@ public abstract class HookMarshalByRefObject : MarshalByRefObject
     /// This method will always return <see langword="null" /> for RagePluginHook.
     /// </summary>
     public override extern object InitializeLifetimeService();
+
+    /// <summary>
+    /// Registers the hook's own console commands.
+    /// </summary>
+    protected virtual void InitializeHookCommands()
+    {
+    }
+
+    /// <summary>
+    /// Registers the hook's own console variables.
+    /// </summary>
+    protected virtual void InitializeHookVariables()
+    {
+    }
 }

@@ -1,5 +1,6 @@
 using Rage.Native;
 using System;
+using System.Linq;
 using System.Runtime.InteropServices;
 
 namespace Rage
@@ -122,5 +123,16 @@ namespace Rage
   /// The result of the conversion.
   /// </returns>
   public static extern implicit operator UInt32(WeaponAsset asset);
+
+  /// <summary>
+  /// Performs an implicit conversion from <see cref="WeaponHash"/> to <see cref="WeaponAsset"/>.
+  /// </summary>
+  /// <param name="hash">The weapon hash.</param>
+  public static implicit operator WeaponAsset(WeaponHash hash) => new WeaponAsset((uint)hash);
+
+  /// <summary>
+  /// Gets every weapon in the game's weapon list.
+  /// </summary>
+  public static WeaponAsset[] WeaponAssets => Model.Models.Where(model => model.IsWeapon).Select(model => new WeaponAsset(model.Hash)).ToArray();
  }
 }

@@ -22,6 +22,6 @@ namespace Rage.ConsoleCommands.AutoCompleters
         }
 
         /// <inheritdoc />
-        protected override IHandleable[] GetHandleables() => World.Entities;
+        protected override IHandleable[] GetHandleables() => World.GetAllEntities();
     }
 }

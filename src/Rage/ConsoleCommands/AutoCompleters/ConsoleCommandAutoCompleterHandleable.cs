@@ -31,8 +31,8 @@ namespace Rage.ConsoleCommands.AutoCompleters
 
                 if (!CheckHandleable(handleable)) continue;
 
-                Options.Add(new(GetDecription(handleable, Game.LocalPlayer.Character, Game.LocalPlayer.Character.DistanceTo(handleable.Position)),
-                               OrderOptions, handleable.Id.ToString()));
+                Options.Add(new(GetDecription(handleable, Game.LocalPlayer.Character, Game.LocalPlayer.Character.DistanceTo(((ISpatial)handleable).Position)),
+                               OrderOptions, handleable.Handle.ToString()));
             }
         }
 
@@ -70,6 +70,6 @@ namespace Rage.ConsoleCommands.AutoCompleters
         /// </summary>
         /// <param name="option">The option to order.</param>
         /// <returns>The distance between the option's entity and the local player.</returns>
-        protected float OrderOptions(OptionHandleablePair option) => World.Entities.First(Entity => Entity.Id == uint.Parse(option.Option)).DistanceTo(Game.LocalPlayer.Character);
+        protected float OrderOptions(OptionHandleablePair option) => World.GetAllEntities().First(Entity => Entity.Handle == uint.Parse(option.Option)).DistanceTo(Game.LocalPlayer.Character);
     }
 }

@@ -25,7 +25,7 @@ namespace Rage.ConsoleCommands.AutoCompleters
         {
             Options.Clear();
             var models = GetModels();
-            var entities = World.Entities;
+            var entities = World.GetAllEntities();
 
             for (int i = 0; i < models.Length; ++i)
             {
@@ -41,7 +41,7 @@ namespace Rage.ConsoleCommands.AutoCompleters
                 {
                     var entity = entities[j];
 
-                    if (entity is not Vehicle vehicle || vehicle.Model != model || !vehicle.NeedsToBeHotwired)
+                    if (entity is not Vehicle vehicle || vehicle.Model != model || !vehicle.MustBeHotwired)
                         continue;
 
                     if (Game.LocalPlayer.Character.DistanceTo(vehicle) <= 3.5f)
@@ -56,6 +56,6 @@ namespace Rage.ConsoleCommands.AutoCompleters
         /// Gets the array of <see cref="Model"/> objects to process for the options.
         /// </summary>
         /// <returns>The array of <see cref="Model"/> objects to process for the options.</returns>
-        protected virtual Model[] GetModels() => Model.PoolHandle.Models;
+        protected virtual Model[] GetModels() => Model.Models;
     }
 }

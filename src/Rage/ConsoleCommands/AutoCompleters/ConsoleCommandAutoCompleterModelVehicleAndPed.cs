@@ -24,7 +24,7 @@ namespace Rage.ConsoleCommands.AutoCompleters
         /// <inheritdoc />
         protected sealed override Model[] GetModels()
         {
-            var models = Model.PoolHandle.Models;
+            var models = Model.Models;
             List<Model> result = null;
 
             for (int i = 0; i < models.Length; ++i)

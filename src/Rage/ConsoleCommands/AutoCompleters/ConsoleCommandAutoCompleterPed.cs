@@ -22,6 +22,6 @@ namespace Rage.ConsoleCommands.AutoCompleters
         }
 
         /// <inheritdoc />
-        protected override IHandleable[] GetHandleables() => World.Pedestrians;
+        protected override IHandleable[] GetHandleables() => World.GetAllPeds();
     }
 }

@@ -21,6 +21,6 @@ namespace Rage.ConsoleCommands.AutoCompleters
         }
 
         /// <inheritdoc />
-        protected override IHandleable[] GetHandleables() => World.Vehicles;
+        protected override IHandleable[] GetHandleables() => World.GetAllVehicles();
     }
 }

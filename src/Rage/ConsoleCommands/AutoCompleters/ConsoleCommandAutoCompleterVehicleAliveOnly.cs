@@ -21,6 +21,6 @@ namespace Rage.ConsoleCommands.AutoCompleters
         }
 
         /// <inheritdoc />
-        protected sealed override bool CheckHandleable(IHandleable handleable) => handleable is Vehicle vehicle && vehicle.HealthFloat > 0.0f;
+        protected sealed override bool CheckHandleable(IHandleable handleable) => handleable is Vehicle vehicle && vehicle.Health > 0.0f;
     }
 }

@@ -24,13 +24,13 @@ namespace Rage.ConsoleCommands.AutoCompleters
         public override sealed void UpdateOptions()
         {
             Options.Clear();
-            var weapons = WeaponAsset.PoolHandle.WeaponAssets;
+            var weapons = WeaponAsset.WeaponAssets;
 
             for (int i = 0; i < weapons.Length; ++i)
             {
                 var weapon = weapons[i];
-                weapon.Load(true);
-                Options.Add(weapon.HashName);
+                weapon.LoadAndWait();
+                Options.Add(((WeaponHash)weapon.Hash).ToString());
             }
         }
     }

@@ -441,6 +441,23 @@ namespace Rage
         internal extern Entity(PoolHandle handle);
 
         /// <summary>
+        /// Creates an entity whose handle the derived constructor sets.
+        /// </summary>
+        protected Entity()
+        {
+        }
+
+        /// <summary>
+        /// Converts a position in the game world to one relative to this entity: X to its right, Y to its front and Z up.
+        /// </summary>
+        /// <param name="position">The position in the game world.</param>
+        public Vector3 WorldToLocal(Vector3 position)
+        {
+            Vector3 offset = position - Position;
+            return new Vector3(Vector3.Dot(offset, RightVector), Vector3.Dot(offset, ForwardVector), Vector3.Dot(offset, UpVector));
+        }
+
+        /// <summary>
         /// The <see cref="PoolHandle"/> of this instance.
         /// When this instance is disposed, this handle will become disassociated with any underlying native object.<para/>
         /// However, if the underlying native object later becomes reassociated with a new <see cref="PoolHandle"/> by being restored from a previous save,

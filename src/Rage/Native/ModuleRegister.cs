@@ -1,0 +1,16 @@
+using GTA5;
+
+namespace Rage.Native
+{
+    /// <summary>
+    /// Finds the game's native table and registers each of its natives in <see cref="NativeInit"/> under the hash of its name.
+    /// </summary>
+    internal sealed class ModuleRegister
+    {
+        internal ModuleRegister()
+        {
+            foreach (var native in NativeTable.Natives)
+                NativeInit.Natives[Game.GetHashKey(native.Key)] = native.Value;
+        }
+    }
+}

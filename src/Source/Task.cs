@@ -1,0 +1,24 @@
+using System;
+
+namespace Rage
+{
+    /// <summary>
+    /// A task that a ped performs.
+    /// </summary>
+    [Serializable]
+    public class Task
+    {
+        internal Task(Ped ped, uint id, string name)
+        {
+            Ped = ped;
+            Id = id;
+            Name = name;
+        }
+
+        public Ped Ped { get; }
+
+        public uint Id { get; }
+
+        public string Name { get; }
+    }
+}
