@@ -12,6 +12,9 @@ namespace Rage
         /// <exclude />
         public Ped(Model model, Vector3 position, float heading)
         {
+            Model = model;
+            Position = position;
+            Heading = heading;
         }
 
 
@@ -424,8 +427,7 @@ namespace Rage
         #region Methods
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public override void Delete();
+        public override void Delete() => base.Delete();
 
 
         /// <exclude />

@@ -55,15 +55,30 @@ namespace Rage
 			LogTrivial($"Handled exception: {exception}");
 		}
 
+		private static readonly object LogLock = new object();
+
+		/// <summary>
+		/// Appends a line to RagePluginHook.log in <see cref="InstallFolder"/>, with the time and the calling plugin, and prints it.
+		/// </summary>
+		private static void Log(string text)
+		{
+			string plugin = GameFiber.Current?.Plugin?.Name;
+			string line = $"[{DateTime.Now:yyyy-MM-dd HH:mm:ss.fff}] {(plugin == null ? "" : plugin + ": ")}{text}";
+
+			lock (LogLock)
+			{
+				System.IO.File.AppendAllText(System.IO.Path.Combine(InstallFolder, "RagePluginHook.log"), line + Environment.NewLine);
+				System.Console.WriteLine(line);
+			}
+		}
+
 		/// <summary>
 		/// Gets or sets whether the game is paused (eg. opening the map or the pause menu).
 		/// </summary>
 		public static bool IsPaused
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[return: MarshalAs(UnmanagedType.U1)]
 			get;
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[param: MarshalAs(UnmanagedType.U1)]
 			set;
 		}
@@ -97,6 +112,7 @@ namespace Rage
 		/// <param name="text">The message to write.</param>
 		public static void LogTrivial(string text)
 		{
+			Log(text);
 		}
 
 		/// <summary>
@@ -105,6 +121,7 @@ namespace Rage
 		/// <param name="text">The message to write.</param>
 		public static void LogVerbose(string text)
 		{
+			Log(text);
 		}
 
 		/// <summary>
@@ -113,6 +130,7 @@ namespace Rage
 		/// <param name="text">The message to write.</param>
 		public static void LogVeryVerbose(string text)
 		{
+			Log(text);
 		}
 
 		/// <summary>
@@ -121,6 +139,7 @@ namespace Rage
 		/// <param name="text">The message to write.</param>
 		public static void LogExtremelyVerbose(string text)
 		{
+			Log(text);
 		}
 
 		/// <summary>
@@ -130,6 +149,7 @@ namespace Rage
 		[Conditional("DEBUG")]
 		public static void LogTrivialDebug(string text)
 		{
+			Log(text);
 		}
 
 		/// <summary>
@@ -139,6 +159,7 @@ namespace Rage
 		[Conditional("DEBUG")]
 		public static void LogVerboseDebug(string text)
 		{
+			Log(text);
 		}
 
 		/// <summary>
@@ -148,6 +169,7 @@ namespace Rage
 		[Conditional("DEBUG")]
 		public static void LogVeryVerboseDebug(string text)
 		{
+			Log(text);
 		}
 
 		/// <summary>
@@ -157,6 +179,7 @@ namespace Rage
 		[Conditional("DEBUG")]
 		public static void LogExtremelyVerboseDebug(string text)
 		{
+			Log(text);
 		}
 
 		/// <summary>
@@ -164,8 +187,8 @@ namespace Rage
 		/// </summary>
 		public static int BuildNumber
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			get;
+			internal set;
 		}
 
 		/// <summary>
@@ -173,8 +196,8 @@ namespace Rage
 		/// </summary>
 		public static Player LocalPlayer
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			get;
+			internal set;
 		}
 
 		/// <summary>
@@ -182,8 +205,8 @@ namespace Rage
 		/// </summary>
 		public static Size Resolution
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			get;
+			internal set;
 		}
 
 		/// <summary>
@@ -191,8 +214,8 @@ namespace Rage
 		/// </summary>
 		public static ulong TickCount
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			get;
+			internal set;
 		}
 
 		/// <summary>
@@ -201,8 +224,8 @@ namespace Rage
 		[CLSCompliant(false)]
 		public static uint GameTime
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			get;
+			internal set;
 		}
 
 		/// <summary>
@@ -210,8 +233,8 @@ namespace Rage
 		/// </summary>
 		public static float FrameTime
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			get;
+			internal set;
 		}
 
 		/// <summary>
@@ -220,8 +243,8 @@ namespace Rage
 		[CLSCompliant(false)]
 		public static uint FrameCount
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			get;
+			internal set;
 		}
 
 		/// <summary>
@@ -229,8 +252,8 @@ namespace Rage
 		/// </summary>
 		public static float FrameRate
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			get;
+			internal set;
 		}
 
 		/// <summary>
@@ -238,9 +261,7 @@ namespace Rage
 		/// </summary>
 		public static float TimeScale
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			get;
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			set;
 		}
 
@@ -249,9 +270,7 @@ namespace Rage
 		/// </summary>
 		public static int MaxWantedLevel
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			get;
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			set;
 		}
 
@@ -270,8 +289,8 @@ namespace Rage
 		/// </summary>
 		public static Version ProductVersion
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			get;
+			internal set;
 		}
 
 		/// <summary>
@@ -279,8 +298,8 @@ namespace Rage
 		/// </summary>
 		public static GameConsole Console
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			get;
+			internal set;
 		}
 
 		/// <summary>
@@ -328,10 +347,8 @@ namespace Rage
 		/// </summary>
 		public static bool IsMissionActive
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[return: MarshalAs(UnmanagedType.U1)]
 			get;
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[param: MarshalAs(UnmanagedType.U1)]
 			set;
 		}
@@ -341,10 +358,8 @@ namespace Rage
 		/// </summary>
 		public static bool FadeScreenOutOnDeath
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[return: MarshalAs(UnmanagedType.U1)]
 			get;
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[param: MarshalAs(UnmanagedType.U1)]
 			set;
 		}
@@ -354,10 +369,8 @@ namespace Rage
 		/// </summary>
 		public static bool DisableAutomaticRespawn
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[return: MarshalAs(UnmanagedType.U1)]
 			get;
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[param: MarshalAs(UnmanagedType.U1)]
 			set;
 		}
@@ -367,9 +380,9 @@ namespace Rage
 		/// </summary>
 		public static bool IsLoading
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[return: MarshalAs(UnmanagedType.U1)]
 			get;
+			internal set;
 		}
 
 		/// <summary>
@@ -377,10 +390,8 @@ namespace Rage
 		/// </summary>
 		public static bool AlwaysReceiveKeyEvents
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[return: MarshalAs(UnmanagedType.U1)]
 			get;
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[param: MarshalAs(UnmanagedType.U1)]
 			set;
 		}
@@ -788,6 +799,7 @@ namespace Rage
 		/// </summary>
 		public static void ReloadActivePlugin()
 		{
+			PluginDomainLoader.ActOnActivePlugin(plugin => PluginDomainLoader.Reload(plugin));
 		}
 
 		/// <summary>
@@ -795,6 +807,7 @@ namespace Rage
 		/// </summary>
 		public static void UnloadActivePlugin()
 		{
+			PluginDomainLoader.ActOnActivePlugin(plugin => PluginDomainLoader.Unload(plugin, true));
 		}
 
 		/// <summary>
@@ -803,6 +816,7 @@ namespace Rage
 		/// <remarks>Useful when the current plugin shall be deleted through the file system, which would only be possible after <see cref="M:Rage.Game.UnloadActivePlugin" />.</remarks>
 		public static void TerminateActivePlugin()
 		{
+			PluginDomainLoader.ActOnActivePlugin(plugin => PluginDomainLoader.Unload(plugin, false));
 		}
 
 		/// <summary>

@@ -31,6 +31,7 @@ namespace Rage
 		/// <param name="text">The text to print to console.</param>
 		public void Print(string text)
 		{
+			Game.LogTrivial(text);
 		}
 
 		/// <summary>
@@ -38,6 +39,16 @@ namespace Rage
 		/// </summary>
 		public void Print()
 		{
+			Print(string.Empty);
+		}
+
+		/// <summary>
+		/// Executes a line typed at the console.
+		/// </summary>
+		/// <param name="line">The line.</param>
+		internal void Execute(string line)
+		{
+			if (!string.IsNullOrWhiteSpace(line)) Print($"Unknown command: {line.Trim()}");
 		}
 
 		protected override void InitializeHookCommands()

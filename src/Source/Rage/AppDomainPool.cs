@@ -2,6 +2,7 @@ namespace Rage
 {
     using System;
     using System.Collections.Concurrent;
+    using System.Linq;
     using System.Runtime.ExceptionServices;
     using System.Runtime.InteropServices;
 
@@ -11,13 +12,22 @@ namespace Rage
     /// </summary>
     public class AppDomainPool : IDisposable
     {
+        private readonly ConcurrentQueue<AppDomain> _Pool = new ConcurrentQueue<AppDomain>();
+        private readonly ConcurrentDictionary<int, AppDomain> _ThreadDomains = new ConcurrentDictionary<int, AppDomain>();
+        private readonly ConcurrentDictionary<string, AppDomain> _NamedDomains = new ConcurrentDictionary<string, AppDomain>();
+        private bool _Disposed;
+
         /// <summary>
         /// Creates a new instance of the <see cref="AppDomainPool"/> class.
         /// </summary>
         /// <param name="poolSize">
         /// The target number of <see cref="AppDomain"/> objects to allocate into the <see langword="this"/> object.
         /// </param>
-        public extern AppDomainPool(int poolSize);
+        public AppDomainPool(int poolSize)
+        {
+            for (int i = 0; i < poolSize; i++)
+                _Pool.Enqueue(AppDomain.CreateDomain($"AppDomainPool #{i}"));
+        }
 
         /// <summary>
         /// Gets an <see cref="AppDomain"/> already mapped to the current thread.
@@ -27,13 +37,20 @@ namespace Rage
         /// If <see cref="RequestNamedAppDomain(string)"/> has been invoked on this thread and <see cref="SetSharedAppDomainData(string, object)"/>,
         /// will also return the <see cref="AppDomain"/> with the target domain name.
         /// </returns>
-        public extern AppDomain GetAppDomain();
+        public AppDomain GetAppDomain()
+        {
+            return _ThreadDomains.GetOrAdd(Environment.CurrentManagedThreadId, _ =>
+                _Pool.TryDequeue(out AppDomain domain) ? domain : AppDomain.CreateDomain($"AppDomainPool thread {Environment.CurrentManagedThreadId}"));
+        }
 
         /// <summary>
         /// Requests a named <see cref="AppDomain"/> with the specified name.
         /// </summary>
         /// <param name="appDomainName">The name of the app domain to get or create.</param>
-        public extern void RequestNamedAppDomain(string appDomainName);
+        public void RequestNamedAppDomain(string appDomainName)
+        {
+            _ThreadDomains[Environment.CurrentManagedThreadId] = _NamedDomains.GetOrAdd(appDomainName, name => AppDomain.CreateDomain(name));
+        }
 
         /// <summary>
         /// Gets a previously-created named <see cref="AppDomain"/>.
@@ -41,7 +58,10 @@ namespace Rage
         /// </summary>
         /// <param name="appDomainName">The name of the <see cref="AppDomain"/> to get.</param>
         /// <returns>The named <see cref="AppDomain"/>.</returns>
-        public extern AppDomain GetNamedAppDomain(string appDomainName);
+        public AppDomain GetNamedAppDomain(string appDomainName)
+        {
+            return _NamedDomains.TryGetValue(appDomainName, out AppDomain domain) ? domain : null;
+        }
 
         /// <summary>
         /// Sets the thread-local AppDomain pool data for the current thread.
@@ -49,22 +69,48 @@ namespace Rage
         /// </summary>
         /// <param name="key">The key of the data to store.</param>
         /// <param name="value">The value of the data to store.</param>
-        public extern void SetSharedAppDomainData(string key, object value);
+        public void SetSharedAppDomainData(string key, object value)
+        {
+            GetAppDomain().SetData(key, value);
+        }
 
         /// <summary>
         /// Releases the unmanaged resources used by the <see cref="AppDomainPool"/> and optionally releases the managed resources.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected virtual extern void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing);
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (_Disposed) return;
+            _Disposed = true;
+
+            var domains = new System.Collections.Generic.List<AppDomain>();
+            foreach (AppDomain domain in _Pool.Concat(_ThreadDomains.Values).Concat(_NamedDomains.Values))
+            {
+                if (!domains.Exists(known => ReferenceEquals(known, domain))) domains.Add(domain);
+            }
+
+            foreach (AppDomain domain in domains)
+            {
+                try { AppDomain.Unload(domain); }
+                catch (CannotUnloadAppDomainException) { }
+            }
+        }
 
         /// <summary>
         /// Releases all resources used by the <see cref="AppDomainPool"/>.
         /// </summary>
-        public extern void Dispose();
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
 		
 		/// <summary>
         /// Finalizes an instance of the <see cref="AppDomainPool"/> class.
         /// </summary>
-        extern ~AppDomainPool();
+        ~AppDomainPool()
+        {
+            Dispose(false);
+        }
     }
 }

@@ -10,7 +10,6 @@ namespace Rage
 	{
 		private readonly List<IHandleable> _Slots = new List<IHandleable>();
 		private readonly Dictionary<uint, IHandleable> _Items = new Dictionary<uint, IHandleable>();
-		private uint _NextHandle = 1;
 
 		internal EntityPoolProvider()
 		{
@@ -27,16 +26,16 @@ namespace Rage
 		public int Capacity => _Slots.Count;
 
 		/// <summary>
-		/// Gives a new handle for an item that is about to be added.
+		/// Gives a new handle of the game for an item that is about to be added.
 		/// </summary>
-		internal PoolHandle NewHandle() => _NextHandle++;
+		internal PoolHandle NewHandle() => GTA5.NativeTable.NewHandle();
 
 		internal void Add(PoolHandle handle, IHandleable item)
 		{
 			lock (_Items)
 			{
 				_Items[handle] = item;
-				int free = _Slots.IndexOf(null);
+				int free = _Slots.FindIndex(slot => slot is null);
 				if (free < 0) _Slots.Add(item);
 				else _Slots[free] = item;
 				Version++;
@@ -49,7 +48,7 @@ namespace Rage
 			{
 				if (!_Items.TryGetValue(handle, out IHandleable item)) return;
 				_Items.Remove(handle);
-				_Slots[_Slots.IndexOf(item)] = null;
+				_Slots[_Slots.FindIndex(slot => ReferenceEquals(slot, item))] = null;
 				Version++;
 			}
 		}
@@ -83,10 +82,7 @@ namespace Rage
 
 			lock (_Items)
 			{
-				if (Get(handle) is Camera camera) return camera;
-				camera = new Camera(handle);
-				Add(handle, camera);
-				return camera;
+				return Get(handle) as Camera ?? new Camera(handle);
 			}
 		}
 	}

@@ -438,12 +438,17 @@ namespace Rage
     [Serializable]
     public abstract class Entity : IHandleable, IAddressable, ISpatial, IRotatable, IDeletable, IPersistable, IRenderable, IVisual
     {
-        internal extern Entity(PoolHandle handle);
+        internal Entity(PoolHandle handle)
+        {
+            Handle = handle;
+            Game.EntityPoolProvider.Add(handle, this);
+            GameFiber.Current?.Plugin?.CleanupManager.Add(this);
+        }
 
         /// <summary>
-        /// Creates an entity whose handle the derived constructor sets.
+        /// Creates an entity in the world under a new handle of the game.
         /// </summary>
-        protected Entity()
+        protected Entity() : this(Game.EntityPoolProvider.NewHandle())
         {
         }
 
@@ -465,7 +470,7 @@ namespace Rage
         /// Use <see cref="MakePersistent"/> to prevent the object from being garbage-collected once all references to it are no longer alive,
         /// and to prevent it from being cleaned up between save-game boundaries.
         /// </summary>
-        public virtual extern PoolHandle Handle { get; protected set; }
+        public virtual PoolHandle Handle { get; protected set; }
 
         /// <summary>
         /// The memory address for this entity instance.
@@ -501,12 +506,12 @@ namespace Rage
         /// <summary>
         /// Gets or sets the model for this instance.
         /// </summary>
-        public virtual extern Model Model { get; set; }
+        public virtual Model Model { get; set; }
 
         /// <summary>
         /// Gets or sets the position of this instance's center axes.
         /// </summary>
-        public virtual extern Vector3 Position { get; set; }
+        public virtual Vector3 Position { get; set; }
 
         /// <summary>
         /// Gets or sets the quaternion of this instance.
@@ -547,7 +552,7 @@ namespace Rage
         /// <summary>
         /// Gets or sets the angle in degrees this instance is facing in relative to the game world.
         /// </summary>
-        public virtual extern float Heading { get; set; }
+        public virtual float Heading { get; set; }
 
         /// <summary>
         /// Gets or sets the velocity of this instance.
@@ -567,7 +572,7 @@ namespace Rage
         /// <summary>
         /// Gets or sets whether this instance is persistent.
         /// </summary>
-        public virtual extern bool IsPersistent { [param: MarshalAs(UnmanagedType.U1)] set; [return: MarshalAs(UnmanagedType.U1)] get; }
+        public virtual bool IsPersistent { [param: MarshalAs(UnmanagedType.U1)] set; [return: MarshalAs(UnmanagedType.U1)] get; }
 
 
         /// <summary>
@@ -1137,14 +1142,14 @@ namespace Rage
         /// </summary>
         /// <returns><see langword="true"/> if the entity instance is still valid, otherwise <see langword="false"/>.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public virtual extern bool IsValid();
+        public virtual bool IsValid() => Game.EntityPoolProvider.Get(Handle) == (object)this;
 
 
         /// <summary>
         /// Deletes this entity instance from the world.<para/>
         /// Use <see cref="Dismiss"/> if you need the entity to be dismissed instead.
         /// </summary>
-        public virtual extern void Delete();
+        public virtual void Delete() => Game.EntityPoolProvider.Remove(Handle);
 
 
         /// <summary>

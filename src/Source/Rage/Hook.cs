@@ -1,0 +1,74 @@
+namespace Rage
+{
+	using System;
+	using System.Collections.Concurrent;
+	using GTA5;
+
+	/// <summary>
+	/// Hooks the game: each frame the game calls the hook, which runs what was posted to the game thread and resumes the fibers.
+	/// </summary>
+	internal static class Hook
+	{
+		private static readonly ConcurrentQueue<Action> Posted = new ConcurrentQueue<Action>();
+
+		/// <summary>
+		/// Gets the game that the hook is attached to.
+		/// </summary>
+		internal static GameProcess Process { get; private set; }
+
+		/// <summary>
+		/// Attaches the hook to the game and creates the local player at the game's spawn point.
+		/// </summary>
+		internal static void Attach(GameProcess process)
+		{
+			Process = process;
+			Game.BuildNumber = process.BuildNumber;
+			Game.ProductVersion = process.ProductVersion;
+			Game.Resolution = process.Resolution;
+			Game.TimeScale = process.TimeScale;
+			Game.MaxWantedLevel = 5;
+			Game.Console = new GameConsole();
+			UpdateClock();
+			process.Frame += OnFrame;
+
+			float[] spawn = process.SpawnPoint;
+			Game.LocalPlayer = new Player(0) { Model = process.PlayerModel };
+			Game.LocalPlayer.Character = new Ped(process.PlayerModel, new Vector3(spawn[0], spawn[1], spawn[2]), spawn[3]);
+		}
+
+		/// <summary>
+		/// Runs an action on the game thread at the start of the next frame.
+		/// </summary>
+		internal static void Post(Action action) => Posted.Enqueue(action);
+
+		private static void UpdateClock()
+		{
+			Process.TimeScale = Game.TimeScale;
+			Process.IsPaused = Game.IsPaused;
+			Game.TickCount = Process.TickCount;
+			Game.GameTime = Process.GameTime;
+			Game.FrameCount = Process.FrameCount;
+			Game.FrameTime = Process.FrameTime;
+			Game.FrameRate = Process.FrameTime > 0f ? 1f / Process.FrameTime : 0f;
+		}
+
+		private static void OnFrame()
+		{
+			UpdateClock();
+
+			while (Posted.TryDequeue(out Action action))
+			{
+				try
+				{
+					action();
+				}
+				catch (Exception exception)
+				{
+					Game.LogAndNotifyHandled(exception);
+				}
+			}
+
+			GameFiber.ResumeAll();
+		}
+	}
+}

@@ -1,0 +1,87 @@
+// Stands in for the game: its clock and frames, its player's model and spawn point, and its window.
+// Each frame the game advances its clock and calls whatever hooked its Frame event; it is not a game:
+// no physics, AI or 3D.
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace GTA5
+{
+	public sealed class GameProcess
+	{
+		private double _GameTime;
+
+		/// <summary>
+		/// Raised once a frame, on the game thread, after the clock has advanced.
+		/// </summary>
+		public event Action Frame;
+
+		public int BuildNumber => 3095;
+
+		public Version ProductVersion => new Version(1, 0, 3095, 0);
+
+		public Size Resolution { get; } = new Size(1280, 720);
+
+		public string PlayerModel => ModelList.PlayerModel;
+
+		/// <summary>
+		/// Where the player spawns: X, Y, Z and heading.
+		/// </summary>
+		public float[] SpawnPoint { get; } = { -75.0f, -818.0f, 0.0f, 160.0f };
+
+		/// <summary>
+		/// Milliseconds since this machine started.
+		/// </summary>
+		public ulong TickCount => (ulong)(Stopwatch.GetTimestamp() * 1000 / Stopwatch.Frequency);
+
+		/// <summary>
+		/// Milliseconds of game time since the session started; it stands still while paused and runs at <see cref="TimeScale"/>.
+		/// </summary>
+		public uint GameTime => (uint)_GameTime;
+
+		public uint FrameCount { get; private set; }
+
+		/// <summary>
+		/// Seconds since the last frame.
+		/// </summary>
+		public float FrameTime { get; private set; }
+
+		public float TimeScale { get; set; } = 1f;
+
+		public bool IsPaused { get; set; }
+
+		/// <summary>
+		/// Runs one frame that lasted <paramref name="frameTime"/> seconds.
+		/// </summary>
+		public void RunFrame(float frameTime)
+		{
+			FrameTime = frameTime;
+			FrameCount++;
+			if (!IsPaused) _GameTime += frameTime * 1000.0 * TimeScale;
+			Frame?.Invoke();
+		}
+
+		/// <summary>
+		/// Opens the game window and runs a frame every 16 ms on its thread until the window is closed.
+		/// </summary>
+		public void Run()
+		{
+			using var window = new Form { Text = "Grand Theft Auto V", ClientSize = Resolution, BackColor = Color.FromArgb(40, 44, 52) };
+			using var timer = new Timer { Interval = 16 };
+			var clock = Stopwatch.StartNew();
+
+			timer.Tick += (sender, e) =>
+			{
+				float frameTime = (float)clock.Elapsed.TotalSeconds;
+				clock.Restart();
+				RunFrame(frameTime);
+				window.Invalidate();
+			};
+
+			window.FormClosing += (sender, e) => timer.Stop();
+			timer.Start();
+			Application.Run(window);
+		}
+	}
+}
