@@ -284,7 +284,7 @@ namespace Rage
         public Group Group { get; }
 
         /// <exclude />
-        public string LastEuphoriaMessageName { get; }
+        public string LastEuphoriaMessageName => GTA5.EuphoriaNatives.LastMessages.TryGetValue(Handle, out var message) ? message.Name : null;
 
         /// <exclude />
         public extern bool KeepTasks { [MethodImpl(MethodImplOptions.InternalCall)] set; }

@@ -55,6 +55,18 @@ namespace GTA5
 
 		public void SetResult(float value) => Result[0] = *(uint*)&value;
 
+		private static IntPtr _StringResult;
+
+		/// <summary>
+		/// Sets a string result, kept in the game's one result buffer until the next string result.
+		/// </summary>
+		public void SetResult(string value)
+		{
+			Marshal.FreeHGlobal(_StringResult);
+			_StringResult = value == null ? IntPtr.Zero : Marshal.StringToHGlobalAnsi(value);
+			Result[0] = (ulong)(long)_StringResult;
+		}
+
 		public void SetResult(float x, float y, float z)
 		{
 			SetResult(x);
@@ -78,5 +90,12 @@ namespace GTA5
 		/// The natives of the game, by name.
 		/// </summary>
 		public static readonly Dictionary<string, NativeHandler> Natives = new Dictionary<string, NativeHandler>(StringComparer.OrdinalIgnoreCase);
+
+		static NativeTable()
+		{
+			CameraNatives.Register(Natives);
+			EuphoriaNatives.Register(Natives);
+			MiscNatives.Register(Natives);
+		}
 	}
 }

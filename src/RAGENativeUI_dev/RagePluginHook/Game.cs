@@ -540,6 +540,10 @@ namespace Rage
 		/// <param name="name">The name of the native, as a <see cref="T:System.String" />.</param>
 		public static IntPtr GetNativeAddress(string name)
 		{
+			RuntimeHelpers.RunClassConstructor(typeof(NativeFunction).TypeHandle);
+			if (NativeInit.Natives.TryGetValue(GetHashKey(name), out GTA5.NativeHandler handler))
+				return Marshal.GetFunctionPointerForDelegate(handler);
+
 			return IntPtr.Zero;
 		}
 

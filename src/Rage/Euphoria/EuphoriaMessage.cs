@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 
 using Rage.Native;
 
@@ -68,6 +69,12 @@ namespace Rage.Euphoria
         /// <param name="ped">The targeted <see cref="Ped"/>.</param>
         unsafe public void SendTo(Ped ped)
         {
+            foreach (var property in GetType().GetProperties())
+            {
+                if (property.GetCustomAttribute<Attributes.EuphoriaParameterAttribute>() is { } parameter)
+                    SetArgument(parameter.Name, property.GetValue(this));
+            }
+
             NativeFunction.Natives.SendOverrideMessageToPed(ped, Name);
         }
     }

@@ -10,7 +10,11 @@ namespace Rage.Native
         internal ModuleRegister()
         {
             foreach (var native in NativeTable.Natives)
+            {
+                // Under its name, and under the name that a plugin calls through NativeFunction.Natives: START_NEW_OVERRIDE_MESSAGE as StartNewOverrideMessage.
                 NativeInit.Natives[Game.GetHashKey(native.Key)] = native.Value;
+                NativeInit.Natives[Game.GetHashKey(native.Key.Replace("_", ""))] = native.Value;
+            }
         }
     }
 }

@@ -23,5 +23,5 @@ public static class EntityExtensions
 	/// <see cref="Rage.IHandleable"/> entities.
 	/// </remarks>
 	[return: MarshalAs (UnmanagedType.U1)]
-	public static extern bool Exists(this Rage.IHandleable entity);
+	public static bool Exists(this Rage.IHandleable entity) => entity != null && entity.IsValid();
 }

@@ -773,7 +773,7 @@ namespace Rage
         /// <param name="obj">The object to compare with the current instance.</param>
         /// <returns><see langword="true"/> if the specified object instance is considered equal to the current instance; otherwise, <see langword="false"/>.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public virtual extern bool Equals(IHandleable obj);
+        public virtual bool Equals(IHandleable obj) => obj is Entity entity && Equals(entity);
 
         /// <summary>
         /// Determines whether this <see cref="Entity"/> instance instance is considered equal to another instance of the same type.
@@ -781,7 +781,7 @@ namespace Rage
         /// <param name="obj">The object to compare with the current instance.</param>
         /// <returns><see langword="true"/> if the specified instance is considered equal to the current entity instance; otherwise, <see langword="false"/>.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public virtual extern bool Equals(Entity obj);
+        public virtual bool Equals(Entity obj) => obj is not null && obj.Handle == Handle;
 
         /// <summary>
         /// Determines whether the two instances provided are considered equal.
@@ -790,7 +790,7 @@ namespace Rage
         /// <param name="right">The second instance to compare.</param>
         /// <returns><see langword="true"/> if the specified instances are considered equal; otherwise, <see langword="false"/>.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public static extern bool operator ==(Entity left, Entity right);
+        public static bool operator ==(Entity left, Entity right) => left is null ? right is null : left.Equals(right);
 
         /// <summary>
         /// Determines whether the two instances provided are not considered to be equal.
@@ -799,7 +799,7 @@ namespace Rage
         /// <param name="right">The second instance to compare.</param>
         /// <returns><see langword="true"/> if the specified instances are not considered equal; otherwise, <see langword="false"/>.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public static extern bool operator !=(Entity left, Entity right);
+        public static bool operator !=(Entity left, Entity right) => !(left == right);
 
 
         /// <summary>
@@ -1157,7 +1157,7 @@ namespace Rage
         /// </summary>
         /// <returns><see langword="true"/> if the entity instance is still valid, otherwise <see langword="false"/>.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public static extern implicit operator bool(Entity value);
+        public static implicit operator bool(Entity value) => value.Exists();
     }
 
     /// <summary>
