@@ -23,11 +23,14 @@ namespace Rage
 			new Thread(() =>
 			{
 				string line;
+				Game.Console.IsOpen = true;
 				while ((line = System.Console.ReadLine()) != null)
 				{
 					string typed = line;
 					Hook.Post(() => Game.Console.Execute(typed));
 				}
+
+				Game.Console.IsOpen = false;
 			}) { IsBackground = true }.Start();
 
 			process.Run();

@@ -56,24 +56,24 @@ namespace Rage.ConsoleCommands
         /// Gets or sets the value.
         /// </summary>
         /// <value>The value.</value>
-        public string Value { get { throw null; } set { throw null; } }
+        public string Value { get; set; }
 
         /// <summary>
         /// Gets or sets the text.
         /// </summary>
         /// <value>The text.</value>
-        public string Text { get { throw null; } set { throw null; } }
+        public string Text { get; set; }
 
         /// <summary>
         /// Gets or sets the description.
         /// </summary>
         /// <value>The description.</value>
-        public string? Description { get { throw null; } set { throw null; } }
+        public string? Description { get; set; }
 
         /// <summary>
         /// Initializes a new instance of the <see cref="AutoCompleteOption"/> class.
         /// </summary>
-        public AutoCompleteOption(string value, string text, string? description) { throw null; }
+        public AutoCompleteOption(string value, string text, string? description) => (Value, Text, Description) = (value, text, description);
 
         /// <summary>
         /// Initializes a new instance of the <see cref="AutoCompleteOption"/> class for an option that names an <see cref="IHandleable"/>.

@@ -89,6 +89,11 @@ namespace Rage
 		/// <param name="methods">The array of methods to add to console.</param>
 		public static void AddConsoleCommands(MethodInfo[] methods)
 		{
+			foreach (MethodInfo method in methods)
+			{
+				if (method.IsStatic && method.GetCustomAttribute<Attributes.ConsoleCommandAttribute>() is { } attribute)
+					Console.Add(ConsoleCommands.ConsoleCommand.FromMethod(method, attribute));
+			}
 		}
 
 		/// <summary>
@@ -97,13 +102,27 @@ namespace Rage
 		/// <param name="types">The array of types which methods should be added to console.</param>
 		public static void AddConsoleCommands(Type[] types)
 		{
+			const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+			foreach (Type type in types)
+			{
+				AddConsoleCommands(type.GetMethods(statics));
+
+				foreach (PropertyInfo property in type.GetProperties(statics))
+				{
+					if (property.GetCustomAttribute<Attributes.ConsoleVariableAttribute>() is { } attribute)
+						lock (Console.Variables) Console.Variables.Add(ConsoleCommands.ConsoleVariable.FromProperty(property, attribute));
+				}
+			}
 		}
 
 		/// <summary>
 		/// Adds all methods decorated with attribute in each defined type in the calling assembly to the game console.
 		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void AddConsoleCommands()
 		{
+			AddConsoleCommands(Assembly.GetCallingAssembly().GetTypes());
 		}
 
 		/// <summary>

@@ -122,6 +122,7 @@ namespace Rage
 			}
 
 			plugin.CleanupManager.Dispose();
+			Game.Console.RemoveAll(plugin.Assembly);
 			Game.LogTrivial($"Unloaded plugin {plugin.Name}");
 			if (GameFiber.Current?.Plugin == plugin) GameFiber.Current.Abort();
 		}

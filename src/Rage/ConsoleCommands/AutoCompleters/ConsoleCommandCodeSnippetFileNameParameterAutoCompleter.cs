@@ -18,6 +18,7 @@ namespace Rage.ConsoleCommands.AutoCompleters
         /// <param name="type">The type the auto-completer is built for.</param>
         public ConsoleCommandCodeSnippetFileNameParameterAutoCompleter(Type type) : base(type, @"RagePluginHook\Snippets", x => true)
         {
+            Predicate = CheckCondition;
         }
 
         /// <summary>

@@ -28,8 +28,16 @@ namespace Rage.ConsoleCommands.AutoCompleters
         public ConsoleCommandFileNameParameterAutoCompleter(Type type, string path, Predicate<string> predicate) : base(type)
         {
             BuildForSupplyingFileNames = new List<string>();
-            BuildForFileDirectory = $"{Game.InstallFolder}\\{path}";
+            BuildForFileDirectory = Path.Combine(Game.InstallFolder, path.Replace('\\', Path.DirectorySeparatorChar));
             BuildForPredicate = predicate;
+        }
+
+        /// <summary>
+        /// Sets the predicate that checks each file found for whether to add it to the options.
+        /// </summary>
+        protected Predicate<string> Predicate
+        {
+            set => BuildForPredicate = value;
         }
 
         /// <inheritdoc />

@@ -15,8 +15,9 @@ namespace Rage.ConsoleCommands.AutoCompleters
         /// Constructs a new instance of the <see cref="ConsoleCommandPluginFileNameParameterAutoCompleter"/> class.
         /// </summary>
         /// <param name="type">The type the auto-completer is built for.</param>
-        public ConsoleCommandPluginFileNameParameterAutoCompleter(Type type) : base(type, @"RagePluginHook", x => true)
+        public ConsoleCommandPluginFileNameParameterAutoCompleter(Type type) : base(type, @"Plugins", x => true)
         {
+            Predicate = CheckCondition;
         }
 
         /// <summary>
