@@ -296,11 +296,11 @@ namespace Rage
 		/// <summary>
 		/// Sets whether police vehicles on the player's radar appear as blips.
 		/// </summary>
-		public static extern bool ShowPoliceBlipsOnRadar
+		public static bool ShowPoliceBlipsOnRadar
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[param: MarshalAs(UnmanagedType.U1)]
 			set;
+			internal get;
 		}
 
 		/// <summary>
@@ -462,11 +462,11 @@ namespace Rage
 		/// <para>The player is still required to open the map to actually see revealed areas.</para>
 		/// <para>Useful for adding your own mission maps.</para>
 		/// </remarks>
-		public static extern bool IsFullMapRevealForced
+		public static bool IsFullMapRevealForced
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[param: MarshalAs(UnmanagedType.U1)]
 			set;
+			internal get;
 		}
 
 		/// <summary>
@@ -489,7 +489,11 @@ namespace Rage
 		/// <returns>Pointers to all addresses that the specified pattern uses, or <see cref="F:System.IntPtr.Zero" /> if no match is found.</returns>
 		public static IntPtr[] FindAllOccurrencesOfPattern(string pattern, IntPtr startAddress)
 		{
-			return null;
+			var found = new System.Collections.Generic.List<IntPtr>();
+			for (IntPtr next = FindPattern(pattern, startAddress); next != IntPtr.Zero; next = FindPattern(pattern, next + 1))
+				found.Add(next);
+
+			return found.ToArray();
 		}
 
 		/// <summary>
@@ -499,7 +503,7 @@ namespace Rage
 		/// <returns>Pointers to all addresses that the specified pattern uses, or <see cref="F:System.IntPtr.Zero" /> if no match is found.</returns>
 		public static IntPtr[] FindAllOccurrencesOfPattern(string pattern)
 		{
-			return null;
+			return FindAllOccurrencesOfPattern(pattern, GTA5.GameData.Code);
 		}
 
 		/// <summary>
@@ -511,6 +515,25 @@ namespace Rage
 		/// <exception cref="T:System.FormatException">Thrown if an invalid method signature pattern is specified.</exception>
 		public static IntPtr FindPattern(string pattern, IntPtr startAddress)
 		{
+			// Each byte is two hex digits, or ?? (or ?) for any byte.
+			string[] tokens = pattern.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			var bytes = new int[tokens.Length];
+			for (int i = 0; i < tokens.Length; i++)
+			{
+				if (tokens[i] == "?" || tokens[i] == "??") bytes[i] = -1;
+				else if (tokens[i].Length == 2 && Uri.IsHexDigit(tokens[i][0]) && Uri.IsHexDigit(tokens[i][1])) bytes[i] = Convert.ToInt32(tokens[i], 16);
+				else throw new FormatException($"\"{tokens[i]}\" in the pattern \"{pattern}\" is neither a hex byte nor ??.");
+			}
+
+			if (bytes.Length == 0) throw new FormatException("The pattern is empty.");
+			long start = Math.Max(startAddress.ToInt64(), GTA5.GameData.Code.ToInt64()), end = GTA5.GameData.Code.ToInt64() + GTA5.GameData.CodeSize - bytes.Length;
+			for (long address = start; address <= end; address++)
+			{
+				int matched = 0;
+				while (matched < bytes.Length && (bytes[matched] < 0 || Marshal.ReadByte((IntPtr)(address + matched)) == bytes[matched])) matched++;
+				if (matched == bytes.Length) return (IntPtr)address;
+			}
+
 			return IntPtr.Zero;
 		}
 
@@ -522,7 +545,7 @@ namespace Rage
 		/// <exception cref="T:System.FormatException">Thrown if an invalid method signature pattern is specified.</exception>
 		public static IntPtr FindPattern(string pattern)
 		{
-			return IntPtr.Zero;
+			return FindPattern(pattern, GTA5.GameData.Code);
 		}
 
 		/// <summary>
@@ -534,7 +557,7 @@ namespace Rage
 		/// <exception cref="T:System.OutOfMemoryException">Thrown when native method fails to allocate specified block of memory of the specified size.</exception>
 		public static IntPtr AllocateMemory(long size)
 		{
-			return IntPtr.Zero;
+			return Marshal.AllocHGlobal(new IntPtr(size));
 		}
 
 		/// <summary>
@@ -543,6 +566,7 @@ namespace Rage
 		/// <param name="address">The handle to the memory block that is to be freed. The block must have been previously allocated by <see cref="AllocateMemory(long)" />.</param>
 		public static void FreeMemory(IntPtr address)
 		{
+			Marshal.FreeHGlobal(address);
 		}
 
 		/// <summary>
@@ -551,6 +575,19 @@ namespace Rage
 		/// <param name="action">Actions to execute in GTA V main thread.</param>
 		public static void ExecuteWithTls(Action action)
 		{
+			if (GameFiber.Current == null)
+			{
+				action();
+				return;
+			}
+
+			bool done = false;
+			Hook.Post(() =>
+			{
+				try { action(); }
+				finally { done = true; }
+			});
+			GameFiber.SleepUntil(() => done, -1);
 		}
 
 		/// <summary>
@@ -595,7 +632,7 @@ namespace Rage
 		/// <returns>The assigned string value if found; otherwise, an empty string.</returns>
 		public static string GetLocalizedString(string localizationStringId)
 		{
-			return null;
+			return GTA5.GameData.TextLabels.TryGetValue(localizationStringId, out string text) ? text : string.Empty;
 		}
 
 		/// <summary>
@@ -673,6 +710,9 @@ namespace Rage
 		/// </remarks>
 		public static void HandleRespawn()
 		{
+			float[] spawn = Hook.Process.SpawnPoint;
+			LocalPlayer.Character.Position = new Vector3(spawn[0], spawn[1], spawn[2]);
+			LocalPlayer.Character.Heading = spawn[3];
 		}
 
 		/// <summary>
@@ -767,7 +807,7 @@ namespace Rage
 		/// <returns><see cref="T:System.String" /> array containing the names of all scripts which are currently executing.</returns>
 		public static string[] GetRunningScripts()
 		{
-			return null;
+			lock (GTA5.GameData.RunningScripts) return GTA5.GameData.RunningScripts.ConvertAll(thread => thread.Value).ToArray();
 		}
 
 		/// <summary>
@@ -778,6 +818,7 @@ namespace Rage
 		/// <returns>The handle of the new script as a <see cref="T:System.UInt32" /> or 0 if the new script could not be launched.</returns>
 		public static uint StartNewScript(string name, int stackSize)
 		{
+			if (stackSize > 0) return GTA5.GameData.StartScript(name);
 			return 0u;
 		}
 
@@ -788,7 +829,7 @@ namespace Rage
 		/// <returns>The handle of the new script as a <see cref="T:System.UInt32" /> or 0 if the new script could not be launched.</returns>
 		public static uint StartNewScript(string name)
 		{
-			return 0u;
+			return StartNewScript(name, 1024);
 		}
 
 		/// <summary>
@@ -797,6 +838,7 @@ namespace Rage
 		/// <param name="name">A <see cref="T:System.String" /> with the name of the script.</param>
 		public static void TerminateAllScriptsWithName(string name)
 		{
+			lock (GTA5.GameData.RunningScripts) GTA5.GameData.RunningScripts.RemoveAll(thread => string.Equals(thread.Value, name, StringComparison.OrdinalIgnoreCase));
 		}
 
 		/// <summary>
@@ -805,6 +847,7 @@ namespace Rage
 		/// <param name="exceptions">A <see cref="T:System.String" /> array with one or many exceptions.</param>
 		public static void TerminateAllScripts(params string[] exceptions)
 		{
+			lock (GTA5.GameData.RunningScripts) GTA5.GameData.RunningScripts.RemoveAll(thread => !Array.Exists(exceptions ?? new string[0], name => string.Equals(thread.Value, name, StringComparison.OrdinalIgnoreCase)));
 		}
 
 		/// <summary>
@@ -814,6 +857,7 @@ namespace Rage
 		/// <returns>The address as an <see cref="T:System.IntPtr" /> or <see cref="F:System.IntPtr.Zero" /> on errors.</returns>
 		public static IntPtr GetScriptGlobalVariableAddress(int globalId)
 		{
+			if (globalId >= 0 && globalId < GTA5.GameData.GlobalCount) return GTA5.GameData.Globals + globalId * 8;
 			return IntPtr.Zero;
 		}
 
@@ -839,7 +883,7 @@ namespace Rage
 		/// <remarks>Useful when the current plugin shall be deleted through the file system, which would only be possible after <see cref="M:Rage.Game.UnloadActivePlugin" />.</remarks>
 		public static void TerminateActivePlugin()
 		{
-			PluginDomainLoader.ActOnActivePlugin(plugin => PluginDomainLoader.Unload(plugin, false));
+			PluginDomainLoader.ActOnActivePlugin(PluginDomainLoader.Terminate);
 		}
 
 		/// <summary>
@@ -849,6 +893,7 @@ namespace Rage
 		/// <returns>The achievement progress as a <see cref="T:System.Int32" />.</returns>
 		public static int GetAchievementProgress(Achievement achievement)
 		{
+			if (GTA5.GameData.AchievementProgress.TryGetValue((int)achievement, out int progress)) return progress;
 			return 0;
 		}
 
@@ -859,6 +904,7 @@ namespace Rage
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool HasAchievementBeenPassed(Achievement achievement)
 		{
+			if (GTA5.GameData.AchievementProgress.TryGetValue((int)achievement, out int progress)) return progress >= 100;
 			return false;
 		}
 

@@ -6,5 +6,5 @@ using System.Runtime.InteropServices;
 public class GameEditionHelper
 {
 	[return: MarshalAs (UnmanagedType.U1)]
-	public static extern bool IsEnhancedEdition();
+	public static bool IsEnhancedEdition() => GTA5.GameData.IsEnhancedEdition;
 }

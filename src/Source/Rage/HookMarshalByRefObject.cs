@@ -11,7 +11,7 @@ public abstract class HookMarshalByRefObject : MarshalByRefObject
     /// Obtains a lifetime service object to control the lifetime policy for this instance.
     /// This method will always return <see langword="null" /> for RagePluginHook.
     /// </summary>
-    public override extern object InitializeLifetimeService();
+    public override object InitializeLifetimeService() => null;
 
     /// <summary>
     /// Registers the hook's own console commands.

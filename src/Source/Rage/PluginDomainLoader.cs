@@ -116,14 +116,22 @@ namespace Rage
 				Game.LogTrivial($"The exit point of {plugin.Name} threw: {exception.InnerException}");
 			}
 
+			plugin.CleanupManager.Dispose();
+			Game.Console.RemoveAll(plugin.Assembly);
+			Game.LogTrivial($"Unloaded plugin {plugin.Name}");
+			Terminate(plugin);
+		}
+
+		/// <summary>
+		/// Aborts the fibers of a plugin, the calling one last, and leaves the plugin loaded.
+		/// </summary>
+		internal static void Terminate(Plugin plugin)
+		{
 			foreach (GameFiber fiber in GameFiber.GetFibers(plugin))
 			{
 				if (fiber != GameFiber.Current) fiber.Abort();
 			}
 
-			plugin.CleanupManager.Dispose();
-			Game.Console.RemoveAll(plugin.Assembly);
-			Game.LogTrivial($"Unloaded plugin {plugin.Name}");
 			if (GameFiber.Current?.Plugin == plugin) GameFiber.Current.Abort();
 		}
 
