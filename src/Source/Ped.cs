@@ -12,45 +12,49 @@ namespace Rage
         /// <exclude />
         public Ped(Model model, Vector3 position, float heading)
         {
-            Model = model;
-            Position = position;
-            Heading = heading;
+            Place(model, position, heading, IsPedModel);
         }
 
 
         /// <exclude />
         public Ped(Vector3 position, float heading)
         {
+            Place(DefaultModel(plugin => plugin.DefaultPedType, IsPedModel), position, heading, IsPedModel);
         }
 
 
         /// <exclude />
         public Ped(Vector3 position)
         {
+            Place(DefaultModel(plugin => plugin.DefaultPedType, IsPedModel), position, Game.LocalPlayer.Character.Heading, IsPedModel);
         }
 
 
         /// <exclude />
         public Ped()
         {
+            Place(DefaultModel(plugin => plugin.DefaultPedType, IsPedModel), Game.LocalPlayer.Character.Position, Game.LocalPlayer.Character.Heading, IsPedModel);
         }
 
 
         /// <exclude />
         public Ped(Predicate<Model> modelPredicate, Vector3 position, float heading)
         {
+            Place(PickModel(modelPredicate, IsPedModel), position, heading, IsPedModel);
         }
 
 
         /// <exclude />
         public Ped(Predicate<Model> modelPredicate, Vector3 position)
         {
+            Place(PickModel(modelPredicate, IsPedModel), position, Game.LocalPlayer.Character.Heading, IsPedModel);
         }
 
 
         /// <exclude />
         public Ped(Predicate<Model> modelPredicate)
         {
+            Place(PickModel(modelPredicate, IsPedModel), Game.LocalPlayer.Character.Position, Game.LocalPlayer.Character.Heading, IsPedModel);
         }
 
 
@@ -58,6 +62,8 @@ namespace Rage
         protected internal Ped(PoolHandle handle)
         {
         }
+
+        private static bool IsPedModel(Model model) => model.IsPed;
 
         #endregion
 
@@ -606,8 +612,7 @@ namespace Rage
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public override void Face(Vector3 position);
+        public override void Face(Vector3 position) => base.Face(position);
 
         #endregion
     }

@@ -9,10 +9,8 @@ namespace Rage
         {
         }
 
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        protected override extern bool IsItemValid(ulong address);
+        protected override bool IsItemValid(ulong address) => Game.EntityPoolProvider.Get((uint)address) is Ped;
 
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        protected override extern IHandleable GetHandleableByAddress(ulong address);
+        protected override IHandleable GetHandleableByAddress(ulong address) => Game.EntityPoolProvider.Get((uint)address);
     }
 }

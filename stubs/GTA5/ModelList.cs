@@ -1,5 +1,5 @@
-// Stands in for the game: its list of models (a few peds, vehicles, objects and weapons).
-// The game knows each model by the joaat hash of its name; the hook computes that hash.
+// Stands in for the game: its list of models (a few peds, vehicles, objects and weapons) with their sizes and traits,
+// and its streets. The game knows each model by the joaat hash of its name; the hook computes that hash.
 namespace GTA5
 {
 	public enum ModelKind
@@ -12,13 +12,15 @@ namespace GTA5
 
 	public sealed class ModelInfo
 	{
-		public ModelInfo(string name, ModelKind kind, float width, float length, float height)
+		public ModelInfo(string name, ModelKind kind, float width, float length, float height, string traits = "", int seats = 0)
 		{
 			Name = name;
 			Kind = kind;
 			Width = width;
 			Length = length;
 			Height = height;
+			Traits = " " + traits + " ";
+			Seats = seats;
 		}
 
 		public string Name { get; }
@@ -30,21 +32,41 @@ namespace GTA5
 		public float Length { get; }
 
 		public float Height { get; }
+
+		/// <summary>
+		/// Words that describe the model: human, animal, male, female, police; car, bike, boat, plane, heli, train,
+		/// bicycle, quad, ambulance, firetruck, siren.
+		/// </summary>
+		public string Traits { get; }
+
+		/// <summary>
+		/// A vehicle's seats, the driver's included.
+		/// </summary>
+		public int Seats { get; }
+
+		public bool Has(string trait) => Traits.Contains(" " + trait + " ");
 	}
 
 	public static class ModelList
 	{
 		public static readonly ModelInfo[] Models =
 		{
-			new ModelInfo("player_zero", ModelKind.Ped, 0.6f, 0.4f, 1.8f),
-			new ModelInfo("a_m_y_business_01", ModelKind.Ped, 0.6f, 0.4f, 1.8f),
-			new ModelInfo("a_f_y_tourist_01", ModelKind.Ped, 0.6f, 0.4f, 1.7f),
-			new ModelInfo("s_m_y_cop_01", ModelKind.Ped, 0.6f, 0.4f, 1.8f),
-			new ModelInfo("a_c_chop", ModelKind.Ped, 0.4f, 0.9f, 0.7f),
-			new ModelInfo("adder", ModelKind.Vehicle, 2.1f, 4.5f, 1.2f),
-			new ModelInfo("police", ModelKind.Vehicle, 2.0f, 5.0f, 1.5f),
-			new ModelInfo("bati", ModelKind.Vehicle, 0.8f, 2.1f, 1.2f),
-			new ModelInfo("buzzard", ModelKind.Vehicle, 2.8f, 13.0f, 3.5f),
+			new ModelInfo("player_zero", ModelKind.Ped, 0.6f, 0.4f, 1.8f, "human male"),
+			new ModelInfo("a_m_y_business_01", ModelKind.Ped, 0.6f, 0.4f, 1.8f, "human male"),
+			new ModelInfo("a_f_y_tourist_01", ModelKind.Ped, 0.6f, 0.4f, 1.7f, "human female"),
+			new ModelInfo("s_m_y_cop_01", ModelKind.Ped, 0.6f, 0.4f, 1.8f, "human male police"),
+			new ModelInfo("a_c_chop", ModelKind.Ped, 0.4f, 0.9f, 0.7f, "animal male"),
+			new ModelInfo("adder", ModelKind.Vehicle, 2.1f, 4.5f, 1.2f, "car", 2),
+			new ModelInfo("police", ModelKind.Vehicle, 2.0f, 5.0f, 1.5f, "car police siren", 4),
+			new ModelInfo("ambulance", ModelKind.Vehicle, 2.4f, 6.6f, 2.8f, "car ambulance siren", 4),
+			new ModelInfo("firetruk", ModelKind.Vehicle, 2.6f, 9.0f, 3.2f, "car firetruck siren", 4),
+			new ModelInfo("bati", ModelKind.Vehicle, 0.8f, 2.1f, 1.2f, "bike", 2),
+			new ModelInfo("bmx", ModelKind.Vehicle, 0.6f, 1.7f, 1.1f, "bicycle", 1),
+			new ModelInfo("blazer", ModelKind.Vehicle, 1.3f, 2.0f, 1.2f, "quad", 1),
+			new ModelInfo("squalo", ModelKind.Vehicle, 2.6f, 8.0f, 2.2f, "boat", 4),
+			new ModelInfo("buzzard", ModelKind.Vehicle, 2.8f, 13.0f, 3.5f, "heli", 4),
+			new ModelInfo("duster", ModelKind.Vehicle, 11.0f, 8.0f, 3.0f, "plane", 2),
+			new ModelInfo("freight", ModelKind.Vehicle, 3.0f, 18.0f, 4.5f, "train", 1),
 			new ModelInfo("prop_bench_01a", ModelKind.Object, 1.8f, 0.6f, 0.9f),
 			new ModelInfo("prop_roadcone01a", ModelKind.Object, 0.4f, 0.4f, 0.7f),
 			new ModelInfo("weapon_pistol", ModelKind.Weapon, 0.1f, 0.2f, 0.1f),
@@ -52,5 +74,20 @@ namespace GTA5
 		};
 
 		public const string PlayerModel = "player_zero";
+
+		/// <summary>
+		/// The streets: each a name and the rectangle it covers, min X, min Y, max X, max Y.
+		/// </summary>
+		public static readonly (string Name, float[] Area)[] Streets =
+		{
+			("Vespucci Boulevard", new[] { -400f, -900f, 400f, -800f }),
+			("Power Street", new[] { -200f, -1200f, -100f, -900f }),
+			("Alta Street", new[] { 100f, -1200f, 200f, -900f }),
+		};
+
+		/// <summary>
+		/// How many peds, vehicles and objects the game's pools hold.
+		/// </summary>
+		public const int PedCapacity = 256, VehicleCapacity = 300, ObjectCapacity = 2300;
 	}
 }

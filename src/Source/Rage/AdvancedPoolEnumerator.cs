@@ -15,12 +15,12 @@ namespace Rage
 		/// Creates a new <see cref="AdvancedPoolEnumerator{HT}"/> instance by specifying the address of the source game pool.
 		/// </summary>
 		/// <param name="pool">The address of the target game pool.</param>
-		public extern AdvancedPoolEnumerator(ulong pool);
+		public AdvancedPoolEnumerator(ulong pool) : base(pool) { }
 
 		/// <summary>
 		/// Initializes this instance and prepares for enumeration.
 		/// </summary>
-		protected override extern void Initialize();
+		protected override void Initialize() => base.Initialize();
 
 		/// <summary>
 		/// Determines whether the source game pool has been modified since the last sweep.
@@ -33,7 +33,7 @@ namespace Rage
 		/// An access violation occurred when reading the pool or an item in the pool.
 		/// </exception>
 		[return: MarshalAs(UnmanagedType.U1)]
-		protected override extern bool HasBeenModified();
+		protected override bool HasBeenModified() => base.HasBeenModified();
 
 		/// <summary>
 		/// Tries to get the handle of the item in the source game pool at the specified
@@ -62,7 +62,7 @@ namespace Rage
 		/// }
 		/// </para>
 		/// </remarks>
-		protected override extern ulong TryGetItemAtIndex(int index);
+		protected override ulong TryGetItemAtIndex(int index) => base.TryGetItemAtIndex(index);
 
 		/// <summary>
 		/// Gets the capacity of the source pool.
@@ -77,6 +77,6 @@ namespace Rage
 		/// <exception cref="AccessViolationException">
 		/// An access violation occurred when reading the source game pool memory.
 		/// </exception>
-		protected override extern int GetPoolCapacity();
+		protected override int GetPoolCapacity() => base.GetPoolCapacity();
 	}
 }

@@ -38,13 +38,21 @@ namespace Rage
 			}
 		}
 
-		protected abstract void Initialize();
+		private int _Version = -1;
 
-		protected abstract bool HasBeenModified();
+		/// <summary>
+		/// Prepares a sweep of the hook's entity pool (<see cref="Game.EntityPoolProvider"/>), whose addresses are its handles.
+		/// </summary>
+		protected virtual void Initialize()
+		{
+			_Version = Game.EntityPoolProvider.Version;
+		}
 
-		protected abstract ulong TryGetItemAtIndex(int index);
+		protected virtual bool HasBeenModified() => _Version != Game.EntityPoolProvider.Version;
 
-		protected abstract int GetPoolCapacity();
+		protected virtual ulong TryGetItemAtIndex(int index) => Game.EntityPoolProvider.GetHandleAtIndex(index);
+
+		protected virtual int GetPoolCapacity() => Game.EntityPoolProvider.Capacity;
 
 		protected abstract bool IsItemValid(ulong address);
 

@@ -16,7 +16,7 @@ namespace Rage
   /// <param name="heading"></param>
   /// <exception cref="System.ArgumentNullException"><paramref name="model"/> is null.</exception>
   /// <exception cref="System.InvalidOperationException">The script tried to create a vehicle in an invalid way. (no collision loaded at <paramref name="position"/> for example)</exception>
-  public extern Vehicle(Model model, Vector3 position, float heading);
+  public Vehicle(Model model, Vector3 position, float heading) => Place(model, position, heading, IsVehicleModel);
 
   /// <summary>
   /// Initializes a new instance of the <see cref="Vehicle"/> class at the specified position with the same heading as the player.
@@ -25,7 +25,7 @@ namespace Rage
   /// <param name="position"></param>
   /// <exception cref="System.ArgumentNullException"><paramref name="model"/> is null.</exception>
   /// <exception cref="System.InvalidOperationException">The script tried to create a vehicle in an invalid way. (no collision loaded at <paramref name="position"/> for example)</exception>
-  public extern Vehicle(Model model, Vector3 position);
+  public Vehicle(Model model, Vector3 position) : this(model, position, Game.LocalPlayer.Character.Heading) { }
 
   /// <summary>
   /// Initializes a new instance of the <see cref="Vehicle"/> class at the specified position.
@@ -33,14 +33,14 @@ namespace Rage
   /// <param name="position"></param>
   /// <param name="heading"></param>
   /// <exception cref="System.InvalidOperationException">The script tried to create a vehicle in an invalid way. (no collision loaded at <paramref name="position"/> for example)</exception>
-  public extern Vehicle(Vector3 position, float heading);
+  public Vehicle(Vector3 position, float heading) : this(DefaultModel(plugin => plugin.DefaultVehicleType, IsVehicleModel), position, heading) { }
 
   /// <summary>
   /// Initializes a new instance of the <see cref="Vehicle"/> class at the specified position with the same heading as the player.
   /// </summary>
   /// <param name="position"></param>
   /// <exception cref="System.InvalidOperationException">The script tried to create a vehicle in an invalid way. (no collision loaded at <paramref name="position"/> for example)</exception>
-  public extern Vehicle(Vector3 position);
+  public Vehicle(Vector3 position) : this(position, Game.LocalPlayer.Character.Heading) { }
 
   /// <summary>
   /// Initializes a new instance of the <see cref="Vehicle"/> class at the player's position with the same heading as the player.
@@ -50,7 +50,7 @@ namespace Rage
   /// <para>-or-</para>
   /// The game world is not in a state where player can be accessed, like from <see cref="Game.NextFrame"/> for example.
   /// </exception>
-  public extern Vehicle();
+  public Vehicle() : this(Game.LocalPlayer.Character.Position) { }
 
   /// <summary>
   /// Initializes a new instance of the <see cref="Vehicle"/> class using a predicate to specify the model and at the specified position.
@@ -61,7 +61,7 @@ namespace Rage
   /// <exception cref="System.ArgumentNullException"><paramref name="modelPredicate"/> is null.</exception>
   /// <exception cref="System.ArgumentException"><paramref name="modelPredicate"/> did not match any object.</exception>
   /// <exception cref="System.InvalidOperationException">The script tried to create a vehicle in an invalid way. (no collision loaded at <paramref name="position"/> for example)</exception>
-  public extern Vehicle(System.Predicate<Model> modelPredicate, Vector3 position, float heading);
+  public Vehicle(System.Predicate<Model> modelPredicate, Vector3 position, float heading) : this(PickModel(modelPredicate, IsVehicleModel), position, heading) { }
 
   /// <summary>
   /// Initializes a new instance of the <see cref="Vehicle"/> class using a predicate to specify the model and at the specified position with the same heading as the player.
@@ -71,7 +71,7 @@ namespace Rage
   /// <exception cref="System.ArgumentNullException"><paramref name="modelPredicate"/> is null.</exception>
   /// <exception cref="System.ArgumentException"><paramref name="modelPredicate"/> did not match any object.</exception>
   /// <exception cref="System.InvalidOperationException">The script tried to create a vehicle in an invalid way. (no collision loaded at <paramref name="position"/> for example)</exception>
-  public extern Vehicle(System.Predicate<Model> modelPredicate, Vector3 position);
+  public Vehicle(System.Predicate<Model> modelPredicate, Vector3 position) : this(modelPredicate, position, Game.LocalPlayer.Character.Heading) { }
 
   /// <summary>
   /// Initializes a new instance of the <see cref="Vehicle"/> class using a predicate to specify the model and at the player's position with the same heading as the player.
@@ -84,9 +84,11 @@ namespace Rage
   /// <para>-or-</para>
   /// The game world is not in a state where player can be accessed, like from <see cref="Game.NextFrame"/> for example.
   /// </exception>
-  public extern Vehicle(System.Predicate<Model> modelPredicate);
+  public Vehicle(System.Predicate<Model> modelPredicate) : this(modelPredicate, Game.LocalPlayer.Character.Position) { }
 
-  protected internal extern Vehicle(PoolHandle handle);
+  protected internal Vehicle(PoolHandle handle) : base(handle) { }
+
+  private static bool IsVehicleModel(Model model) => model.IsVehicle;
 
   public extern bool HasSiren
   {
@@ -1182,12 +1184,12 @@ namespace Rage
 
  public class VehiclePoolEnumerator : AdvancedPoolEnumerator<Vehicle>
  {
-  public extern VehiclePoolEnumerator(UInt64 pool);
+  public VehiclePoolEnumerator(UInt64 pool) : base(pool) { }
 
   [return: MarshalAs(UnmanagedType.U1)]
-  protected override extern bool IsItemValid(UInt64 address);
+  protected override bool IsItemValid(UInt64 address) => Game.EntityPoolProvider.Get((uint)address) is Vehicle;
 
-  protected override extern IHandleable GetHandleableByAddress(UInt64 address);
+  protected override IHandleable GetHandleableByAddress(UInt64 address) => Game.EntityPoolProvider.Get((uint)address);
  }
 
  public enum VehicleType

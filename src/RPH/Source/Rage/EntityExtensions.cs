@@ -13,7 +13,7 @@ public static class EntityExtensions
 	/// <seealso cref="Rage.Fire"/> objects.
 	/// </remarks>
 	[return: MarshalAs (UnmanagedType.U1)]
-	public static extern bool Exists(this Rage.Fire fire);
+	public static bool Exists(this Rage.Fire fire) => fire != null && fire.IsValid();
 
 	///<summary>
 	/// Determines whether the handleable entity exists in the game.

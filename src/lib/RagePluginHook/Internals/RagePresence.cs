@@ -443,6 +443,71 @@ namespace Rage
             Handle = handle;
             Game.EntityPoolProvider.Add(handle, this);
             GameFiber.Current?.Plugin?.CleanupManager.Add(this);
+            CreatedByTheCallingPlugin = true;
+        }
+
+        private Vector3 _Position;
+        private Rotator _Rotation;
+
+        /// <summary>
+        /// Gets the plugin that created this entity, if any.
+        /// </summary>
+        internal Plugin Creator { get; private set; }
+
+        /// <summary>
+        /// Gets the entity that this one is attached to, if any, and the offset from it.
+        /// </summary>
+        internal Entity AttachedTo { get; private set; }
+
+        internal Vector3 AttachOffset { get; private set; }
+
+        /// <summary>
+        /// Gets this entity, if it is still in the world; otherwise throws.
+        /// </summary>
+        private Entity Checked => IsValid() ? this : throw new Exceptions.InvalidHandleableException(this);
+
+        /// <summary>
+        /// Turns a vector from this entity's axes (X to its right, Y to its front, Z up) to the world's.
+        /// </summary>
+        private Vector3 Rotate(Vector3 local) => Orientation.Rotate(local);
+
+        private static readonly Random Random = new Random();
+
+        /// <summary>
+        /// Picks at random one of the game's models of a kind that a predicate accepts.
+        /// </summary>
+        /// <exception cref="ArgumentNullException"><paramref name="modelPredicate"/> is null.</exception>
+        /// <exception cref="ArgumentException"><paramref name="modelPredicate"/> did not match any model.</exception>
+        internal static Model PickModel(Predicate<Model> modelPredicate, Predicate<Model> kind)
+        {
+            if (modelPredicate == null) throw new ArgumentNullException(nameof(modelPredicate));
+            Model[] models = Array.FindAll(Model.Models, model => kind(model) && modelPredicate(model));
+            lock (Random) return models.Length > 0 ? models[Random.Next(models.Length)] : throw new ArgumentException("The model predicate did not match any model.", nameof(modelPredicate));
+        }
+
+        /// <summary>
+        /// Gets the model that the calling plugin names as its default of a kind, or else one of the game's models of that kind.
+        /// </summary>
+        internal static Model DefaultModel(Func<Attributes.PluginAttribute, string> pluginDefault, Predicate<Model> kind)
+        {
+            string name = GameFiber.Current?.Plugin is Plugin plugin ? pluginDefault(plugin.Attribute) : null;
+            return name != null ? new Model(name) : PickModel(model => true, kind);
+        }
+
+        /// <summary>
+        /// Places this new entity in the world with its model, or takes it out again and throws when the model is not of its kind.
+        /// </summary>
+        internal void Place(Model model, Vector3 position, float heading, Predicate<Model> kind)
+        {
+            if (!kind(model))
+            {
+                Delete();
+                throw new ArgumentException($"{model} is not a model of a {GetType().Name}.", nameof(model));
+            }
+
+            Model = model;
+            Position = position;
+            Heading = heading;
         }
 
         /// <summary>
@@ -475,33 +540,33 @@ namespace Rage
         /// <summary>
         /// The memory address for this entity instance.
         /// </summary>
-        public virtual extern IntPtr MemoryAddress { get; }
+        public virtual IntPtr MemoryAddress => Native.Functions.GetEntityAddress(Handle);
 
         /// <summary>
         /// Associated data for this entity, if any.
         /// </summary>
-        public extern object Metadata { get; }
+        public object Metadata { get; } = new System.Dynamic.ExpandoObject();
 
         /// <summary>
         /// Whether this entity is dead.
         /// </summary>
-        public extern bool IsDead { [return: MarshalAs(UnmanagedType.U1)] get; }
+        public bool IsDead { [return: MarshalAs(UnmanagedType.U1)] get => Health <= (this is Ped ped ? ped.FatalInjuryHealthThreshold : 0f); }
 
         /// <summary>
         /// Whether this entity is alive.
         /// </summary>
-        public extern bool IsAlive { [return: MarshalAs(UnmanagedType.U1)] get; }
+        public bool IsAlive { [return: MarshalAs(UnmanagedType.U1)] get => !IsDead; }
 
         /// <summary>
         /// Whether this entity is invincible.
         /// </summary>
         [Obsolete("Use IsInvincible instead. This property will be removed in an update.", true)]
-        public extern bool Invincible { [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool Invincible { [param: MarshalAs(UnmanagedType.U1)] set => IsInvincible = value; }
 
         /// <summary>
         /// Whether this entity is invincible.
         /// </summary>
-        public extern bool IsInvincible { [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool IsInvincible { [param: MarshalAs(UnmanagedType.U1)] set; internal get; }
 
         /// <summary>
         /// Gets or sets the model for this instance.
@@ -511,63 +576,63 @@ namespace Rage
         /// <summary>
         /// Gets or sets the position of this instance's center axes.
         /// </summary>
-        public virtual Vector3 Position { get; set; }
+        public virtual Vector3 Position { get => AttachedTo is Entity parent && parent.IsValid() ? parent.GetOffsetPosition(AttachOffset) : Checked._Position; set => Checked._Position = value; }
 
         /// <summary>
         /// Gets or sets the quaternion of this instance.
         /// </summary>
         [Obsolete("Use Orientation instead. This property will be removed in a future update.", true)]
-        public virtual extern Quaternion Quaternion { get; set; }
+        public virtual Quaternion Quaternion { get => Orientation; set => Orientation = value; }
 
         /// <summary>
         /// Gets or sets the orientation in the game world for this instance.
         /// </summary>
-        public virtual extern Quaternion Orientation { get; set; }
+        public virtual Quaternion Orientation { get => Rotation.ToQuaternion(); set => Rotation = value.ToRotation(); }
  
         /// <summary>
         /// Gets or sets the spatial rotation of this instance.
         /// </summary>
-        public virtual extern Rotator Rotation { get; set; }
+        public virtual Rotator Rotation { get => Checked._Rotation; set => Checked._Rotation = value; }
 
         /// <summary>
         /// Gets or sets the direction this instance is facing in the game world.
         /// </summary>
-        public virtual extern Vector3 Direction { get; set; }
+        public virtual Vector3 Direction { get => Rotation.ToVector(); set => Rotation = value.ToRotator(); }
 
         /// <summary>
         /// Gets a vector pointing in the forward direction of this instance's <see cref="Orientation"/>, relative to the game world.
         /// </summary>
-        public extern Vector3 ForwardVector { get; }
+        public Vector3 ForwardVector => Direction;
 
         /// <summary>
         /// Gets a vector pointing in the right direction of this instance's <see cref="Orientation"/>, relative to the game world.
         /// </summary>
-        public extern Vector3 RightVector { get; }
+        public Vector3 RightVector => Rotate(new Vector3(1f, 0f, 0f));
 
         /// <summary>
         /// Gets a vector pointing in the upward direction of this instance's <see cref="Orientation"/>, relative to the game world.
         /// </summary>
-        public extern Vector3 UpVector { get; }
+        public Vector3 UpVector => Rotate(new Vector3(0f, 0f, 1f));
 
         /// <summary>
         /// Gets or sets the angle in degrees this instance is facing in relative to the game world.
         /// </summary>
-        public virtual float Heading { get; set; }
+        public virtual float Heading { get => (Rotation.Yaw % 360f + 360f) % 360f; set => Rotation = new Rotator(Rotation.Pitch, Rotation.Roll, value); }
 
         /// <summary>
         /// Gets or sets the velocity of this instance.
         /// </summary>
-        public extern Vector3 Velocity { get; set; }
+        public Vector3 Velocity { get; set; }
 
         /// <summary>
         /// Gets or sets the angular velocity of this instance.
         /// </summary>
-        public extern Rotator AngularVelocity { get; set; }
+        public Rotator AngularVelocity { get; set; }
 
         /// <summary>
         /// Gets the speed at which this instance is moving in the game world.
         /// </summary>
-        public extern float Speed { get; }
+        public float Speed => Velocity.Length();
 
         /// <summary>
         /// Gets or sets whether this instance is persistent.
@@ -578,43 +643,43 @@ namespace Rage
         /// <summary>
         /// Gets or sets the health of this instance.
         /// </summary>
-        public extern int Health { get; set; }
+        public int Health { get; set; } = 200;
 
         /// <summary>
         /// Gets or sets the maximum number of health points this entity can have.
         /// </summary>
-        public extern int MaxHealth { get; set; }
+        public int MaxHealth { get; set; } = 200;
 
 
         /// <summary>
         /// Gets or sets whether this instance is visible.
         /// </summary>
-        public virtual extern bool IsVisible { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public virtual bool IsVisible { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; } = true;
 
         /// <summary>
         /// Controls whether this instance has its position frozen.
         /// </summary>
-        public extern bool IsPositionFrozen { [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool IsPositionFrozen { [param: MarshalAs(UnmanagedType.U1)] set; internal get; }
 
         /// <summary>
         /// Gets whether this instance is in water.
         /// </summary>
-        public extern bool IsInWater { [return: MarshalAs(UnmanagedType.U1)] get; }
+        public bool IsInWater { [return: MarshalAs(UnmanagedType.U1)] get => false; }
 
         /// <summary>
         /// Gets the submersion level of this instance.
         /// </summary>
-        public extern float SubmersionLevel { get; }
+        public float SubmersionLevel => 0f;
 
         /// <summary>
         /// Gets whether this instance is off the ground.
         /// </summary>
-        public extern bool IsInAir { [return: MarshalAs(UnmanagedType.U1)] get; }
+        public bool IsInAir { [return: MarshalAs(UnmanagedType.U1)] get => HeightAboveGround > Height; }
 
         /// <summary>
         /// Gets the altitude this instance is above the ground.
         /// </summary>
-        public extern float HeightAboveGround { get; }
+        public float HeightAboveGround => Position.Z;
 
         /// <summary>
         /// Gets whether this instance is within the player's view.
@@ -629,142 +694,142 @@ namespace Rage
         /// <summary>
         /// Gets or sets whether this instance is burning.
         /// </summary>
-        public extern bool IsOnFire { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool IsOnFire { [return: MarshalAs(UnmanagedType.U1)] get => Array.Exists(World.GetAllFires(), fire => fire.ParentEntity == this); [param: MarshalAs(UnmanagedType.U1)] set => World.SetOnFire(this, value); }
 
         /// <summary>
         ///  Gets or sets how opaque this instance is.
         /// </summary>
-        public extern float Opacity { get; set; }
+        public float Opacity { get; set; } = 1f;
 
         /// <summary>
         /// Controls whether this instance needs collision.
         /// </summary>
-        public extern bool NeedsCollision { [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool NeedsCollision { [param: MarshalAs(UnmanagedType.U1)] set; internal get; }
 
 
         /// <summary>
         /// Gets the width of this instance.
         /// </summary>
-        public extern float Width { get; }
+        public float Width => Model.Info?.Width ?? 0f;
 
         /// <summary>
         /// Gets the length of this instance.
         /// </summary>
-        public extern float Length { get; }
+        public float Length => Model.Info?.Length ?? 0f;
 
         /// <summary>
         /// Gets the height of this instance.
         /// </summary>
-        public extern float Height { get; }
+        public float Height => Model.Info?.Height ?? 0f;
 
         /// <summary>
         /// Gets the position in front of of this instance relative to its position in the world.
         /// </summary>
-        public extern Vector3 FrontPosition { get; }
+        public Vector3 FrontPosition => GetOffsetPositionFront(Length / 2f);
 
         /// <summary>
         /// Gets the position behind this instance relative to its position in the world.
         /// </summary>
-        public extern Vector3 RearPosition { get; }
+        public Vector3 RearPosition => GetOffsetPositionFront(-Length / 2f);
 
         /// <summary>
         /// Gets the position to the left of this instance relative to its position in the world.
         /// </summary>
-        public extern Vector3 LeftPosition { get; }
+        public Vector3 LeftPosition => GetOffsetPositionRight(-Width / 2f);
 
         /// <summary>
         /// Gets the position to the right of this instance relative to its position in the world.
         /// </summary>
-        public extern Vector3 RightPosition { get; }
+        public Vector3 RightPosition => GetOffsetPositionRight(Width / 2f);
 
         /// <summary>
         /// Gets the position above of this instance relative to its position in the world.
         /// </summary>
-        public extern Vector3 AbovePosition { get; }
+        public Vector3 AbovePosition => GetOffsetPositionUp(Height / 2f);
 
         /// <summary>
         /// Gets the position beneath of this instance relative to its position in the world.
         /// </summary>
-        public extern Vector3 BelowPosition { get; }
+        public Vector3 BelowPosition => GetOffsetPositionUp(-Height / 2f);
 
 
         /// <summary>
         /// Gets or sets whether gravity is disabled for this instance.
         /// </summary>
-        public extern bool IsGravityDisabled { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool IsGravityDisabled { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
 
         /// <summary>
         /// Gets whether this instance is upside-down.
         /// </summary>
-        public extern bool IsUpsideDown { [return: MarshalAs(UnmanagedType.U1)] get; }
+        public bool IsUpsideDown { [return: MarshalAs(UnmanagedType.U1)] get => UpVector.Z < 0f; }
 
         /// <summary>
         /// Sets whether this instance can suffer damage.
         /// </summary>
-        public extern bool CanBeDamaged { [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool CanBeDamaged { [param: MarshalAs(UnmanagedType.U1)] set; internal get; } = true;
 
 
         /// <summary>
         /// Gets or sets whether this instance can collide physically.
         /// </summary>
-        public extern bool IsCollisionEnabled { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool IsCollisionEnabled { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; } = true;
 
         /// <summary>
         /// Gets or sets the specified <see cref="Entity"/> to disregard during collision.
         /// </summary>
-        public extern Entity CollisionIgnoredEntity { get; set; }
+        public Entity CollisionIgnoredEntity { get; set; }
 
         /// <summary>
         /// Gets whether this instance has been damaged by a <see cref="Ped"/>.
         /// </summary>
-        public extern bool HasBeenDamagedByAnyPed { [return: MarshalAs(UnmanagedType.U1)] get; }
+        public bool HasBeenDamagedByAnyPed { [return: MarshalAs(UnmanagedType.U1)] get; internal set; }
 
         /// <summary>
         /// Gets whether this instance has been damaged by a <see cref="Vehicle"/>.
         /// </summary>
-        public extern bool HasBeenDamagedByAnyVehicle { [return: MarshalAs(UnmanagedType.U1)] get; }
+        public bool HasBeenDamagedByAnyVehicle { [return: MarshalAs(UnmanagedType.U1)] get; internal set; }
 
         /// <summary>
         /// Gets whether this instance has been damaged by an object.
         /// </summary>
-        public extern bool HasBeenDamagedByAnyObject { [return: MarshalAs(UnmanagedType.U1)] get; }
+        public bool HasBeenDamagedByAnyObject { [return: MarshalAs(UnmanagedType.U1)] get; internal set; }
 
         /// <summary>
         /// Gets or sets whether collisions are recorded for this instance.
         /// </summary>
-        public extern bool IsRecordingCollisions { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool IsRecordingCollisions { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
 
 
         /// <summary>
         /// Gets or sets whether this instance is resistant to damage from bullets.
         /// </summary>
-        public extern bool IsBulletProof { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool IsBulletProof { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
 
         /// <summary>
         /// Gets or sets whether this instance is resistant to damage from fire.
         /// </summary>
-        public extern bool IsFireProof { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool IsFireProof { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
 
         /// <summary>
         /// Gets or sets whether this instance is resistant to damage from explosions.
         /// </summary>
-        public extern bool IsExplosionProof { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool IsExplosionProof { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
 
         /// <summary>
         /// Gets or sets whether this instance is resistant to damage from collision.
         /// </summary>
-        public extern bool IsCollisionProof { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool IsCollisionProof { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
 
         /// <summary>
         /// Gets or sets whether this instance is resistant to damage from melee attacks.
         /// </summary>
-        public extern bool IsMeleeProof { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool IsMeleeProof { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
 
 
         /// <summary>
         /// Gets whether this instance was created by the calling plugin.
         /// </summary>
-        public extern bool CreatedByTheCallingPlugin { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] protected set; }
+        public bool CreatedByTheCallingPlugin { [return: MarshalAs(UnmanagedType.U1)] get => Creator != null && Creator == GameFiber.Current?.Plugin; [param: MarshalAs(UnmanagedType.U1)] protected set => Creator = value ? GameFiber.Current?.Plugin : null; }
 
 
         /// <summary>
@@ -810,7 +875,7 @@ namespace Rage
         /// <param name="materialName">The name of the material of the collision, if any.</param>
         /// <returns>Whether a collision was obtained.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public extern bool GetLastCollision(out Vector3 position, out Vector3 normal, out string materialName);
+        public bool GetLastCollision(out Vector3 position, out Vector3 normal, out string materialName) { materialName = null; return GetLastCollision(out position, out normal); }
 
         /// <summary>
         /// Gets the most recent collision for this instance.
@@ -819,7 +884,7 @@ namespace Rage
         /// <param name="normal">The normal of the collision, if any.</param>
         /// <returns>Whether a collision was obtained.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public extern bool GetLastCollision(out Vector3 position, out Vector3 normal);
+        public bool GetLastCollision(out Vector3 position, out Vector3 normal) { normal = default; return GetLastCollision(out position); }
 
         /// <summary>
         /// Gets the most recent collision for this instance.
@@ -827,7 +892,7 @@ namespace Rage
         /// <param name="position">The location of the collision, if any.</param>
         /// <returns>Whether a collision was obtained.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public extern bool GetLastCollision(out Vector3 position);
+        public bool GetLastCollision(out Vector3 position) { position = default; return false; }
 
 
         /// <summary>
@@ -846,7 +911,7 @@ namespace Rage
         /// <param name="offset">The origin of the specified direction of force.</param>
         /// <param name="isForceRelative">Whether the specified <paramref name="force"/> is to be considered relative to this instance.</param>
         /// <param name="isOffsetRelative">Whether the specified <paramref name="offset"/> is to be considered relative to this instance.</param>
-        public extern void ApplyForce(Vector3 force, Vector3 offset, [MarshalAs(UnmanagedType.U1)] bool isForceRelative, [MarshalAs(UnmanagedType.U1)] bool isOffsetRelative);
+        public void ApplyForce(Vector3 force, Vector3 offset, [MarshalAs(UnmanagedType.U1)] bool isForceRelative, [MarshalAs(UnmanagedType.U1)] bool isOffsetRelative) => Velocity += isForceRelative ? Rotate(force) : force;
 
 
         /// <summary>
@@ -855,7 +920,7 @@ namespace Rage
         /// <param name="entity">The specified <see cref="Entity"/> to compare.</param>
         /// <returns><see langword="true"/> if this instance is touching the specified entity; otherwise, <see langword="false"/>.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public extern bool IsTouching(Entity entity);
+        public bool IsTouching(Entity entity) => DistanceTo(entity) <= (new Vector3(Width, Length, Height).Length() + new Vector3(entity.Width, entity.Length, entity.Height).Length()) / 2f;
 
         /// <summary>
         /// Attaches this instance to the specified <paramref name="entity"/>.
@@ -864,12 +929,12 @@ namespace Rage
         /// <param name="boneIndex">The skeletal bone index to attach to.</param>
         /// <param name="offset">The position to attach this instance to the specified <paramref name="boneIndex"/>.</param>
         /// <param name="rotation">The spatial rotation to attach this instance to the specified <paramref name="boneIndex"/> with.</param>
-        public extern void AttachTo(Entity entity, int boneIndex, Vector3 offset, Rotator rotation);
+        public void AttachTo(Entity entity, int boneIndex, Vector3 offset, Rotator rotation) => (AttachedTo, AttachOffset, Rotation) = (entity, offset, new Rotator(entity.Rotation.Pitch + rotation.Pitch, entity.Rotation.Roll + rotation.Roll, entity.Rotation.Yaw + rotation.Yaw));
 
         /// <summary>
         /// Detaches this instance from its parent entity, if any.
         /// </summary>
-        public extern void Detach();
+        public void Detach() => (_Position, AttachedTo) = (Position, null);
 
         /// <summary>
         /// Returns the bone index for a given bone name.
@@ -959,7 +1024,7 @@ namespace Rage
         /// <summary>
         /// Makes this entity instance persistent.
         /// </summary>
-        public virtual extern void MakePersistent();
+        public virtual void MakePersistent() => IsPersistent = true;
 
 
         /// <summary>
@@ -983,125 +1048,125 @@ namespace Rage
         /// </summary>
         /// <param name="position">The absolute global position to get the offset for.</param>
         /// <returns>The offset of <paramref name="position"/> relative to this instance.</returns>
-        public extern Vector3 GetPositionOffset(Vector3 position);
+        public Vector3 GetPositionOffset(Vector3 position) => WorldToLocal(position);
 
         /// <summary>
         /// Gets the absolute position of the provided offset from this entity's perspective.
         /// </summary>
         /// <param name="offset">The offset relative to this instance.</param>
-        public extern Vector3 GetOffsetPosition(Vector3 offset);
+        public Vector3 GetOffsetPosition(Vector3 offset) => Position + Rotate(offset);
 
         /// <summary>
         /// Gets the absolute position at the provided offset to the right of this entity.
         /// </summary>
         /// <param name="offset">The distance away from this entity's right based on its orientation.</param>
-        public extern Vector3 GetOffsetPositionRight(float offset);
+        public Vector3 GetOffsetPositionRight(float offset) => GetOffsetPosition(new Vector3(offset, 0f, 0f));
 
         /// <summary>
         /// Gets the absolute position at the provided offset to the front of this entity.
         /// </summary>
         /// <param name="offset">The distance away from this entity's front based on its orientation.</param>
-        public extern Vector3 GetOffsetPositionFront(float offset);
+        public Vector3 GetOffsetPositionFront(float offset) => GetOffsetPosition(new Vector3(0f, offset, 0f));
 
         /// <summary>
         /// Gets the absolute position at the provided offset above this entity.
         /// </summary>
         /// <param name="offset">The distance away from this entity's upward position based on its orientation.</param>
-        public extern Vector3 GetOffsetPositionUp(float offset);
+        public Vector3 GetOffsetPositionUp(float offset) => GetOffsetPosition(new Vector3(0f, 0f, offset));
 
 
         /// <summary>
         /// Forces transformation to the specified position.
         /// </summary>
         /// <param name="position">A new position to transport to.</param>
-        public extern void SetPositionWithSnap(Vector3 position);
+        public void SetPositionWithSnap(Vector3 position) => Position = position;
 
         /// <summary>
         /// Sets the X component of this entity's position.
         /// </summary>
         /// <param name="value">The new value.</param>
-        public extern void SetPositionX(float value);
+        public void SetPositionX(float value) => Position = new Vector3(value, Position.Y, Position.Z);
 
         /// <summary>
         /// Sets the Y component of this entity's position.
         /// </summary>
         /// <param name="value">The new value.</param>
-        public extern void SetPositionY(float value);
+        public void SetPositionY(float value) => Position = new Vector3(Position.X, value, Position.Z);
 
         /// <summary>
         /// Sets the Z component of this entity's position.
         /// </summary>
         /// <param name="value">The new value.</param>
-        public extern void SetPositionZ(float value);
+        public void SetPositionZ(float value) => Position = new Vector3(Position.X, Position.Y, value);
 
         /// <summary>
         /// Sets the X component of this entity's orientation.
         /// </summary>
         /// <param name="value">The new value.</param>
-        public extern void SetQuaternionX(float value);
+        public void SetQuaternionX(float value) => Orientation = new Quaternion(value, Orientation.Y, Orientation.Z, Orientation.W);
 
         /// <summary>
         /// Sets the Y component of this entity's orientation.
         /// </summary>
         /// <param name="value">The new value.</param>
-        public extern void SetQuaternionY(float value);
+        public void SetQuaternionY(float value) => Orientation = new Quaternion(Orientation.X, value, Orientation.Z, Orientation.W);
 
         /// <summary>
         /// Sets the Z component of this entity's orientation.
         /// </summary>
         /// <param name="value">The new value.</param>
-        public extern void SetQuaternionZ(float value);
+        public void SetQuaternionZ(float value) => Orientation = new Quaternion(Orientation.X, Orientation.Y, value, Orientation.W);
 
         /// <summary>
         /// Sets the W component of this entity's orientation.
         /// </summary>
         /// <param name="value">The new value.</param>
-        public extern void SetQuaternionW(float value);
+        public void SetQuaternionW(float value) => Orientation = new Quaternion(Orientation.X, Orientation.Y, Orientation.Z, value);
 
         /// <summary>
         /// Sets the pitch of this entity's rotation.
         /// </summary>
         /// <param name="value">The new value.</param>
-        public extern void SetRotationPitch(float value);
+        public void SetRotationPitch(float value) => Rotation = new Rotator(value, Rotation.Roll, Rotation.Yaw);
 
         /// <summary>
         /// Sets the roll of this entity's rotation.
         /// </summary>
         /// <param name="value">The new value.</param>
-        public extern void SetRotationRoll(float value);
+        public void SetRotationRoll(float value) => Rotation = new Rotator(Rotation.Pitch, value, Rotation.Yaw);
 
         /// <summary>
         /// Sets the yaw of this entity's rotation.
         /// </summary>
         /// <param name="value">The new value.</param>
-        public extern void SetRotationYaw(float value);
+        public void SetRotationYaw(float value) => Rotation = new Rotator(Rotation.Pitch, Rotation.Roll, value);
 
 
         /// <summary>
         /// Gets the distance between this instance and the provided position.
         /// </summary>
         /// <param name="position">The position to calculate the distance to.</param>
-        public virtual extern float DistanceTo(Vector3 position);
+        public virtual float DistanceTo(Vector3 position) => Vector3.Distance(Position, position);
 
         /// <summary>
         /// Gets the distance between this instance and the provided entity's position.
         /// </summary>
         /// <param name="spatialObject">The target entity to calculate the distance to.</param>
-        public virtual extern float DistanceTo(ISpatial spatialObject);
+        public virtual float DistanceTo(ISpatial spatialObject) => DistanceTo(spatialObject.Position);
 
         /// <summary>
         /// Gets the distance between this instance and the provided position, ignoring the distance
         /// on the Z axis.
         /// </summary>
         /// <param name="position">The position to calculate the distance to.</param>
-        public virtual extern float DistanceTo2D(Vector3 position);
+        public virtual float DistanceTo2D(Vector3 position) => Vector3.Distance2D(Position, position);
 
         /// <summary>
         /// Gets the distance between this instance and the provided entity's position, ignoring the distance
         /// on the Z axis.
         /// </summary>
         /// <param name="spatialObject">The target entity to calculate the distance to.</param>
-        public virtual extern float DistanceTo2D(ISpatial spatialObject);
+        public virtual float DistanceTo2D(ISpatial spatialObject) => DistanceTo2D(spatialObject.Position);
 
 
         /// <summary>
@@ -1109,32 +1174,32 @@ namespace Rage
         /// </summary>
         /// <param name="position">The position to calculate the distance to.</param>
         /// <returns>The travel distance from <see cref="Position"/> to <paramref name="position"/>.</returns>
-        public virtual extern float TravelDistanceTo(Vector3 position);
+        public virtual float TravelDistanceTo(Vector3 position) => DistanceTo(position);
 
         /// <summary>
         /// Gets the travel distance to the provided <paramref name="spatialObject"/>.
         /// </summary>
         /// <param name="spatialObject">The target object to calculate the distance to.</param>
         /// <returns>The travel distance from <see cref="Position"/> to the position of <paramref name="spatialObject"/>.</returns>
-        public virtual extern float TravelDistanceTo(ISpatial spatialObject);
+        public virtual float TravelDistanceTo(ISpatial spatialObject) => DistanceTo(spatialObject);
 
 
         /// <summary>
         /// Instructs this instance to face the specified position.
         /// </summary>
         /// <param name="position">The position to face.</param>
-        public virtual extern void Face(Vector3 position);
+        public virtual void Face(Vector3 position) => Heading = (position - Position).ToHeading();
 
         /// <summary>
         /// Instructs this instance to face the specified spatial object.
         /// </summary>
         /// <param name="spatialObject">The object to face.</param>
-        public virtual extern void Face(ISpatial spatialObject);
+        public virtual void Face(ISpatial spatialObject) => Face(spatialObject.Position);
 
         /// <summary>
         /// Dismisses this instance.
         /// </summary>
-        public virtual extern void Dismiss();
+        public virtual void Dismiss() => IsPersistent = false;
 
 
         /// <summary>
@@ -1263,70 +1328,78 @@ namespace Rage
     /// </summary>
     public class Fire : ISpatial, IDeletable
     {
+        private Vector3 _Position;
+        private uint _StartedAt;
+
+        /// <summary>
+        /// Gets the index of this fire among the world's fires when it started.
+        /// </summary>
+        internal int Index { get; }
+
         /// <summary>
         /// The <see cref="Entity"/> to which this fire is attached, if any.
         /// </summary>
-        public extern Entity ParentEntity { get; }
+        public Entity ParentEntity { get; internal set; }
 
         /// <summary>
         /// Gets or sets the causer of this fire instance.
         /// </summary>
-        public extern Entity OwningEntity { get; set; }
+        public Entity OwningEntity { get; set; }
 
         /// <summary>
         /// Gets or sets the world space position of this fire instance.
         /// </summary>
-        public virtual extern Vector3 Position { get; set; }
+        public virtual Vector3 Position { get => ParentEntity is Entity parent && parent.IsValid() ? parent.GetOffsetPosition(Offset) : _Position; set => _Position = value; }
 
         /// <summary>
         /// Gets or sets the relative offset related to the <see cref="ParentEntity"/> of this instance.
         /// </summary>
-        public extern Vector3 Offset { get; set; }
+        public Vector3 Offset { get; set; }
 
         /// <summary>
         /// Gets or sets the desired burn duration of this fire instance.
         /// </summary>
-        public extern float DesiredBurnDuration { get; set; }
+        public float DesiredBurnDuration { get; set; }
 
         /// <summary>
         /// Gets or sets the elapsed duration of time this fire instance has been burning.
         /// </summary>
-        public extern float ElapsedBurnDuration { get; set; }
+        public float ElapsedBurnDuration { get => (Game.GameTime - _StartedAt) / 1000f; set => _StartedAt = Game.GameTime - (uint)(value * 1000f); }
 
         /// <summary>
         /// Gets or sets the spread radius of this fire.
         /// </summary>
-        public extern float SpreadRadius { get; set; }
+        public float SpreadRadius { get; set; }
 
 
-        internal extern Fire(int index);
+        internal Fire(int index) => (Index, _StartedAt) = (index, Game.GameTime);
 
 
         /// <summary>
         /// Gets the distance between this instance and the provided position.
         /// </summary>
         /// <param name="position">The position to calculate the distance to.</param>
-        public virtual extern float DistanceTo(Vector3 position);
+        public virtual float DistanceTo(Vector3 position) => Vector3.Distance(Position, position);
 
         /// <summary>
         /// Gets the distance between this instance and the provided entity's position.
         /// </summary>
         /// <param name="spatialObject">The target entity to calculate the distance to.</param>
-        public virtual extern float DistanceTo(ISpatial spatialObject);
+        public virtual float DistanceTo(ISpatial spatialObject) => DistanceTo(spatialObject.Position);
 
         /// <summary>
         /// Gets the distance between this instance and the provided position, ignoring the distance
         /// on the Z axis.
         /// </summary>
         /// <param name="position">The position to calculate the distance to.</param>
-        public virtual extern float DistanceTo2D(Vector3 position);
+        public virtual float DistanceTo2D(Vector3 position) => Vector3.Distance2D(Position, position);
 
         /// <summary>
         /// Gets the distance between this instance and the provided entity's position, ignoring the distance
         /// on the Z axis.
         /// </summary>
         /// <param name="spatialObject">The target entity to calculate the distance to.</param>
-        public virtual extern float DistanceTo2D(ISpatial spatialObject);
+        public virtual float DistanceTo2D(ISpatial spatialObject) => DistanceTo2D(spatialObject.Position);
 
 
         /// <summary>
@@ -1334,20 +1407,20 @@ namespace Rage
         /// </summary>
         /// <param name="position">The position to calculate the distance to.</param>
         /// <returns>The travel distance from <see cref="Position"/> to <paramref name="position"/>.</returns>
-        public virtual extern float TravelDistanceTo(Vector3 position);
+        public virtual float TravelDistanceTo(Vector3 position) => DistanceTo(position);
 
         /// <summary>
         /// Gets the travel distance to the provided <paramref name="spatialObject"/>.
         /// </summary>
         /// <param name="spatialObject">The target object to calculate the distance to.</param>
         /// <returns>The travel distance from <see cref="Position"/> to the position of <paramref name="spatialObject"/>.</returns>
-        public virtual extern float TravelDistanceTo(ISpatial spatialObject);
+        public virtual float TravelDistanceTo(ISpatial spatialObject) => DistanceTo(spatialObject);
 
 
         /// <summary>
         /// Extinguishes this fire instance.
         /// </summary>
-        public virtual extern void Delete();
+        public virtual void Delete() { lock (World.Fires) World.Fires.Remove(this); }
 
 
         /// <summary>
@@ -1355,13 +1428,13 @@ namespace Rage
         /// </summary>
         /// <returns><see langword="true"/> if the fire instance is valid, otherwise <see langword="false"/>.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public static extern implicit operator bool(Fire value);
+        public static implicit operator bool(Fire value) => value.Exists();
     
         /// <summary>
         /// Determines whether this fire instance is still valid.
         /// </summary>
         /// <returns><see langword="true"/> if the fire instance is still valid, otherwise <see langword="false"/>.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public extern bool IsValid();
+        public bool IsValid() { lock (World.Fires) return World.Fires.Contains(this) && ElapsedBurnDuration < DesiredBurnDuration && (ParentEntity == null || ParentEntity.IsValid()); }
     }
 }

@@ -6,15 +6,17 @@ namespace Rage;
 
 public struct HitResult
 {
-    internal extern HitResult(bool hit, Vector3 hitPosition, Vector3 hitNormal, uint hitMaterialHash, uint hitEntityHandle);
+    internal HitResult(bool hit, Vector3 hitPosition, Vector3 hitNormal, uint hitMaterialHash, uint hitEntityHandle) => (Hit, HitPosition, HitNormal, HitMaterial, _HitEntityHandle) = (hit, hitPosition, hitNormal, (MaterialHash)hitMaterialHash, hitEntityHandle);
 
-    public extern bool Hit { get; }
+    private readonly uint _HitEntityHandle;
 
-    public extern Vector3 HitPosition { get; }
+    public bool Hit { get; }
 
-    public extern Vector3 HitNormal { get; }
+    public Vector3 HitPosition { get; }
 
-    public extern MaterialHash HitMaterial { get; }
+    public Vector3 HitNormal { get; }
 
-    public extern Entity HitEntity { [HandleProcessCorruptedStateExceptions] get; }
+    public MaterialHash HitMaterial { get; }
+
+    public Entity HitEntity { [HandleProcessCorruptedStateExceptions] get => Game.EntityPoolProvider.Get(_HitEntityHandle) as Entity; }
 }

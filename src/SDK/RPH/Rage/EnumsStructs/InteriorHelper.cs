@@ -5,15 +5,15 @@ namespace Rage;
 
 public static class InteriorHelper
 {
-    public static extern bool IsSandyShoresSheriffStationInteriorEnabled { get; set; }
+    public static bool IsSandyShoresSheriffStationInteriorEnabled { get; set; }
 
-    public static extern bool IsPillboxHillMedicalCenterInteriorEnabled { get; set; }
+    public static bool IsPillboxHillMedicalCenterInteriorEnabled { get; set; }
 
-    public static extern bool IsMazeBankArenaInteriorEnabled { get; set; }
+    public static bool IsMazeBankArenaInteriorEnabled { get; set; }
 
-    public static extern bool IsDarnellBrosGarnerFactoryInteriorEnabled { get; set; }
+    public static bool IsDarnellBrosGarnerFactoryInteriorEnabled { get; set; }
 
-    public static extern bool IsTheONeilRanchIntact { get; set; }
+    public static bool IsTheONeilRanchIntact { get; set; } = true;
 
-    public static extern bool IsCoronerInteriorEnabled { get; set; }
+    public static bool IsCoronerInteriorEnabled { get; set; }
 }

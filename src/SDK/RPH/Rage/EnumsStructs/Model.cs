@@ -47,6 +47,11 @@ namespace Rage
 
 		public bool IsWeapon => Info?.Kind == ModelKind.Weapon;
 
+		/// <summary>
+		/// Gets whether the game's model list gives this model a trait, such as human or police.
+		/// </summary>
+		internal bool Has(string trait) => Info?.Has(trait) == true;
+
 		public static implicit operator Model(string name) => new Model(name);
 
 		public static implicit operator Model(uint hash) => new Model(hash);

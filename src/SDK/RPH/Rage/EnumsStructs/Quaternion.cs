@@ -37,6 +37,16 @@ namespace Rage
 			return new Rotator((float)(pitch * 180.0 / Math.PI), (float)(roll * 180.0 / Math.PI), (float)(yaw * 180.0 / Math.PI));
 		}
 
+		/// <summary>
+		/// Turns a vector by this orientation.
+		/// </summary>
+		internal Vector3 Rotate(Vector3 vector)
+		{
+			var axis = new Vector3(X, Y, Z);
+			Vector3 t = 2f * Vector3.Cross(axis, vector);
+			return vector + W * t + Vector3.Cross(axis, t);
+		}
+
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
 			a.W * b.X + a.X * b.W + a.Y * b.Z - a.Z * b.Y,
 			a.W * b.Y - a.X * b.Z + a.Y * b.W + a.Z * b.X,
