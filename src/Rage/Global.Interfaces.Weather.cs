@@ -253,7 +253,7 @@ namespace Rage
 		public static Weapon[] GetAllWeapons() => Game.EntityPoolProvider.GetAll<Weapon>();
 		public static Blip[] GetAllBlips() => Game.EntityPoolProvider.GetAll<Blip>();
 		public static Group[] GetAllGroups() => Game.EntityPoolProvider.GetAll<Group>();
-		public static Blip GetWaypointBlip() { throw null; }
+		public static Blip? GetWaypointBlip() => Array.Find(GetAllBlips(), blip => blip.Sprite == BlipSprite.Waypoint);
 		public static EntityType? GetEntityByHandle<EntityType>(PoolHandle handle) where EntityType : Entity => Game.EntityPoolProvider.Get(handle) as EntityType;
 		public static Blip? GetBlipByHandle(PoolHandle handle) => Game.EntityPoolProvider.Get(handle) as Blip;
 		public static Group? GetGroupByHandle(PoolHandle handle) => Game.EntityPoolProvider.Get(handle) as Group;
@@ -289,7 +289,7 @@ namespace Rage
 		public static Vector2 ConvertWorldPositionToScreenPosition(Vector3 worldPosition) { throw null; }
 		public static bool ConvertScreenPositionToTrace(Camera camera, Vector2 screenPosition, out Vector3 traceStartPosition, out Vector3 traceDirection) { throw null; }
 		public static Vector3 GetRandomPositionOnStreet() { float[] area = ModelList.Streets[Random.Next(ModelList.Streets.Length)].Area; return new Vector3(area[0] + (float)Random.NextDouble() * (area[2] - area[0]), area[1] + (float)Random.NextDouble() * (area[3] - area[1]), 0f); }
-		public static Vector3 GetNextPositionOnStreet(Vector3 position) { throw null; }
+		public static Vector3 GetNextPositionOnStreet(Vector3 position) => ModelList.Streets.Select(street => new Vector3(Math.Max(street.Area[0], Math.Min(street.Area[2], position.X)), Math.Max(street.Area[1], Math.Min(street.Area[3], position.Y)), 0f)).OrderBy(point => Vector3.Distance(point, position)).First();
 		public static float? GetGroundZ(Vector3 position, bool treatWaterAsGround, bool anyMeans) => 0f;
 
 		#endregion

@@ -14,40 +14,61 @@ namespace Rage
 		/// Creates a new instance of <see cref="Blip"/> from the specified <see cref="PoolHandle"/>.
 		/// </summary>
 		/// <param name="handle">The unique <see cref="PoolHandle"/> of the blip.</param>
-		internal extern Blip(PoolHandle handle);
+		internal Blip(PoolHandle handle)
+		{
+			Handle = handle;
+			MemoryAddress = Native.Functions.GetEntityAddress(handle);
+			(Color, Alpha, Scale, NumberLabel) = (Color.White, 1f, 1f, -1);
+			Game.EntityPoolProvider.Add(handle, this);
+			GameFiber.Current?.Plugin?.CleanupManager.Add(this);
+		}
+
+		private Vector3 _Position;
+
+		/// <summary>
+		/// Gets the radius of an area blip, 0 for others.
+		/// </summary>
+		internal float Radius { get; }
+
+		/// <summary>
+		/// Gets the game time until which this blip flashes, and the interval of its flashes.
+		/// </summary>
+		internal uint FlashesUntil { get; private set; }
+
+		internal int FlashInterval { get; private set; }
 
 		/// <summary>
 		/// Creates an area blip at the specified <see cref="Vector3"/> position with the specified radius.
 		/// </summary>
 		/// <param name="position">The <see cref="Vector3"/> where the blip will be.</param>
 		/// <param name="radius">The <see cref="System.Single"/> representation of the size of the area blip radius.</param>
-		public extern Blip(Vector3 position, float radius);
+		public Blip(Vector3 position, float radius) : this(Game.EntityPoolProvider.NewHandle()) => (Position, Radius, Sprite) = (position, radius, BlipSprite.BigCircle);
 
 		/// <summary>
 		/// Creates a blip at the specified <see cref="Vector3"/> position.
 		/// </summary>
 		/// <param name="position">The <see cref="Vector3"/> where the blip will be.</param>
-		public extern Blip(Vector3 position);
+		public Blip(Vector3 position) : this(Game.EntityPoolProvider.NewHandle()) => (Position, Sprite) = (position, BlipSprite.Destination);
 
 		/// <summary>
 		/// Creates a blip at the specified <see cref="Entity"/> position.
 		/// </summary>
 		/// <param name="entity">The <see cref="Entity"/> to attach the blip to.</param>
-		public extern Blip(Entity entity);
+		public Blip(Entity entity) : this(Game.EntityPoolProvider.NewHandle()) => (Entity, Sprite) = (entity ?? throw new ArgumentNullException(nameof(entity)), BlipSprite.Destination);
 
 		#region Properties
 
 		/// <summary>
 		/// Gets the unique <see cref="PoolHandle"/> of <see langword="this"/> object in the pool.
 		/// </summary>
-		public extern PoolHandle Handle
+		public PoolHandle Handle
 		{
 			get; protected set;
 		}
 		/// <summary>
 		/// Gets an unsigned integer containing the location of where the handle resides in memory.
 		/// </summary>
-		public extern nint MemoryAddress
+		public nint MemoryAddress
 		{
 			get;
 		}
@@ -56,7 +77,7 @@ namespace Rage
 		/// <summary>
 		/// Gets or sets the name of this <see cref="Blip"/>.
 		/// </summary>
-		public extern string Name
+		public string Name
 		{
 			get;
 			set;
@@ -65,7 +86,7 @@ namespace Rage
 		/// <summary>
 		/// Gets or sets the icon <see cref="BlipSprite"/> of the <see cref="Blip"/>.
 		/// </summary>
-		public extern BlipSprite Sprite
+		public BlipSprite Sprite
 		{
 			get;
 			set;
@@ -74,7 +95,7 @@ namespace Rage
 		/// <summary>
 		/// Gets or sets the <see cref="System.Drawing.Color"/> of the blip.
 		/// </summary>
-		public extern Color Color
+		public Color Color
 		{
 			get;
 			set;
@@ -83,66 +104,72 @@ namespace Rage
 		/// <summary>
 		/// Sets the color of the blip route if this blip has another blip as a target route.
 		/// </summary>
-		public extern Color RouteColor
+		public Color RouteColor
 		{
 			set;
+			internal get;
 		}
 
 		/// <summary>
 		/// Sets the friendly status of this blip (blue blip coloring).
 		/// </summary>
-		public extern bool IsFriendly
+		public bool IsFriendly
 		{
 			[param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 			set;
+			internal get;
 		}
 
 		/// <summary>
 		/// Sets the route status of this blip (connects this blip to a destination objective).
 		/// </summary>
-		public extern bool IsRouteEnabled
+		public bool IsRouteEnabled
 		{
 			[param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 			set;
+			internal get;
 		}
 
 		/// <summary>
 		/// Gets or sets a <see cref="Rage.Vector3"/> containing the in-world position of this <see cref="Blip"/>.
 		/// </summary>
-		public extern Vector3 Position
+		public Vector3 Position
 		{
-			get;
-			set;
+			get => Entity is Entity entity ? entity.Position : _Position;
+			set => _Position = value;
 		}
 
 		/// <summary>
 		/// Sets the angle of the blip on the map.
 		/// </summary>
-		public extern int Angle
+		public int Angle
 		{
 			set;
+			internal get;
 		}
 
 		/// <summary>
 		/// Sets the block layer order the blip is rendered in.
 		/// </summary>
-		public extern int Order
+		public int Order
 		{
 			set;
+			internal get;
 		}
 
 		/// <summary>
 		/// Sets the scale of the blip.
 		/// </summary>
-		public extern float Scale
+		public float Scale
 		{
 			set;
+			internal get;
 		}
 
 		/// <summary>
 		/// Gets or sets the opacity of the blip on a scale between 0.0f and 1.0f.
 		/// </summary>
-		public extern float Alpha
+		public float Alpha
 		{
 			get;
 			set;
@@ -151,15 +178,16 @@ namespace Rage
 		/// <summary>
 		/// Sets an arbitrary numeric value for the blip.
 		/// </summary>
-		public extern int NumberLabel
+		public int NumberLabel
 		{
 			set;
+			internal get;
 		}
 
 		/// <summary>
 		/// Gets the <see cref="Entity"/> bound to this <see cref="Blip"/>.
 		/// </summary>
-		public extern Entity Entity
+		public Entity Entity
 		{
 			get;
 		}
@@ -172,34 +200,34 @@ namespace Rage
 		/// </summary>
 		/// <param name="interval">The <see cref="int"/> representation of the flash interval in milliseconds.</param>
 		/// <param name="duration">The <see cref="int"/> representation of the duration in milliseconds to flash the blip.</param>
-		public extern void Flash(int interval, int duration);
+		public void Flash(int interval, int duration) => (FlashInterval, FlashesUntil) = (interval, Game.GameTime + (uint)duration);
 
 		/// <summary>
 		/// Stops this <see cref="Blip"/> from flashing.
 		/// </summary>
-		public extern void StopFlashing();
+		public void StopFlashing() => FlashesUntil = 0;
 
 		/// <summary>
 		/// Enables routing to this <see cref="Blip"/> with the specified <see cref="System.Drawing.Color"/>.
 		/// </summary>
 		/// <param name="color">The <see cref="System.Drawing.Color"/> of the route.</param>
-		public extern void EnableRoute(Color color);
+		public void EnableRoute(Color color) => (IsRouteEnabled, RouteColor) = (true, color);
 
 		/// <summary>
 		/// Disables routing to this <see cref="Blip"/>.
 		/// </summary>
-		public extern void DisableRoute();
+		public void DisableRoute() => IsRouteEnabled = false;
 
 		/// <summary>
 		/// Removes the numeric indicator from this <see cref="Blip"/>.
 		/// </summary>
-		public extern void RemoveNumberLabel();
+		public void RemoveNumberLabel() => NumberLabel = -1;
 
 		/// <summary>
 		/// Deletes <see langword="this"/> instance and removes it from the game.
 		/// <para>If <see langword="this"/> object has been extracted automatically by the game, this method will not remove it.</para>
 		/// </summary>
-		public extern void Delete();
+		public void Delete() => Game.EntityPoolProvider.Remove(Handle);
 
 		/// <summary>
 		/// Gets the distance between the position of this <see cref="Blip"/> and the specified
@@ -210,7 +238,7 @@ namespace Rage
 		/// A <see cref="float"/> containing the distance between this <see cref="Blip"/>
 		/// and the specified position.
 		/// </returns>
-		public extern float DistanceTo(Vector3 position);
+		public float DistanceTo(Vector3 position) => Vector3.Distance(Position, position);
 
 		/// <summary>
 		/// Gets the distance between the position of this <see cref="Blip"/> and the specified
@@ -221,7 +249,7 @@ namespace Rage
 		/// A <see cref="float"/> containing the distance between this <see cref="Blip"/>
 		/// and the specified <see cref="ISpatial"/> object.
 		/// </returns>
-		public extern float DistanceTo(ISpatial spatialObject);
+		public float DistanceTo(ISpatial spatialObject) => DistanceTo(spatialObject.Position);
 
 		/// <summary>
 		/// Gets the distance between the position of this <see cref="Blip"/> and the specified
@@ -232,7 +260,7 @@ namespace Rage
 		/// A <see cref="float"/> containing the 2D distance between this <see cref="Blip"/>
 		/// and the specified position, ignoring the elevation of both positions.
 		/// </returns>
-		public extern float DistanceTo2D(Vector3 position);
+		public float DistanceTo2D(Vector3 position) => Vector3.Distance2D(Position, position);
 
 		/// <summary>
 		/// Gets the distance between the position of this <see cref="Blip"/> and the specified
@@ -243,7 +271,7 @@ namespace Rage
 		/// A <see cref="float"/> containing the 2D distance between this <see cref="Blip"/>
 		/// and the specified <see cref="ISpatial"/> object, ignoring the elevation of both positions.
 		/// </returns>
-		public extern float DistanceTo2D(ISpatial spatialObject);
+		public float DistanceTo2D(ISpatial spatialObject) => DistanceTo2D(spatialObject.Position);
 
 		/// <summary>
 		/// Gets the travel distance between the position of this <see cref="Blip"/> and the
@@ -254,7 +282,7 @@ namespace Rage
 		/// A <see cref="float"/> containing the travel distance between this <see cref="Blip"/> and
 		/// the specified position.
 		/// </returns>
-		public extern float TravelDistanceTo(Vector3 position);
+		public float TravelDistanceTo(Vector3 position) => DistanceTo(position);
 
 		/// <summary>
 		/// Gets the travel distance between the position of this <see cref="Blip"/> and the
@@ -265,7 +293,7 @@ namespace Rage
 		/// A <see cref="float"/> containing the travel distance between this <see cref="Blip"/> and
 		/// the specified <see cref="ISpatial"/> object.
 		/// </returns>
-		public extern float TravelDistanceTo(ISpatial spatialObject);
+		public float TravelDistanceTo(ISpatial spatialObject) => DistanceTo(spatialObject);
 
 		/// <summary>
 		/// Determines whether the specified <see cref="Rage.IHandleable"/>, is equal to this instance.
@@ -273,7 +301,7 @@ namespace Rage
 		/// <param name="obj">The <see cref="Rage.IHandleable"/> to compare with this instance.</param>
 		/// <returns><see langword="true"/> if the value of <paramref name="obj"/> is equal to the value of this instance; otherwise, <see langword="false"/>.</returns>
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-		public extern bool Equals(IHandleable obj);
+		public bool Equals(IHandleable obj) => obj is Blip blip && Equals(blip);
 
 		/// <summary>
 		/// Determines whether the specified <see cref="Rage.Blip"/>, is equal to this instance.
@@ -281,7 +309,7 @@ namespace Rage
 		/// <param name="obj">The <see cref="Rage.Blip"/> to compare with this instance.</param>
 		/// <returns><see langword="true"/> if the value of <paramref name="obj"/> is equal to the value of this instance; otherwise, <see langword="false"/>.</returns>
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-		public extern bool Equals(Blip obj);
+		public bool Equals(Blip obj) => obj is not null && obj.Handle == Handle;
 
 		/// <summary>
 		/// Overrides the base class Equals method with an optimized comparison method for speed.
@@ -291,7 +319,7 @@ namespace Rage
 		/// <param name="right">The right local <see cref="Rage.Blip"/>.</param>
 		/// <returns><see langword="true"/> if the values are equal.</returns>
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-		public static extern bool operator ==(Blip left, Blip right);
+		public static bool operator ==(Blip left, Blip right) => left is null ? right is null : left.Equals(right);
 
 		/// <summary>
 		/// Overrides the base class Equals method with an optimized comparison method for speed.
@@ -301,7 +329,7 @@ namespace Rage
 		/// <param name="right">The right local <see cref="Rage.Blip"/>.</param>
 		/// <returns><see langword="true"/> if the values are not equal.</returns>
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-		public static extern bool operator !=(Blip left, Blip right);
+		public static bool operator !=(Blip left, Blip right) => !(left == right);
 		#endregion
 
 		/// <summary>
@@ -311,10 +339,10 @@ namespace Rage
 		/// Objects acquired via a script function are automatically removed from the script pool. This method can be used to verify the existence of objects created in curtain scenarios.
 		/// </remarks>
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-		public extern bool IsValid();
+		public bool IsValid() => Game.EntityPoolProvider.Get(Handle) == (object)this;
 
 		///<summary>Alias method for <see cref="Rage.Blip.IsValid()"/>.</summary>
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-		public static extern implicit operator bool(Blip value);
+		public static implicit operator bool(Blip value) => value.Exists();
 	}
 }

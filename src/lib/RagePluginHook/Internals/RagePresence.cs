@@ -901,7 +901,7 @@ namespace Rage
         /// <param name="entity">The entity to check.</param>
         /// <returns><see langword="true"/> if the specified entity has damaged this instance; otherwise <see langword="false"/>.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public extern bool HasBeenDamagedBy(Entity entity);
+        public bool HasBeenDamagedBy(Entity entity) => false;
 
 
         /// <summary>
@@ -1030,17 +1030,17 @@ namespace Rage
         /// <summary>
         /// Attaches a blip to this entity instance.
         /// </summary>
-        public extern Blip AttachBlip();
+        public Blip AttachBlip() => new Blip(this);
 
         /// <summary>
         /// Gets the attached <see cref="Blip"/> instance, if any.
         /// </summary>
-        public extern Blip GetAttachedBlip();
+        public Blip GetAttachedBlip() => GetAttachedBlips() is { Length: > 0 } blips ? blips[0] : null;
 
         /// <summary>
         /// Gets all attached blips, if any.
         /// </summary>
-        public extern Blip[] GetAttachedBlips();
+        public Blip[] GetAttachedBlips() => Array.FindAll(World.GetAllBlips(), blip => blip.Entity == this);
 
 
         /// <summary>
@@ -1214,7 +1214,11 @@ namespace Rage
         /// Deletes this entity instance from the world.<para/>
         /// Use <see cref="Dismiss"/> if you need the entity to be dismissed instead.
         /// </summary>
-        public virtual void Delete() => Game.EntityPoolProvider.Remove(Handle);
+        public virtual void Delete()
+        {
+            foreach (Blip blip in GetAttachedBlips()) blip.Delete();
+            Game.EntityPoolProvider.Remove(Handle);
+        }
 
 
         /// <summary>
