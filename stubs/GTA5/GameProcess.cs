@@ -52,6 +52,11 @@ namespace GTA5
 		public bool IsPaused { get; set; }
 
 		/// <summary>
+		/// The keyboard and mouse state that the window receives.
+		/// </summary>
+		public Input Input { get; } = new Input();
+
+		/// <summary>
 		/// Runs one frame that lasted <paramref name="frameTime"/> seconds.
 		/// </summary>
 		public void RunFrame(float frameTime)
@@ -80,6 +85,7 @@ namespace GTA5
 			};
 
 			window.FormClosing += (sender, e) => timer.Stop();
+			Input.Listen(window);
 			timer.Start();
 			Application.Run(window);
 		}

@@ -420,7 +420,6 @@ namespace Rage
 		/// </summary>
 		public static bool IsControllerConnected
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[return: MarshalAs(UnmanagedType.U1)]
 			get;
 		}
@@ -430,9 +429,9 @@ namespace Rage
 		/// </summary>
 		public static bool IsControlKeyDownRightNow
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[return: MarshalAs(UnmanagedType.U1)]
 			get;
+			internal set;
 		}
 
 		/// <summary>
@@ -440,9 +439,9 @@ namespace Rage
 		/// </summary>
 		public static bool IsShiftKeyDownRightNow
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[return: MarshalAs(UnmanagedType.U1)]
 			get;
+			internal set;
 		}
 
 		/// <summary>
@@ -450,9 +449,9 @@ namespace Rage
 		/// </summary>
 		public static bool IsAltKeyDownRightNow
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[return: MarshalAs(UnmanagedType.U1)]
 			get;
+			internal set;
 		}
 
 		/// <summary>
@@ -662,6 +661,7 @@ namespace Rage
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool IsKeyDown(Keys key)
 		{
+			if (Hook.KeysDown.Contains(key) && !Hook.KeysDownBefore.Contains(key)) return true;
 			return false;
 		}
 
@@ -672,6 +672,7 @@ namespace Rage
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool IsKeyDownRightNow(Keys key)
 		{
+			if (Array.IndexOf(Hook.Process.Input.GetKeysDown(), key) >= 0) return true;
 			return false;
 		}
 
@@ -680,7 +681,7 @@ namespace Rage
 		/// </summary>
 		public static KeyboardState GetKeyboardState()
 		{
-			return null;
+			return new KeyboardState();
 		}
 
 		/// <summary>
@@ -688,7 +689,8 @@ namespace Rage
 		/// </summary>
 		public static MouseState GetMouseState()
 		{
-			return null;
+			GTA5.Input input = Hook.Process.Input;
+			return new MouseState(input.MousePosition.X, input.MousePosition.Y, (input.MouseButtonsDown & MouseButtons.Left) != 0, (input.MouseButtonsDown & MouseButtons.Right) != 0, (input.MouseButtonsDown & MouseButtons.Middle) != 0, Hook.MouseWheelDelta);
 		}
 
 		/// <summary>
@@ -699,7 +701,7 @@ namespace Rage
 		/// </remarks>
 		public static int GetMouseWheelDelta()
 		{
-			return 0;
+			return Hook.MouseWheelDelta;
 		}
 
 		/// <summary>
@@ -1021,6 +1023,7 @@ namespace Rage
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool IsControlPressed(int index, GameControl control)
 		{
+			if (Hook.IsControlDown(control, false)) return true;
 			return false;
 		}
 
@@ -1032,6 +1035,7 @@ namespace Rage
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool IsControlJustPressed(int index, GameControl control)
 		{
+			if (Hook.IsControlDown(control, false) && !Hook.KeysDownBefore.Contains(GTA5.Input.ControlKeys[(int)control])) return true;
 			return false;
 		}
 
@@ -1043,6 +1047,7 @@ namespace Rage
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool IsControlJustReleased(int index, GameControl control)
 		{
+			if (Hook.IsControlDown(control, true) && !Hook.KeysDown.Contains(GTA5.Input.ControlKeys[(int)control])) return true;
 			return false;
 		}
 
@@ -1054,6 +1059,11 @@ namespace Rage
 		/// <param name="disable">"true" to disable the specified game action, "false" to enable the game action.</param>
 		public static void DisableControlAction(int index, GameControl control, [MarshalAs(UnmanagedType.U1)] bool disable)
 		{
+			lock (Hook.DisabledControls)
+			{
+				if (disable) Hook.DisabledControls.Add(control);
+				else Hook.DisabledControls.Remove(control);
+			}
 		}
 
 		/// <summary>
@@ -1061,7 +1071,20 @@ namespace Rage
 		/// </summary>
 		public static string GetClipboardText()
 		{
-			return null;
+			string text = null;
+			RunOnStaThread(() => text = Clipboard.GetText());
+			return text;
+		}
+
+		/// <summary>
+		/// Runs an action on a new single-threaded apartment thread, as Windows Forms' clipboard needs, and waits for it.
+		/// </summary>
+		private static void RunOnStaThread(Action action)
+		{
+			var thread = new System.Threading.Thread(() => action());
+			thread.SetApartmentState(System.Threading.ApartmentState.STA);
+			thread.Start();
+			thread.Join();
 		}
 
 		/// <summary>
@@ -1070,6 +1093,7 @@ namespace Rage
 		/// <param name="text">The text to set in the clipboard.</param>
 		public static void SetClipboardText(string text)
 		{
+			RunOnStaThread(() => Clipboard.SetText(text));
 		}
 	}
 }

@@ -2,6 +2,8 @@ namespace Rage
 {
 	using System;
 	using System.Collections.Concurrent;
+	using System.Collections.Generic;
+	using System.Windows.Forms;
 	using GTA5;
 
 	/// <summary>
@@ -10,6 +12,49 @@ namespace Rage
 	internal static class Hook
 	{
 		private static readonly ConcurrentQueue<Action> Posted = new ConcurrentQueue<Action>();
+
+		/// <summary>
+		/// Gets the keys down at this frame and at the last one.
+		/// </summary>
+		internal static HashSet<Keys> KeysDown { get; private set; } = new HashSet<Keys>();
+
+		internal static HashSet<Keys> KeysDownBefore { get; private set; } = new HashSet<Keys>();
+
+		/// <summary>
+		/// Gets how far the mouse wheel turned since the last frame.
+		/// </summary>
+		internal static int MouseWheelDelta { get; private set; }
+
+		/// <summary>
+		/// Gets the controls disabled for this frame.
+		/// </summary>
+		internal static HashSet<GameControl> DisabledControls { get; } = new HashSet<GameControl>();
+
+		/// <summary>
+		/// Determines whether the key that the game binds to a control is down at this frame or the last one, while the control is not disabled.
+		/// </summary>
+		internal static bool IsControlDown(GameControl control, bool lastFrame)
+		{
+			Keys key;
+			lock (DisabledControls)
+			{
+				if (DisabledControls.Contains(control) || !Input.ControlKeys.TryGetValue((int)control, out key)) return false;
+			}
+
+			return (lastFrame ? KeysDownBefore : KeysDown).Contains(key);
+		}
+
+		private static void UpdateInput()
+		{
+			KeysDownBefore = KeysDown;
+			KeysDown = new HashSet<Keys>(Process.Input.GetKeysDown());
+			MouseWheelDelta = Process.Input.TakeMouseWheelDelta();
+			lock (DisabledControls) DisabledControls.Clear();
+
+			Game.IsControlKeyDownRightNow = KeysDown.Overlaps(new[] { Keys.ControlKey, Keys.LControlKey, Keys.RControlKey });
+			Game.IsShiftKeyDownRightNow = KeysDown.Overlaps(new[] { Keys.ShiftKey, Keys.LShiftKey, Keys.RShiftKey });
+			Game.IsAltKeyDownRightNow = KeysDown.Overlaps(new[] { Keys.Menu, Keys.LMenu, Keys.RMenu });
+		}
 
 		/// <summary>
 		/// Gets the game that the hook is attached to.
@@ -55,6 +100,7 @@ namespace Rage
 		private static void OnFrame()
 		{
 			UpdateClock();
+			UpdateInput();
 
 			while (Posted.TryDequeue(out Action action))
 			{

@@ -10,11 +10,11 @@ namespace Rage;
 [Serializable]
 public class KeyEventArgs : EventArgs
 {
-    internal extern KeyEventArgs(Keys key, bool isDown);
+    internal KeyEventArgs(Keys key, bool isDown) => (Key, IsDown) = (key, isDown);
 
-    public extern Keys Key { get; }
+    public Keys Key { get; }
 
-    public extern bool IsDown { get; }
+    public bool IsDown { get; }
 
-    public extern bool IsUp { get; }
+    public bool IsUp => !IsDown;
 }

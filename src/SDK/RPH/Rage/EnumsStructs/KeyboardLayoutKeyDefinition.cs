@@ -8,13 +8,13 @@ namespace Rage;
 [Serializable]
 public class KeyboardLayoutKeyDefinition
 {
-    public extern KeyboardLayoutKeyDefinition(Keys key, bool requiresShift, bool requiresControl, bool requiresAlt);
+    public KeyboardLayoutKeyDefinition(Keys key, bool requiresShift, bool requiresControl, bool requiresAlt) => (Key, RequiresShift, RequiresControl, RequiresAlt) = (key, requiresShift, requiresControl, requiresAlt);
 
-    public extern Keys Key { get; set; }
+    public Keys Key { get; set; }
 
-    public extern bool RequiresShift { get; set; }
+    public bool RequiresShift { get; set; }
 
-    public extern bool RequiresControl { get; set; }
+    public bool RequiresControl { get; set; }
 
-    public extern bool RequiresAlt { get; set; }
+    public bool RequiresAlt { get; set; }
 }

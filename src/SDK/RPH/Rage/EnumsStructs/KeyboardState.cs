@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Security;
 using System.Windows.Forms;
@@ -9,23 +10,28 @@ namespace Rage;
 [Serializable]
 public class KeyboardState
 {
-    public extern KeyboardState();
+    public KeyboardState()
+    {
+        AllKeys = new List<Keys>(Hook.KeysDown);
+        PressedKeys = AllKeys.Where(key => !Hook.KeysDownBefore.Contains(key)).ToList();
+        ReleasedKeys = Hook.KeysDownBefore.Where(key => !AllKeys.Contains(key)).ToList();
+    }
 
-    public extern ICollection<Keys> AllKeys { get; }
+    public ICollection<Keys> AllKeys { get; }
 
-    public extern ICollection<Keys> PressedKeys { get; }
+    public ICollection<Keys> PressedKeys { get; }
 
-    public extern ICollection<Keys> ReleasedKeys { get; }
+    public ICollection<Keys> ReleasedKeys { get; }
 
-    public extern bool IsControlDown { get; }
+    public bool IsControlDown => IsDown(Keys.ControlKey) || IsDown(Keys.LControlKey) || IsDown(Keys.RControlKey);
 
-    public extern bool IsShiftDown { get; }
+    public bool IsShiftDown => IsDown(Keys.ShiftKey) || IsDown(Keys.LShiftKey) || IsDown(Keys.RShiftKey);
 
-    public extern bool IsAltDown { get; }
+    public bool IsAltDown => IsDown(Keys.Menu) || IsDown(Keys.LMenu) || IsDown(Keys.RMenu);
 
-    public extern bool IsCapsLockDown { get; }
+    public bool IsCapsLockDown => IsDown(Keys.CapsLock);
 
-    public extern bool IsDown(Keys key);
+    public bool IsDown(Keys key) => AllKeys.Contains(key);
 
-    public extern bool IsUp(Keys key);
+    public bool IsUp(Keys key) => !IsDown(key);
 }
