@@ -52,6 +52,27 @@ namespace Rage
 		private static readonly Random Random = new Random();
 
 		/// <summary>
+		/// Projects a world position to the screen by the rendering camera, or by a view from 50 m above the local player, north up, when no script camera renders.
+		/// </summary>
+		/// <param name="worldPosition">The position in the world.</param>
+		/// <param name="screen">The position on the screen, in pixels.</param>
+		/// <param name="pixelsPerMeter">How many pixels a meter across the view is at that depth.</param>
+		/// <returns><see langword="false"/> when the position is behind the camera.</returns>
+		internal static bool Project(Vector3 worldPosition, out Vector2 screen, out float pixelsPerMeter)
+		{
+			Camera? camera = Camera.RenderingCamera;
+			Vector3 eye = camera?.Position ?? Game.LocalPlayer.Character.Position + new Vector3(0f, 0f, 50f);
+			Quaternion view = (camera?.Rotation ?? new Rotator(-90f, 0f, 0f)).ToQuaternion();
+			float fieldOfView = camera?.FOV ?? 60f;
+
+			Vector3 offset = worldPosition - eye;
+			float depth = Vector3.Dot(offset, view.Rotate(new Vector3(0f, 1f, 0f)));
+			pixelsPerMeter = depth > 0f ? Game.Resolution.Height / 2f / (float)Math.Tan(fieldOfView * Math.PI / 360.0) / depth : 0f;
+			screen = new Vector2(Game.Resolution.Width / 2f + Vector3.Dot(offset, view.Rotate(new Vector3(1f, 0f, 0f))) * pixelsPerMeter, Game.Resolution.Height / 2f - Vector3.Dot(offset, view.Rotate(new Vector3(0f, 0f, 1f))) * pixelsPerMeter);
+			return depth > 0f;
+		}
+
+		/// <summary>
 		/// The fires that burn in the world.
 		/// </summary>
 		internal static readonly List<Fire> Fires = new List<Fire>();
@@ -286,7 +307,7 @@ namespace Rage
 		}
 		public static uint AddSpeedZone(Vector3 position, float radius, float maxSpeed) { lock (SpeedZones) { SpeedZones[++_LastSpeedZone] = (position, radius, maxSpeed); return _LastSpeedZone; } }
 		public static bool RemoveSpeedZone(uint speedZoneHandle) { lock (SpeedZones) return SpeedZones.Remove(speedZoneHandle); }
-		public static Vector2 ConvertWorldPositionToScreenPosition(Vector3 worldPosition) { throw null; }
+		public static Vector2 ConvertWorldPositionToScreenPosition(Vector3 worldPosition) => Project(worldPosition, out Vector2 screen, out _) ? screen : new Vector2();
 		public static bool ConvertScreenPositionToTrace(Camera camera, Vector2 screenPosition, out Vector3 traceStartPosition, out Vector3 traceDirection) { throw null; }
 		public static Vector3 GetRandomPositionOnStreet() { float[] area = ModelList.Streets[Random.Next(ModelList.Streets.Length)].Area; return new Vector3(area[0] + (float)Random.NextDouble() * (area[2] - area[0]), area[1] + (float)Random.NextDouble() * (area[3] - area[1]), 0f); }
 		public static Vector3 GetNextPositionOnStreet(Vector3 position) => ModelList.Streets.Select(street => new Vector3(Math.Max(street.Area[0], Math.Min(street.Area[2], position.X)), Math.Max(street.Area[1], Math.Min(street.Area[3], position.Y)), 0f)).OrderBy(point => Vector3.Distance(point, position)).First();

@@ -57,6 +57,18 @@ namespace GTA5
 		public Input Input { get; } = new Input();
 
 		/// <summary>
+		/// The screen: this frame's draw calls, the HUD and the fade.
+		/// </summary>
+		public Screen Screen { get; }
+
+		/// <summary>
+		/// The window's handle while it is open; it stands for the game's swap chain and device.
+		/// </summary>
+		public IntPtr WindowHandle { get; private set; }
+
+		public GameProcess() => Screen = new Screen(this);
+
+		/// <summary>
 		/// Runs one frame that lasted <paramref name="frameTime"/> seconds.
 		/// </summary>
 		public void RunFrame(float frameTime)
@@ -64,6 +76,7 @@ namespace GTA5
 			FrameTime = frameTime;
 			FrameCount++;
 			if (!IsPaused) _GameTime += frameTime * 1000.0 * TimeScale;
+			Screen.BeginFrame();
 			Frame?.Invoke();
 		}
 
@@ -72,7 +85,9 @@ namespace GTA5
 		/// </summary>
 		public void Run()
 		{
-			using var window = new Form { Text = "Grand Theft Auto V", ClientSize = Resolution, BackColor = Color.FromArgb(40, 44, 52) };
+			using var window = new Window { Text = "Grand Theft Auto V", ClientSize = Resolution, BackColor = Color.FromArgb(40, 44, 52) };
+			WindowHandle = window.Handle;
+			window.Paint += (sender, e) => Screen.Paint(e.Graphics);
 			using var timer = new Timer { Interval = 16 };
 			var clock = Stopwatch.StartNew();
 
@@ -88,6 +103,15 @@ namespace GTA5
 			Input.Listen(window);
 			timer.Start();
 			Application.Run(window);
+			WindowHandle = IntPtr.Zero;
+		}
+
+		private sealed class Window : Form
+		{
+			public Window()
+			{
+				DoubleBuffered = true;
+			}
 		}
 	}
 }

@@ -326,9 +326,9 @@ namespace Rage
 		/// </summary>
 		public static bool IsScreenFadingIn
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[return: MarshalAs(UnmanagedType.U1)]
 			get;
+			internal set;
 		}
 
 		/// <summary>
@@ -336,9 +336,9 @@ namespace Rage
 		/// </summary>
 		public static bool IsScreenFadingOut
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[return: MarshalAs(UnmanagedType.U1)]
 			get;
+			internal set;
 		}
 
 		/// <summary>
@@ -346,9 +346,9 @@ namespace Rage
 		/// </summary>
 		public static bool IsScreenFadedIn
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[return: MarshalAs(UnmanagedType.U1)]
 			get;
+			internal set;
 		}
 
 		/// <summary>
@@ -356,9 +356,9 @@ namespace Rage
 		/// </summary>
 		public static bool IsScreenFadedOut
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			[return: MarshalAs(UnmanagedType.U1)]
 			get;
+			internal set;
 		}
 
 		/// <summary>
@@ -477,7 +477,49 @@ namespace Rage
 		/// <param name="file">A <see cref="T:System.String" /> containing the image file name.</param>
 		public static Texture CreateTextureFromFile(string file)
 		{
-			return null;
+			return new Texture(new Bitmap(System.IO.Path.Combine(InstallFolder, file)));
+		}
+
+		/// <summary>
+		/// Raises <see cref="FrameRender"/> and <see cref="RawFrameRender"/> for this frame; a handler that throws is logged and the others go on.
+		/// </summary>
+		internal static void RaiseFrameRender()
+		{
+			foreach (var (handlers, direct) in new[] { (FrameRender, false), (RawFrameRender, true) })
+			{
+				foreach (EventHandler<GraphicsEventArgs> handler in handlers?.GetInvocationList() ?? new Delegate[0])
+				{
+					try { handler(null, new GraphicsEventArgs(new Graphics(direct))); }
+					catch (Exception exception) { LogAndNotifyHandled(exception); }
+				}
+			}
+		}
+
+		/// <summary>
+		/// Removes the frame render handlers of an assembly.
+		/// </summary>
+		internal static void RemoveFrameRenderHandlers(Assembly assembly)
+		{
+			foreach (Delegate handler in FrameRender?.GetInvocationList() ?? new Delegate[0])
+				if (handler.Method.Module.Assembly == assembly) FrameRender -= (EventHandler<GraphicsEventArgs>)handler;
+			foreach (Delegate handler in RawFrameRender?.GetInvocationList() ?? new Delegate[0])
+				if (handler.Method.Module.Assembly == assembly) RawFrameRender -= (EventHandler<GraphicsEventArgs>)handler;
+		}
+
+		/// <summary>
+		/// Reads the fade state from the game's screen.
+		/// </summary>
+		internal static void UpdateFade()
+		{
+			GTA5.Screen screen = Hook.Process.Screen;
+			(IsScreenFadingIn, IsScreenFadingOut, IsScreenFadedIn, IsScreenFadedOut) = (screen.IsFadingIn, screen.IsFadingOut, screen.Fade <= 0f, screen.Fade >= 1f);
+		}
+
+		private static void Fade(bool toBlack, int ms, bool wait)
+		{
+			Hook.Process.Screen.StartFade(toBlack, ms);
+			UpdateFade();
+			if (wait && GameFiber.CanSleepNow) GameFiber.SleepUntil(() => toBlack ? IsScreenFadedOut : IsScreenFadedIn, -1);
 		}
 
 		/// <summary>
@@ -724,6 +766,7 @@ namespace Rage
 		/// <param name="duration">The time (in milliseconds) before the message disappears.</param>
 		public static void DisplayHelp(string text, int duration)
 		{
+			Hook.Process.Screen.ShowHelp(text, duration);
 		}
 
 		/// <summary>
@@ -733,6 +776,7 @@ namespace Rage
 		/// <param name="forever">Will diaplay the message until <see cref="M:Rage.Game.HideHelp" /> has been called.</param>
 		public static void DisplayHelp(string text, [MarshalAs(UnmanagedType.U1)] bool forever)
 		{
+			Hook.Process.Screen.ShowHelp(text, forever ? -1 : 5000);
 		}
 
 		/// <summary>
@@ -741,6 +785,7 @@ namespace Rage
 		/// <param name="text">The message to display. It should be assigned as a GXT entry.</param>
 		public static void DisplayHelp(string text)
 		{
+			DisplayHelp(text, false);
 		}
 
 		/// <summary>
@@ -748,6 +793,7 @@ namespace Rage
 		/// </summary>
 		public static void HideHelp()
 		{
+			Hook.Process.Screen.HideHelp();
 		}
 
 		/// <summary>
@@ -757,6 +803,7 @@ namespace Rage
 		/// <param name="duration">The time (in milliseconds) before the message disappears.</param>
 		public static void DisplaySubtitle(string text, int duration)
 		{
+			Hook.Process.Screen.ShowSubtitle(text, duration);
 		}
 
 		/// <summary>
@@ -765,6 +812,7 @@ namespace Rage
 		/// <param name="text">The message to display. It should be assigned as a GXT entry.</param>
 		public static void DisplaySubtitle(string text)
 		{
+			DisplaySubtitle(text, 2500);
 		}
 
 		/// <summary>
@@ -782,7 +830,7 @@ namespace Rage
 		/// 	</remarks>
 		public static uint DisplayNotification(string textureDictionaryName, string textureName, string title, string subtitle, string text)
 		{
-			return 0u;
+			return Hook.Process.Screen.AddNotification(title, subtitle, text);
 		}
 
 		/// <summary>
@@ -792,7 +840,7 @@ namespace Rage
 		/// <returns>The notification handle as a <see cref="T:System.UInt32" />.</returns>
 		public static uint DisplayNotification(string text)
 		{
-			return 0u;
+			return Hook.Process.Screen.AddNotification(null, null, text);
 		}
 
 		/// <summary>
@@ -801,6 +849,7 @@ namespace Rage
 		/// <param name="handle">The notification handle as a <see cref="T:System.UInt32" />.</param>
 		public static void RemoveNotification(uint handle)
 		{
+			Hook.Process.Screen.RemoveNotification(handle);
 		}
 
 		/// <summary>
@@ -932,6 +981,7 @@ namespace Rage
 		/// <param name="wait">If the script should wait while fading.</param>
 		public static void FadeScreenIn(int ms, [MarshalAs(UnmanagedType.U1)] bool wait)
 		{
+			Fade(false, ms, wait);
 		}
 
 		/// <summary>
@@ -940,6 +990,7 @@ namespace Rage
 		/// <param name="ms">The amount of milliseconds to fade.</param>
 		public static void FadeScreenIn(int ms)
 		{
+			Fade(false, ms, false);
 		}
 
 		/// <summary>
@@ -949,6 +1000,7 @@ namespace Rage
 		/// <param name="wait">If the script should wait while fading.</param>
 		public static void FadeScreenOut(int ms, [MarshalAs(UnmanagedType.U1)] bool wait)
 		{
+			Fade(true, ms, wait);
 		}
 
 		/// <summary>
@@ -957,6 +1009,7 @@ namespace Rage
 		/// <param name="ms">The amount of milliseconds to fade.</param>
 		public static void FadeScreenOut(int ms)
 		{
+			Fade(true, ms, false);
 		}
 
 		/// <summary>
@@ -965,6 +1018,7 @@ namespace Rage
 		/// <param name="angle">The angle to lock.</param>
 		public static void LockMinimapAngle(int angle)
 		{
+			Hook.Process.Screen.MinimapAngle = angle;
 		}
 
 		/// <summary>
@@ -972,6 +1026,7 @@ namespace Rage
 		/// </summary>
 		public static void UnlockMinimapAngle()
 		{
+			Hook.Process.Screen.MinimapAngle = null;
 		}
 
 		/// <summary>
@@ -981,6 +1036,7 @@ namespace Rage
 		/// <param name="y">The world Y position to display the minimap at.</param>
 		public static void LockMinimapPosition(float x, float y)
 		{
+			Hook.Process.Screen.MinimapPosition = new PointF(x, y);
 		}
 
 		/// <summary>
@@ -989,6 +1045,7 @@ namespace Rage
 		/// <param name="position">The world position to display the minimap at.</param>
 		public static void LockMinimapPosition(Vector2 position)
 		{
+			LockMinimapPosition(position.X, position.Y);
 		}
 
 		/// <summary>
@@ -997,6 +1054,7 @@ namespace Rage
 		/// <param name="position">The world position to display the minimap at.</param>
 		public static void LockMinimapPosition(Vector3 position)
 		{
+			LockMinimapPosition(position.X, position.Y);
 		}
 
 		/// <summary>
@@ -1004,6 +1062,7 @@ namespace Rage
 		/// </summary>
 		public static void UnlockMinimapPosition()
 		{
+			Hook.Process.Screen.MinimapPosition = null;
 		}
 
 		/// <summary>
@@ -1013,6 +1072,7 @@ namespace Rage
 		/// <remarks>The minimap will immediately render at the final zoom level the same frame it is called, rather than zooming out smoothly.</remarks>
 		public static void SetRadarZoomLevelThisFrame(float zoomLevel)
 		{
+			Hook.Process.Screen.RadarZoomLevel = zoomLevel;
 		}
 
 		/// <summary>

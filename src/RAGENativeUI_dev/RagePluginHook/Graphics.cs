@@ -23,6 +23,7 @@ namespace Rage
 		/// <exception cref="T:System.ArgumentValidationException">At least one argument is outside the valid range.</exception>
 		public void DrawRectangle(RectangleF rectangle, Color color)
 		{
+			AddDrawCall(GraphicsDrawCall.DrawRectangle, rectangle, color);
 		}
 
 		/// <summary>
@@ -38,6 +39,7 @@ namespace Rage
 		/// <exception cref="T:System.FormatException">The mandatory <paramref name="fontName" /> is not found in the font library.</exception>
 		public void DrawText(string text, string fontName, float fontSize, PointF position, Color color, RectangleF clipRectangle)
 		{
+			AddDrawCall(GraphicsDrawCall.DrawTextClipping, text, fontName, fontSize, position, color, clipRectangle);
 		}
 
 		/// <summary>
@@ -52,6 +54,7 @@ namespace Rage
 		/// <exception cref="T:System.FormatException">The mandatory <paramref name="fontName" /> is not found in the font library.</exception>
 		public void DrawText(string text, string fontName, float fontSize, PointF position, Color color)
 		{
+			AddDrawCall(GraphicsDrawCall.DrawText, text, fontName, fontSize, position, color);
 		}
 
 		/// <summary>
@@ -62,6 +65,7 @@ namespace Rage
 		/// <param name="color">A <see cref="T:System.Drawing.Color" /> with the color.</param>
 		public void DrawLine(Vector2 start, Vector2 end, Color color)
 		{
+			AddDrawCall(GraphicsDrawCall.DrawLine, new PointF(start.X, start.Y), new PointF(end.X, end.Y), color);
 		}
 
 		/// <summary>
@@ -72,6 +76,7 @@ namespace Rage
 		/// <param name="color">A <see cref="T:System.Drawing.Color" /> with the color.</param>
 		public void DrawFilledCircle(Vector2 position, float radius, Color color)
 		{
+			AddDrawCall(GraphicsDrawCall.DrawFilledCircle, new PointF(position.X, position.Y), radius, color);
 		}
 
 		/// <summary>
@@ -82,6 +87,7 @@ namespace Rage
 		/// <param name="color">A <see cref="T:System.Drawing.Color" /> with the color.</param>
 		public void DrawCircle(Vector2 position, float radius, Color color)
 		{
+			AddDrawCall(GraphicsDrawCall.DrawCircle, new PointF(position.X, position.Y), radius, color);
 		}
 
 		/// <summary>
@@ -101,6 +107,7 @@ namespace Rage
 		/// </remarks>
 		public void DrawTexture(Bitmap bitmap, int stride, IntPtr scan0, float x, float y, float width, float height)
 		{
+			AddDrawCall(GraphicsDrawCall.DrawTexture, bitmap, new RectangleF(x, y, width, height), new RectangleF(0f, 0f, 1f, 1f));
 		}
 
 		/// <summary>
@@ -120,6 +127,10 @@ namespace Rage
 		/// <param name="rotationOrigin">A <see cref="T:Rage.Vector2" /> containing the origin of the texture rotation (normalized for both X and Y axis).</param>
 		public void DrawTexture(Texture texture, Vector2 position, Vector2 positionOrigin, Vector2 size, float u1, float v1, float u2, float v2, float rotation, Vector2 rotationOrigin)
 		{
+			// The rotation is normalized: 1 is a whole turn.
+			var destination = new RectangleF(position.X - positionOrigin.X * size.X, position.Y - positionOrigin.Y * size.Y, size.X, size.Y);
+			var origin = new PointF(destination.X + rotationOrigin.X * size.X, destination.Y + rotationOrigin.Y * size.Y);
+			AddDrawCall(GraphicsDrawCall.DrawTextureRotated, texture.Bitmap, destination, RectangleF.FromLTRB(u1, v1, u2, v2), rotation * 360f, origin);
 		}
 
 		/// <summary>
@@ -138,6 +149,7 @@ namespace Rage
 		/// <param name="rotationOrigin">A <see cref="T:Rage.Vector2" /> containing the origin of the texture rotation (normalized for both X and Y axis).</param>
 		public void DrawTexture(Texture texture, Vector2 position, Vector2 size, float u1, float v1, float u2, float v2, float rotation, Vector2 rotationOrigin)
 		{
+			DrawTexture(texture, position, new Vector2(0.5f, 0.5f), size, u1, v1, u2, v2, rotation, rotationOrigin);
 		}
 
 		/// <summary>
@@ -155,6 +167,7 @@ namespace Rage
 		/// texture (not screen), matching what GTA V requires as input.</param>
 		public void DrawTexture(Texture texture, Vector2 position, Vector2 size, float u1, float v1, float u2, float v2, float rotation)
 		{
+			DrawTexture(texture, position, size, u1, v1, u2, v2, rotation, new Vector2(0.5f, 0.5f));
 		}
 
 		/// <summary>
@@ -171,6 +184,7 @@ namespace Rage
 		/// texture (not screen), matching what GTA V requires as input.</param>
 		public void DrawTexture(Texture texture, Vector2 position, float u1, float v1, float u2, float v2, float rotation)
 		{
+			DrawTexture(texture, position, new Vector2(texture.Size.Width, texture.Size.Height), u1, v1, u2, v2, rotation);
 		}
 
 		/// <summary>
@@ -185,6 +199,7 @@ namespace Rage
 		/// <param name="v2">A float value containing the bottom V (vertical) coordinate.</param>
 		public void DrawTexture(Texture texture, RectangleF rectangle, float u1, float v1, float u2, float v2)
 		{
+			AddDrawCall(GraphicsDrawCall.DrawTexture, texture.Bitmap, rectangle, RectangleF.FromLTRB(u1, v1, u2, v2));
 		}
 
 		/// <summary>
@@ -195,6 +210,7 @@ namespace Rage
 		/// <param name="rectangle">A <see cref="T:System.Drawing.RectangleF" /> containing draw area of the texture.</param>
 		public void DrawTexture(Texture texture, RectangleF rectangle)
 		{
+			DrawTexture(texture, rectangle, 0f, 0f, 1f, 1f);
 		}
 
 		/// <summary>
@@ -208,6 +224,7 @@ namespace Rage
 		/// <param name="height">A float value with the  texture height.</param>
 		public void DrawTexture(Texture texture, float x, float y, float width, float height)
 		{
+			DrawTexture(texture, new RectangleF(x, y, width, height));
 		}
 
 		/// <summary>
@@ -222,7 +239,7 @@ namespace Rage
 		/// </remarks>
 		public static SizeF MeasureText(string text, string fontName, float fontSize)
 		{
-			return SizeF.Empty;
+			return GTA5.Screen.MeasureText(text, fontName, fontSize);
 		}
 
 		/// <summary>
@@ -231,7 +248,7 @@ namespace Rage
 		/// <returns><see cref="T:System.IntPtr" /> that represents a pointer to the game's D3D11 swap chain for the main window of the current process.</returns>
 		public static nint GetSwapChain()
 		{
-			return IntPtr.Zero;
+			return Hook.Process.WindowHandle;
 		}
 
 		/// <summary>
@@ -240,7 +257,7 @@ namespace Rage
 		/// <returns>The pointer to the game's underlying D3D11 device.</returns>
 		public static nint GetDevice()
 		{
-			return IntPtr.Zero;
+			return Hook.Process.WindowHandle;
 		}
 
 		/// <summary>
@@ -250,8 +267,9 @@ namespace Rage
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool TryGetRenderTarget(out GraphicsRenderTarget target)
 		{
-			target = default(GraphicsRenderTarget);
-			return false;
+			// The window stands for the render target: the game's resolution, DXGI_FORMAT_R8G8B8A8_UNORM (28).
+			target = new GraphicsRenderTarget { Device = GetDevice(), Texture = GetSwapChain(), Width = Game.Resolution.Width, Height = Game.Resolution.Height, Format = 28 };
+			return target.Device != IntPtr.Zero;
 		}
 
 		/// <summary>
@@ -259,6 +277,7 @@ namespace Rage
 		/// </summary>
 		protected void AddDrawCall(GraphicsDrawCall drawCall, params object[] arguments)
 		{
+			Hook.Process.Screen.Add((int)drawCall, arguments);
 		}
 	}
 }

@@ -74,6 +74,7 @@ namespace Rage
 			Game.MaxWantedLevel = 5;
 			Game.Console = new GameConsole();
 			UpdateClock();
+			Game.UpdateFade();
 			process.Frame += OnFrame;
 
 			float[] spawn = process.SpawnPoint;
@@ -115,6 +116,8 @@ namespace Rage
 			}
 
 			GameFiber.ResumeAll();
+			Game.UpdateFade();
+			Game.RaiseFrameRender();
 		}
 	}
 }

@@ -118,6 +118,7 @@ namespace Rage
 
 			plugin.CleanupManager.Dispose();
 			Game.Console.RemoveAll(plugin.Assembly);
+			Game.RemoveFrameRenderHandlers(plugin.Assembly);
 			Game.LogTrivial($"Unloaded plugin {plugin.Name}");
 			Terminate(plugin);
 		}

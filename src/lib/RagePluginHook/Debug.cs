@@ -16,18 +16,18 @@ namespace Rage
         /// of ALL engine drawing calls made by scripts will be hidden on the next game frame (provided, of course, that the game is currently dispatching scripts on the main thread).<para/>
         /// This is useful when the calling script is unloaded, which will result in a predictable absence of further drawing, in contrast with when drawing is disabled, which would
         /// instead yield indefinite persistence.</remarks>
-        public static extern bool IsDrawingEnabled { [param: MarshalAs(UnmanagedType.U1)] set; [return: MarshalAs(UnmanagedType.U1)] get; }
+        public static bool IsDrawingEnabled { [param: MarshalAs(UnmanagedType.U1)] set; [return: MarshalAs(UnmanagedType.U1)] get; }
 
         /// <summary>
         /// Specifies whether a debugger is attached.
         /// </summary>
-        public static extern bool IsAttached { [return: MarshalAs(UnmanagedType.U1)] get; }
+        public static bool IsAttached { [return: MarshalAs(UnmanagedType.U1)] get => Debugger.IsAttached; }
 
         /// <summary>
         /// Forces a break into the debugger, or launches a new debugger instance, if one isn't already present (disabled in release builds).
         /// </summary>
         [Conditional("DEBUG")]
-        public static extern void AttachAndBreak();
+        public static void AttachAndBreak() { if (Debugger.IsAttached || Debugger.Launch()) Debugger.Break(); }
 
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace Rage
         /// <param name="color">The color of the line.</param>
         /// <remarks>A debug line drawn with this function does not need to be continuously redrawn to remain visible.</remarks>
         [Conditional("DEBUG")]
-        public static extern void DrawLineDebug(Vector3 start, Vector3 end, System.Drawing.Color color);
+        public static void DrawLineDebug(Vector3 start, Vector3 end, System.Drawing.Color color) => DrawLine(start, end, color);
 
         /// <summary>
         /// Draws a debug arrow raised at a location that time-expires (disabled in release builds).
@@ -54,7 +54,7 @@ namespace Rage
         /// <para/>A debug arrow drawn with this function does not need to be continuously redrawn to remain visible.
         /// </remarks>
         [Conditional("DEBUG")]
-        public static extern void DrawArrowDebug(Vector3 position, Vector3 direction, Rotator rotationOffset, float scale, System.Drawing.Color color);
+        public static void DrawArrowDebug(Vector3 position, Vector3 direction, Rotator rotationOffset, float scale, System.Drawing.Color color) => DrawArrow(position, direction, rotationOffset, scale, color);
 
         /// <summary>
         /// Draws a debug sphere raised at a location that time-expires (disabled in release builds).
@@ -64,7 +64,7 @@ namespace Rage
         /// <param name="color">The color of the sphere.</param>
         /// <remarks>A debug sphere drawn with this function does not need to be continuously redrawn to remain visible.</remarks>
         [Conditional("DEBUG")]
-        public static extern void DrawSphereDebug(Vector3 position, float radius, System.Drawing.Color color);
+        public static void DrawSphereDebug(Vector3 position, float radius, System.Drawing.Color color) => DrawSphere(position, radius, color);
 
         /// <summary>
         /// Draws a debug wireframe box which time-expires (disabled in release builds).
@@ -75,7 +75,7 @@ namespace Rage
         /// <param name="color">The color of the box.</param>
         /// <remarks>A debug wire box drawn with this function does not need to be continuously redrawn to remain visible.</remarks>
         [Conditional("DEBUG")]
-        public static extern void DrawWireBoxDebug(Vector3 position, Quaternion orientation, Vector3 size, System.Drawing.Color color);
+        public static void DrawWireBoxDebug(Vector3 position, Quaternion orientation, Vector3 size, System.Drawing.Color color) => DrawWireBox(position, orientation, size, color);
 
 
         /// <summary>
@@ -85,7 +85,10 @@ namespace Rage
         /// <param name="end">The end of a world-space line.</param>
         /// <param name="color">The color of the line.</param>
         /// <remarks>This method must be called every frame to remain visible. Scripts are restricted from calling this method at a rate that exceeds the framerate.</remarks>
-        public static extern void DrawLine(Vector3 start, Vector3 end, System.Drawing.Color color);
+        public static void DrawLine(Vector3 start, Vector3 end, System.Drawing.Color color)
+        {
+            if (IsDrawingEnabled && World.Project(start, out Vector2 from, out _) && World.Project(end, out Vector2 to, out _)) new Graphics(true).DrawLine(from, to, color);
+        }
 
         /// <summary>
         /// Renders an arrow raised at a location in the world.
@@ -100,7 +103,15 @@ namespace Rage
         /// and an orientation that points towards the direction of <paramref name="direction"/>, before being adjusted by <paramref name="rotationOffset"/>.
         /// <para/>A debug arrow drawn with this function must be continuously redrawn by a script to remain visible.
         /// </remarks>
-        public static extern void DrawArrow(Vector3 position, Vector3 direction, Rotator rotationOffset, float scale, System.Drawing.Color color);
+        public static void DrawArrow(Vector3 position, Vector3 direction, Rotator rotationOffset, float scale, System.Drawing.Color color)
+        {
+            Rotator pointing = direction.ToRotator();
+            Quaternion turn = new Rotator(pointing.Pitch + rotationOffset.Pitch, pointing.Roll + rotationOffset.Roll, pointing.Yaw + rotationOffset.Yaw).ToQuaternion();
+            Vector3 tip = position + turn.Rotate(new Vector3(0f, scale, 0f));
+            DrawLine(position, tip, color);
+            DrawLine(tip, position + turn.Rotate(new Vector3(scale * 0.15f, scale * 0.75f, 0f)), color);
+            DrawLine(tip, position + turn.Rotate(new Vector3(-scale * 0.15f, scale * 0.75f, 0f)), color);
+        }
 
         /// <summary>
         /// Renders a sphere raised at a location in the world.
@@ -109,7 +120,10 @@ namespace Rage
         /// <param name="radius">The radius of the sphere.</param>
         /// <param name="color">The color of the sphere.</param>
         /// <remarks>This method must be called every frame to remain visible. Scripts are restricted from calling this method at a rate that exceeds the framerate.</remarks>
-        public static extern void DrawSphere(Vector3 position, float radius, System.Drawing.Color color);
+        public static void DrawSphere(Vector3 position, float radius, System.Drawing.Color color)
+        {
+            if (IsDrawingEnabled && World.Project(position, out Vector2 center, out float pixelsPerMeter)) new Graphics(true).DrawCircle(center, radius * pixelsPerMeter, color);
+        }
 
         /// <summary>
         /// Renders a wireframe box in the world.
@@ -119,7 +133,18 @@ namespace Rage
         /// <param name="size">The dimensions of the box.</param>
         /// <param name="color">The color of the box.</param>
         /// <remarks>This method must be called every frame to remain visible. Scripts are restricted from calling this method at a rate that exceeds the framerate.</remarks>
-        public static extern void DrawWireBox(Vector3 position, Quaternion orientation, Vector3 size, System.Drawing.Color color);
+        public static void DrawWireBox(Vector3 position, Quaternion orientation, Vector3 size, System.Drawing.Color color)
+        {
+            // The corner with bits 1, 2 and 4 set is at +X, +Y and +Z; each edge joins two corners one bit apart.
+            Vector3 Corner(int bits) => position + orientation.Rotate(new Vector3((bits & 1) == 0 ? -size.X / 2f : size.X / 2f, (bits & 2) == 0 ? -size.Y / 2f : size.Y / 2f, (bits & 4) == 0 ? -size.Z / 2f : size.Z / 2f));
+            for (int corner = 0; corner < 8; corner++)
+            {
+                for (int bit = 1; bit < 8; bit <<= 1)
+                {
+                    if ((corner & bit) == 0) DrawLine(Corner(corner), Corner(corner | bit), color);
+                }
+            }
+        }
 
 
         /// <summary>
@@ -130,7 +155,7 @@ namespace Rage
         /// <param name="hitResult">If hit, the line is colored red, a debug sphere is created at the collision point, and a debug arrow denotes the normal.</param>
         /// <remarks>A debug trace drawn with this function must be continuously redrawn to remain visible.</remarks>
         [Conditional("DEBUG")]
-        public static extern void DrawLineTraceDebug(Vector3 start, Vector3 end, HitResult hitResult);
+        public static void DrawLineTraceDebug(Vector3 start, Vector3 end, HitResult hitResult) => DrawLineTrace(start, end, hitResult);
 
         /// <summary>
         /// Renders either a green or red line between two points in the world.
@@ -139,7 +164,14 @@ namespace Rage
         /// <param name="end">The end of a world-space line.</param>
         /// <param name="hitResult">If hit, the line is colored red, a debug sphere is created at the collision point, and a debug arrow denotes the normal.</param>
         /// <remarks>A debug trace drawn with this function must be continuously redrawn to remain visible.</remarks>
-        public static extern void DrawLineTrace(Vector3 start, Vector3 end, HitResult hitResult);
+        public static void DrawLineTrace(Vector3 start, Vector3 end, HitResult hitResult)
+        {
+            // Green up to the hit, red past it.
+            DrawLine(start, hitResult.Hit ? hitResult.HitPosition : end, System.Drawing.Color.LimeGreen);
+            if (!hitResult.Hit) return;
+            DrawLine(hitResult.HitPosition, end, System.Drawing.Color.Red);
+            DrawSphere(hitResult.HitPosition, 0.1f, System.Drawing.Color.Red);
+        }
 
         /// <summary>
         /// Draws either a green or red debug wireframe box which time-expires (disabled in release builds).
@@ -150,7 +182,7 @@ namespace Rage
         /// <param name="hitResult">If hit, the wireframe is colored red, a debug sphere is created at the collision point, and a debug arrow denotes the normal.</param>
         /// <remarks>A debug trace drawn with this function does not need to be continuously redrawn to remain visible.</remarks>
         [Conditional("DEBUG")]
-        public static extern void DrawBoxTraceDebug(Vector3 position, Quaternion orientation, Vector3 size, HitResult hitResult);
+        public static void DrawBoxTraceDebug(Vector3 position, Quaternion orientation, Vector3 size, HitResult hitResult) => DrawBoxTrace(position, orientation, size, hitResult);
 
         /// <summary>
         /// Renders either a green or red wireframe box in the world.
@@ -160,6 +192,6 @@ namespace Rage
         /// <param name="size">The dimensions of the box.</param>
         /// <param name="hitResult">If hit, the wireframe is colored red, a debug sphere is created at the collision point, and a debug arrow denotes the normal.</param>
         /// <remarks>A debug trace drawn with this function must be continuously redrawn to remain visible.</remarks>
-        public static extern void DrawBoxTrace(Vector3 position, Quaternion orientation, Vector3 size, HitResult hitResult);
+        public static void DrawBoxTrace(Vector3 position, Quaternion orientation, Vector3 size, HitResult hitResult) => DrawWireBox(position, orientation, size, hitResult.Hit ? System.Drawing.Color.Red : System.Drawing.Color.LimeGreen);
     }
 }

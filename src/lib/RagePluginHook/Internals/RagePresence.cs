@@ -684,12 +684,12 @@ namespace Rage
         /// <summary>
         /// Gets whether this instance is within the player's view.
         /// </summary>
-        public extern bool IsOnScreen { [return: MarshalAs(UnmanagedType.U1)] get; }
+        public bool IsOnScreen { [return: MarshalAs(UnmanagedType.U1)] get => World.Project(Position, out Vector2 screen, out _) && screen.X >= 0f && screen.Y >= 0f && screen.X < Game.Resolution.Width && screen.Y < Game.Resolution.Height; }
 
         /// <summary>
         /// Gets whether this instance is rendered.
         /// </summary>
-        public extern bool IsRendered { [return: MarshalAs(UnmanagedType.U1)] get; }
+        public bool IsRendered { [return: MarshalAs(UnmanagedType.U1)] get => IsVisible && Opacity > 0f && IsOnScreen; }
 
         /// <summary>
         /// Gets or sets whether this instance is burning.
