@@ -86,6 +86,7 @@ namespace Rage.Forms
         public void Show()
         {
             _Window.Show();
+            GwenUtils.Instance.Shown(_InternalCanvas);
         }
 
         /// <summary>
