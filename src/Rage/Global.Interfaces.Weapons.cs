@@ -826,37 +826,48 @@ namespace Rage
     {
         #region Constructors
 
-        internal WeaponDescriptor(Ped ped, WeaponAsset asset) { throw null; }
+        internal WeaponDescriptor(Ped ped, WeaponAsset asset) => (Ped, Asset) = (ped, asset);
+
+        private short _Ammo, _LoadedAmmo;
+
+        /// <summary>
+        /// Gets the weapon's numbers in the game's weapon list: its magazine size and the most ammo a ped carries.
+        /// </summary>
+        private (short MagazineSize, short MaximumAmmo) Stats => GTA5.ModelList.Weapons.TryGetValue(new Model(Asset.Hash).Name, out var stats) ? stats : ((short)0, (short)0);
         public WeaponDescriptor(WeaponAsset asset) : this(null, asset) { }
 
         #endregion
 
         #region Properties
 
-        public Ped Ped { get { throw null; } }
+        public Ped Ped { get; }
 
         /// <summary>
         /// The weapon asset this descriptor refers to.
         /// </summary>
-        public WeaponAsset Asset { get { throw null; } }
+        public WeaponAsset Asset { get; }
 
         /// <summary>
         /// The weapon hash.
         /// </summary>
-        public WeaponHash Hash { get { throw null; } }
+        public WeaponHash Hash => (WeaponHash)Asset.Hash;
 
         /// <summary>
         /// Gets the maximum ammo that this weapon can have.
         /// </summary>
-        public short MaximumAmmo { get { throw null; } }
+        public short MaximumAmmo => Stats.MaximumAmmo;
 
         /// <summary>
         /// Gets or sets the total amount of ammo this weapon has.
         /// </summary>
         public short Ammo
         {
-            get { throw null; }
-            set { throw null; }
+            get => _Ammo;
+            set
+            {
+                _Ammo = Math.Max((short)0, Math.Min(value, MaximumAmmo));
+                _LoadedAmmo = Math.Min(_LoadedAmmo, _Ammo);
+            }
         }
 
         /// <summary>
@@ -864,14 +875,14 @@ namespace Rage
         /// </summary>
         public short LoadedAmmo
         {
-            get { throw null; }
-            set { throw null; }
+            get => _LoadedAmmo;
+            set => _LoadedAmmo = Math.Max((short)0, Math.Min(value, Math.Min(MagazineSize, Ammo)));
         }
 
         /// <summary>
         /// Gets the maximum capacity this weapon can hold.
         /// </summary>
-        public short MagazineSize { get { throw null; } }
+        public short MagazineSize => Stats.MagazineSize;
 
         #endregion
 
@@ -880,36 +891,46 @@ namespace Rage
         /// <summary>
         /// Drops this weapon from the <see cref="Ped"/>.
         /// </summary>
-        public void Drop() { throw null; }
+        public void Drop() => DropAt(Ped.GetOffsetPositionFront(0.5f));
+
+        /// <summary>
+        /// Takes this weapon from its ped and leaves it in the world, as a weapon object with its ammo, at a position.
+        /// </summary>
+        private void DropAt(Vector3 position)
+        {
+            if (!IsValid()) throw new InvalidOperationException($"{Hash} is not in a ped's inventory.");
+            Ped.Inventory.Weapons.Remove(this);
+            new Weapon(Asset, position, Ammo);
+        }
 
         /// <summary>
         /// Drops this weapon from the <see cref="Ped"/> and places it on the ground below.
         /// </summary>
-        public void DropToGround() { throw null; }
+        public void DropToGround() => DropAt(new Vector3(Ped.Position.X, Ped.Position.Y, World.GetGroundZ(Ped.Position, false, true) ?? 0f));
 
-        public bool Equals(WeaponDescriptor obj) { throw null; }
-        public static bool operator ==(WeaponDescriptor left, WeaponDescriptor right) { throw null; }
-        public static bool operator !=(WeaponDescriptor left, WeaponDescriptor right) { throw null; }
+        public bool Equals(WeaponDescriptor obj) => obj is not null && obj.Hash == Hash && obj.Ped == Ped;
+        public static bool operator ==(WeaponDescriptor left, WeaponDescriptor right) => left is null ? right is null : left.Equals(right);
+        public static bool operator !=(WeaponDescriptor left, WeaponDescriptor right) => !(left == right);
 
         /// <summary>
         /// Acquires a descriptor from a weapon name.
         /// </summary>
-        public static implicit operator WeaponDescriptor(string weaponName) { throw null; }
+        public static implicit operator WeaponDescriptor(string weaponName) => new WeaponDescriptor(weaponName);
 
         /// <summary>
         /// Acquires a descriptor from a weapon hash.
         /// </summary>
-        public static implicit operator WeaponDescriptor(WeaponHash hash) { throw null; }
+        public static implicit operator WeaponDescriptor(WeaponHash hash) => new WeaponDescriptor(hash);
 
         /// <summary>
         /// Acquires a descriptor from a weapon asset.
         /// </summary>
-        public static implicit operator WeaponDescriptor(WeaponAsset asset) { throw null; }
+        public static implicit operator WeaponDescriptor(WeaponAsset asset) => new WeaponDescriptor(asset);
 
         /// <summary>
         /// Gets whether or not this weapon exists.
         /// </summary>
-        protected bool IsValid() { throw null; }
+        protected bool IsValid() => Ped.Exists() && Ped.Inventory.Weapons.Contains(this);
 
         #endregion
     }
@@ -929,7 +950,9 @@ namespace Rage
 	{
 		#region Constructors
 
-		public WeaponDescriptorCollection(PedInventory inventory) { throw null; }
+		public WeaponDescriptorCollection(PedInventory inventory) => Inventory = inventory;
+
+		private readonly List<WeaponDescriptor> _Weapons = new List<WeaponDescriptor>();
 
 		#endregion
 
@@ -938,14 +961,14 @@ namespace Rage
 		/// <summary>
 		/// Gets the <see cref="PedInventory"/> instance this collection is refering to.
 		/// </summary>
-		public PedInventory Inventory { get { throw null; } }
+		public PedInventory Inventory { get; }
 
 		/// <summary>
 		/// Gets the <see cref="WeaponDescriptor"/> at the specified index.
 		/// </summary>
 		/// <param name="index">The index.</param>
 		/// <returns>A <see cref="WeaponDescriptor"/> instance.</returns>
-		public WeaponDescriptor this[int index] { get { throw null; } }
+		public WeaponDescriptor this[int index] => _Weapons[index];
 		#endregion
 
 		#region ICollection Members
@@ -953,57 +976,57 @@ namespace Rage
 		/// <summary>
 		/// Gets the total amount of <see cref="WeaponDescriptor"/> that lives in this collection.
 		/// </summary>
-		public int Count { get { throw null; } }
+		public int Count => _Weapons.Count;
 
 		/// <summary>
 		/// Gets whether or not this collection is readonly.
 		/// </summary>
-		public bool IsReadOnly { get { throw null; } }
+		public bool IsReadOnly => false;
 
 		/// <summary>
 		/// Adds a new weapon with a default loadout of ammo into this collection.
 		/// </summary>
 		/// <param name="item"></param>
 		/// <returns>A WeaponDescriptor object that represents the newly added weapon.</returns>
-		public WeaponDescriptor Add(WeaponHash item) { throw null; }
+		public WeaponDescriptor Add(WeaponHash item) { var weapon = new WeaponDescriptor(Inventory.Ped, item); Add(weapon); return weapon; }
 
-		public void Add(WeaponDescriptor item) { throw null; }
+		public void Add(WeaponDescriptor item) { if (!Contains(item.Hash)) _Weapons.Add(item.Ped == Inventory.Ped ? item : new WeaponDescriptor(Inventory.Ped, item.Asset)); }
 
 		/// <summary>
 		/// Removes all weapons from this collection.
 		/// </summary>
-		public void Clear() { throw null; }
+		public void Clear() { _Weapons.Clear(); Inventory.EquippedWeapon = null; }
 
 		/// <summary>
 		/// Gets whether or not this collection contains the specified weapon.
 		/// </summary>
 		/// <param name="item">The weapon hash to look for into this collection.</param>
 		/// <returns><see langword="true" /> if the weapon is found, otherwise <see langword="false"/>.</returns>
-		public bool Contains(WeaponHash item) { throw null; }
+		public bool Contains(WeaponHash item) => _Weapons.Exists(weapon => weapon.Hash == item);
 
 		/// <summary>
 		/// Gets whether or not this collection contains the specified weapon.
 		/// </summary>
 		/// <param name="item">The weapon to look for into this collection.</param>
 		/// <returns><see langword="true" /> if the weapon is found, otherwise <see langword="false"/>.</returns>
-		public bool Contains(WeaponAsset item) { throw null; }
+		public bool Contains(WeaponAsset item) => Contains((WeaponHash)item.Hash);
 
 		/// <summary>
 		/// Gets whether or not this collection contains the specified weapon.
 		/// </summary>
 		/// <param name="item">The weapon to look for into this collection.</param>
 		/// <returns><see langword="true" /> if the weapon is found, otherwise <see langword="false"/>.</returns>
-		public bool Contains(WeaponDescriptor item) { throw null; }
+		public bool Contains(WeaponDescriptor item) => item is not null && Contains(item.Hash);
 
-		public void CopyTo(WeaponDescriptor[] array, int arrayIndex) { throw null; }
+		public void CopyTo(WeaponDescriptor[] array, int arrayIndex) => _Weapons.CopyTo(array, arrayIndex);
 
-		public IEnumerator<WeaponDescriptor> GetEnumerator() { throw null; }
-		IEnumerator IEnumerable.GetEnumerator() { throw null; }
+		public IEnumerator<WeaponDescriptor> GetEnumerator() => _Weapons.ToList().GetEnumerator();
+		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 
-		public bool Remove(WeaponHash weaponHash) { throw null; }
-		public bool Remove(WeaponDescriptor item) { throw null; }
+		public bool Remove(WeaponHash weaponHash) { if (Inventory.EquippedWeapon?.Hash == weaponHash) Inventory.EquippedWeapon = null; return _Weapons.RemoveAll(weapon => weapon.Hash == weaponHash) > 0; }
+		public bool Remove(WeaponDescriptor item) => item is not null && Remove(item.Hash);
 
-		public bool IsValid() { throw null; }
+		public bool IsValid() => Inventory.Ped.Exists();
 
 		#endregion
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.CompilerServices;
 
 namespace Rage
@@ -65,24 +66,30 @@ namespace Rage
 
         private static bool IsPedModel(Model model) => model.IsPed;
 
+        private RelationshipGroup? _RelationshipGroup;
+        private TaskInvoker _Tasks;
+        private PedInventory _Inventory;
+
+        private bool IsInVehicleWith(params string[] traits) => CurrentVehicle is Vehicle vehicle && Array.Exists(traits, trait => vehicle.Model.Has(trait));
+
         #endregion
 
         #region Properties
 
         /// <exclude />
-        public bool IsLocalPlayer { get; }
+        public bool IsLocalPlayer => Game.LocalPlayer?.Character == this;
 
         /// <exclude />
-        public bool IsPlayer { get; }
+        public bool IsPlayer => IsLocalPlayer;
 
         /// <exclude />
-        public bool IsInjured { get; }
+        public bool IsInjured => Health < InjuryHealthThreshold;
 
         /// <exclude />
-        public float InjuryHealthThreshold { get; set; }
+        public float InjuryHealthThreshold { get; set; } = 100f;
 
         /// <exclude />
-        public float FatalInjuryHealthThreshold { get; set; }
+        public float FatalInjuryHealthThreshold { get; set; } = 100f;
 
         /// <exclude />
         [Obsolete("Use IsDead instead. This property will be removed in a later update.", true)]
@@ -101,55 +108,55 @@ namespace Rage
         public int Accuracy { get; set; }
 
         /// <exclude />
-        public Vehicle CurrentVehicle { get; }
+        public Vehicle CurrentVehicle { get; internal set; }
 
         /// <exclude />
-        public Vehicle LastVehicle { get; }
+        public Vehicle LastVehicle { get; internal set; }
 
         /// <exclude />
         public bool IsGettingIntoVehicle { get; }
 
         /// <exclude />
-        public RelationshipGroup RelationshipGroup { get; set; }
+        public RelationshipGroup RelationshipGroup { get => _RelationshipGroup ?? (IsLocalPlayer ? "PLAYER" : Model.Has("police") ? "COP" : IsFemale ? "CIVFEMALE" : "CIVMALE"); set => _RelationshipGroup = value; }
 
         /// <exclude />
-        public bool IsMale { get; }
+        public bool IsMale => Model.Has("male");
 
         /// <exclude />
-        public bool IsFemale { get; }
+        public bool IsFemale => Model.Has("female");
 
         /// <exclude />
-        public bool IsHuman { get; }
+        public bool IsHuman => Model.Has("human");
 
         /// <exclude />
-        public bool IsOnFoot { get; }
+        public bool IsOnFoot => CurrentVehicle is null;
 
         /// <exclude />
-        public bool IsOnBike { get; }
+        public bool IsOnBike => IsInVehicleWith("bike", "bicycle");
 
         /// <exclude />
-        public bool IsInBoat { get; }
+        public bool IsInBoat => IsInVehicleWith("boat");
 
         /// <exclude />
-        public bool IsInSubmersible { get; }
+        public bool IsInSubmersible => IsInVehicleWith("submarine");
 
         /// <exclude />
-        public bool IsInHelicopter { get; }
+        public bool IsInHelicopter => IsInVehicleWith("heli");
 
         /// <exclude />
-        public bool IsInPlane { get; }
+        public bool IsInPlane => IsInVehicleWith("plane");
 
         /// <exclude />
-        public bool IsInAirVehicle { get; }
+        public bool IsInAirVehicle => IsInVehicleWith("heli", "plane");
 
         /// <exclude />
-        public bool IsInSeaVehicle { get; }
+        public bool IsInSeaVehicle => IsInVehicleWith("boat", "submarine");
 
         /// <exclude />
         public bool IsPlantingBomb { get; }
 
         /// <exclude />
-        public TaskInvoker Tasks { get; }
+        public TaskInvoker Tasks => _Tasks ??= new TaskInvoker(this);
 
         /// <exclude />
         public extern string Voice { [MethodImpl(MethodImplOptions.InternalCall)] set; }
@@ -203,10 +210,10 @@ namespace Rage
         public bool IsDiving { get; }
 
         /// <exclude />
-        public bool IsPassenger { get; }
+        public bool IsPassenger => CurrentVehicle is not null && SeatIndex != -1;
 
         /// <exclude />
-        public bool IsInTaxi { get; }
+        public bool IsInTaxi => IsInVehicleWith("taxi");
 
         /// <exclude />
         public extern float VisionRange { [MethodImpl(MethodImplOptions.InternalCall)] set; }
@@ -281,13 +288,13 @@ namespace Rage
         public extern bool BlockPermanentEvents { [MethodImpl(MethodImplOptions.InternalCall)] set; }
 
         /// <exclude />
-        public int SeatIndex { get; }
+        public int SeatIndex { get; internal set; } = -2;
 
         /// <exclude />
         public AnimationSet? MovementAnimationSet { get; set; }
 
         /// <exclude />
-        public Group Group { get; }
+        public Group Group => Array.Find(World.GetAllGroups(), group => group.IsMember(this));
 
         /// <exclude />
         public string LastEuphoriaMessageName => GTA5.EuphoriaNatives.LastMessages.TryGetValue(Handle, out var message) ? message.Name : null;
@@ -296,7 +303,7 @@ namespace Rage
         public extern bool KeepTasks { [MethodImpl(MethodImplOptions.InternalCall)] set; }
 
         /// <exclude />
-        public bool IsInAnyPoliceVehicle { get; }
+        public bool IsInAnyPoliceVehicle => IsInVehicleWith("police");
 
         /// <exclude />
         public bool IsInParachuteFreeFall { get; }
@@ -414,7 +421,7 @@ namespace Rage
         public extern bool DiesInstantlyInWater { [MethodImpl(MethodImplOptions.InternalCall)] set; }
 
         /// <exclude />
-        public PedInventory Inventory { get; }
+        public PedInventory Inventory => _Inventory ??= new PedInventory(this);
 
         /// <exclude />
         public DecisionMaker DecisionMaker { get; set; }
@@ -437,8 +444,10 @@ namespace Rage
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public Ped Clone();
+        public Ped Clone()
+        {
+            return new Ped(Model, GetOffsetPositionRight(1f), Heading) { Health = Health, MaxHealth = MaxHealth, Armor = Armor, Accuracy = Accuracy, Money = Money, RelationshipGroup = RelationshipGroup };
+        }
 
 
         /// <exclude />
@@ -452,8 +461,7 @@ namespace Rage
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void ClearLastVehicle();
+        public void ClearLastVehicle() => LastVehicle = null;
 
 
         /// <exclude />
@@ -492,13 +500,11 @@ namespace Rage
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public Ped[] GetNearbyPeds(int maximumCount);
+        public Ped[] GetNearbyPeds(int maximumCount) => World.GetAllPeds().Where(ped => ped != this).OrderBy(ped => ped.DistanceTo(this)).Take(maximumCount).ToArray();
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public Vehicle[] GetNearbyVehicles(int maximumCount);
+        public Vehicle[] GetNearbyVehicles(int maximumCount) => World.GetAllVehicles().OrderBy(vehicle => vehicle.DistanceTo(this)).Take(maximumCount).ToArray();
 
 
         /// <exclude />
@@ -517,18 +523,37 @@ namespace Rage
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void WarpIntoVehicle(Vehicle vehicle, int seatIndex);
+        public void WarpIntoVehicle(Vehicle vehicle, int seatIndex)
+        {
+            int seats = vehicle.Model.Info?.Seats ?? 0;
+            if (seatIndex < -1 || seatIndex > seats - 2) throw new ArgumentOutOfRangeException(nameof(seatIndex), seatIndex, $"A {vehicle.Model} has seats -1 (the driver's) to {seats - 2}.");
+
+            // Whoever sat there gets out beside the vehicle.
+            Array.Find(World.GetAllPeds(), ped => ped.CurrentVehicle == vehicle && ped.SeatIndex == seatIndex)?.LeaveVehicle();
+            LeaveVehicle();
+            AttachTo(vehicle, 0, new Vector3(seatIndex % 2 == 0 ? 0.5f : -0.5f, seatIndex < 1 ? 0.3f : -0.8f, 0.2f), Rotator.Zero);
+            (CurrentVehicle, LastVehicle, SeatIndex) = (vehicle, vehicle, seatIndex);
+        }
+
+        /// <summary>
+        /// Takes this ped out of its vehicle, to the side of its seat.
+        /// </summary>
+        internal void LeaveVehicle()
+        {
+            if (CurrentVehicle is null) return;
+            Vector3 side = CurrentVehicle.GetOffsetPositionRight((SeatIndex % 2 == 0 ? 1f : -1f) * (CurrentVehicle.Width / 2f + 0.6f));
+            Detach();
+            Position = new Vector3(side.X, side.Y, Position.Z);
+            (CurrentVehicle, SeatIndex) = (null, -2);
+        }
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public bool IsInAnyVehicle(bool atGetIn);
+        public bool IsInAnyVehicle(bool atGetIn) => CurrentVehicle is not null;
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public bool IsInVehicle(Vehicle vehicle, bool atGetIn);
+        public bool IsInVehicle(Vehicle vehicle, bool atGetIn) => CurrentVehicle is not null && CurrentVehicle == vehicle;
 
 
         /// <exclude />
@@ -557,8 +582,7 @@ namespace Rage
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void Kill();
+        public void Kill() => Health = 0;
 
 
         /// <exclude />
@@ -572,8 +596,7 @@ namespace Rage
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void Resurrect();
+        public void Resurrect() => Health = MaxHealth;
 
 
         /// <exclude />

@@ -29,7 +29,7 @@ namespace Rage
         public int Handle => Id;
 
         /// <exclude />
-        public bool IsPlaying { get; }
+        public bool IsPlaying => Character.Exists() && !IsDead;
 
         /// <exclude />
         public Ped Character { get; set; }
@@ -41,7 +41,7 @@ namespace Rage
         public bool HasControl { get; set; }
 
         /// <exclude />
-        public int WantedLevel { get; set; }
+        public int WantedLevel { get => _WantedLevel; set => _WantedLevel = Math.Max(0, Math.Min(value, Game.MaxWantedLevel)); }
 
         /// <exclude />
         public bool AreWantedLevelStarsFlashing { get; }
@@ -50,19 +50,19 @@ namespace Rage
         public extern bool CanUseCover { [MethodImpl(MethodImplOptions.InternalCall)] set; }
 
         /// <exclude />
-        public bool IsDead { get; }
+        public bool IsDead => Character.IsDead;
 
         /// <exclude />
         public bool IsPressingHorn { get; }
 
         /// <exclude />
-        public bool IsInvincible { get; set; }
+        public bool IsInvincible { get => Character.IsInvincible; set => Character.IsInvincible = value; }
 
         /// <exclude />
-        public Vehicle LastVehicle { get; }
+        public Vehicle LastVehicle => Character.LastVehicle;
 
         /// <exclude />
-        public Group Group { get; }
+        public Group Group => Character.Group;
 
         /// <exclude />
         public extern bool DispatchCops { [MethodImpl(MethodImplOptions.InternalCall)] set; }
@@ -74,7 +74,7 @@ namespace Rage
         public bool IsIgnoredByEveryone { get; set; }
 
         /// <exclude />
-        public string Name { get; }
+        public string Name => GTA5.GameData.PlayerName;
 
         /// <exclude />
         public bool IsDrivingOnPavement { get; }
@@ -121,7 +121,15 @@ namespace Rage
         /// <exclude />
         public void LimitPlayerToVehicle(Vehicle vehicle)
         {
+            LimitedToVehicle = vehicle;
         }
+
+        /// <summary>
+        /// Gets the only vehicle that the player may enter, if one is set.
+        /// </summary>
+        internal Vehicle LimitedToVehicle { get; private set; }
+
+        private int _WantedLevel;
 
         #endregion
     }

@@ -20,5 +20,10 @@ namespace Rage
         public uint Id { get; }
 
         public string Name { get; }
+
+        /// <summary>
+        /// Gets whether this is still its ped's current task.
+        /// </summary>
+        public bool IsActive => Ped.Exists() && Ped.Tasks.CurrentTask == this;
     }
 }

@@ -46,6 +46,16 @@ namespace GTA5
 			return _LastThreadId;
 		}
 
+		/// <summary>
+		/// The local player's name.
+		/// </summary>
+		public const string PlayerName = "Franklin";
+
+		/// <summary>
+		/// How the members of one relationship group feel towards another, by the groups' hashes.
+		/// </summary>
+		public static readonly Dictionary<(uint Source, uint Target), int> Relationships = new Dictionary<(uint, uint), int>();
+
 		public static readonly Dictionary<string, string> TextLabels = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
 		{
 			["ADDER"] = "Adder",

@@ -86,6 +86,27 @@ namespace GTA5
 		};
 
 		/// <summary>
+		/// The weapons' magazine sizes and the most ammo a ped carries, by weapon name.
+		/// </summary>
+		public static readonly System.Collections.Generic.Dictionary<string, (short MagazineSize, short MaximumAmmo)> Weapons = new System.Collections.Generic.Dictionary<string, (short, short)>
+		{
+			["weapon_pistol"] = (12, 250),
+			["weapon_carbinerifle"] = (30, 9999),
+		};
+
+		/// <summary>
+		/// The animation dictionaries, each with its animations and their lengths in seconds, and the movement clip sets.
+		/// </summary>
+		public static readonly System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, float>> Animations = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, float>>
+		{
+			["amb@world_human_smoking@male@male_a@base"] = new System.Collections.Generic.Dictionary<string, float> { ["base"] = 4.5f },
+			["random@arrests"] = new System.Collections.Generic.Dictionary<string, float> { ["idle_2_hands_up"] = 2.0f, ["kneeling_arrest_idle"] = 6.0f },
+			["missfbi3_party_d"] = new System.Collections.Generic.Dictionary<string, float> { ["stand_talk_loop_a_male1"] = 8.0f },
+		};
+
+		public static readonly string[] MovementClipSets = { "move_m@drunk@verydrunk", "move_m@business@a", "move_f@sexy@a" };
+
+		/// <summary>
 		/// How many peds, vehicles and objects the game's pools hold.
 		/// </summary>
 		public const int PedCapacity = 256, VehicleCapacity = 300, ObjectCapacity = 2300;

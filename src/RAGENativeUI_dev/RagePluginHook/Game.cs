@@ -972,6 +972,7 @@ namespace Rage
 		/// <param name="relationship">The new <see cref="T:Rage.Relationship" /> to set.</param>
 		public static void SetRelationshipBetweenRelationshipGroups(RelationshipGroup sourceGroup, RelationshipGroup targetGroup, Relationship relationship)
 		{
+			lock (GTA5.GameData.Relationships) GTA5.GameData.Relationships[(sourceGroup.Hash, targetGroup.Hash)] = (int)relationship;
 		}
 
 		/// <summary>

@@ -20,7 +20,23 @@ namespace Rage
 		/// <param name="leader">The <see cref="T:Rage.Ped" /> to lead the new group.</param>
 		public Group(Ped leader)
 		{
+			Handle = Game.EntityPoolProvider.NewHandle();
+			Leader = leader ?? throw new ArgumentNullException(nameof(leader));
+			Formation = new GroupFormation(this);
+			Game.EntityPoolProvider.Add(Handle, this);
 		}
+
+		/// <summary>
+		/// The most followers that a group has besides its leader.
+		/// </summary>
+		private const int MaximumFollowers = 7;
+
+		private readonly System.Collections.Generic.List<Ped> _Followers = new System.Collections.Generic.List<Ped>();
+
+		/// <summary>
+		/// Gets the seat in a vehicle that each member takes, where one was set.
+		/// </summary>
+		internal System.Collections.Generic.Dictionary<Ped, int> VehicleSeats { get; } = new System.Collections.Generic.Dictionary<Ped, int>();
 
 		internal Group(PoolHandle handle)
 		{
@@ -41,9 +57,7 @@ namespace Rage
 		/// </summary>
 		public Ped Leader
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			get;
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			set;
 		}
 
@@ -54,8 +68,7 @@ namespace Rage
 		/// <remarks>The returned <see cref="T:System.Array" /> is not a reference to group data.</remarks>
 		public Ped[] Members
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-			get;
+			get => new[] { Leader }.Concat(_Followers).Where(member => member.Exists()).ToArray();
 		}
 
 		/// <summary>
@@ -63,8 +76,7 @@ namespace Rage
 		/// </summary>
 		public int Count
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-			get;
+			get => Members.Length;
 		}
 
 		/// <summary>
@@ -72,7 +84,6 @@ namespace Rage
 		/// </summary>
 		public GroupFormation Formation
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			get;
 		}
 
@@ -80,11 +91,13 @@ namespace Rage
 		/// Sets the distance at which group members will leave the group if they are farther away from the <see cref="P:Rage.Group.Leader" />, -1.0f is disabled and members will never leave group independently.
 		/// </summary>
 		/// <exception cref="T:System.ArgumentOutOfRangeException">Thrown if value is not valid.</exception>
-		public extern float DissolveDistance
+		public float DissolveDistance
 		{
-			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-			set;
+			set => _DissolveDistance = value >= 0f || value == -1f ? value : throw new ArgumentOutOfRangeException(nameof(value), value, "The distance is -1 (disabled) or not negative.");
+			internal get => _DissolveDistance;
 		}
+
+		private float _DissolveDistance = -1f;
 
 		/// <summary>
 		/// Gets whether a <see cref="T:Rage.Ped" /> is a member of this <see cref="T:Rage.Group" />.
@@ -95,7 +108,7 @@ namespace Rage
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool IsMember(Ped ped)
 		{
-			return false;
+			return Array.Exists(Members, member => member == (ped ?? throw new ArgumentNullException(nameof(ped))));
 		}
 
 		/// <summary>
@@ -106,6 +119,11 @@ namespace Rage
 		/// <exception cref="T:System.InvalidOperationException">Thrown if the group has either no member or too many members or if ped is already a member.</exception>
 		public void AddMember(Ped ped)
 		{
+			if (IsMember(ped) || !Leader.Exists() || _Followers.Count >= MaximumFollowers)
+				throw new InvalidOperationException($"{ped} cannot join: it is a member already, or the group has no leader or is full.");
+
+			Array.Find(World.GetAllGroups(), group => group != this && group.IsMember(ped))?.RemoveMember(ped);
+			_Followers.Add(ped);
 		}
 
 		/// <summary>
@@ -115,6 +133,8 @@ namespace Rage
 		/// <exception cref="T:System.ArgumentNullException">Thrown if ped is null.</exception>
 		public void RemoveMember(Ped ped)
 		{
+			_Followers.RemoveAll(member => member == (ped ?? throw new ArgumentNullException(nameof(ped))));
+			VehicleSeats.Remove(ped);
 		}
 
 		/// <summary>
@@ -124,6 +144,7 @@ namespace Rage
 		/// <param name="index">ordinal value of seat</param> 
 		public void SetPedMemberVehicleSeatIndex(Ped member, int index)
 		{
+			VehicleSeats[member] = index;
 		}
 
 		/// <summary>
@@ -132,6 +153,9 @@ namespace Rage
 		/// <exception cref="T:System.InvalidOperationException">Thrown if <see cref="P:Rage.Group.Handle" /> is invalid.</exception>
 		public void Delete()
 		{
+			if (!IsValid()) throw new InvalidOperationException("The group's handle is not valid.");
+			Game.EntityPoolProvider.Remove(Handle);
+			_Followers.Clear();
 		}
 
 		/// <summary>
@@ -142,7 +166,7 @@ namespace Rage
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool Equals(IHandleable obj)
 		{
-			return false;
+			return obj is Group group && Equals(group);
 		}
 
 		/// <summary>
@@ -153,7 +177,7 @@ namespace Rage
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool Equals(Group obj)
 		{
-			return false;
+			return obj is not null && obj.Handle == Handle;
 		}
 
 		/// <summary>
@@ -165,7 +189,7 @@ namespace Rage
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool operator ==(Group left, Group right)
 		{
-			return false;
+			return left is null ? right is null : left.Equals(right);
 		}
 
 		/// <summary>
@@ -177,7 +201,7 @@ namespace Rage
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool operator !=(Group left, Group right)
 		{
-			return false;
+			return !(left == right);
 		}
 
 		/// <summary>
@@ -187,7 +211,7 @@ namespace Rage
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool IsValid()
 		{
-			return false;
+			return Game.EntityPoolProvider.Get(Handle) == (object)this;
 		}
 
 		/// <summary>
@@ -198,7 +222,7 @@ namespace Rage
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static implicit operator bool(Group value)
 		{
-			return false;
+			return value.Exists();
 		}
 	}
 }

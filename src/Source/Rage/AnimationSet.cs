@@ -11,12 +11,19 @@ namespace Rage
 		/// Initializes a new instance of <see cref="AnimationSet"/> with the specified name.
 		/// </summary>
 		/// <param name="name">A <see cref="string"/> containing the name of this <see cref="AnimationSet"/>.</param>
-		public extern AnimationSet(string name);
+		public AnimationSet(string name) => Name = name;
+
+		private static readonly System.Collections.Generic.HashSet<string> Loaded = new System.Collections.Generic.HashSet<string>();
+
+		/// <summary>
+		/// Gets whether the game has this asset: every one it has loads at once.
+		/// </summary>
+		internal bool Exists => System.Array.IndexOf(GTA5.ModelList.MovementClipSets, Name) >= 0;
 		
 		/// <summary>
 		/// Gets a <see cref="System.String"/> containing the name of this <see cref="AnimationSet"/>.
 		/// </summary>
-		public extern string Name
+		public string Name
 		{
 			get;
 		}
@@ -24,16 +31,16 @@ namespace Rage
 		/// <summary>
 		/// Gets a <see cref="System.Boolean"/> indicating whether this <see cref="AnimationSet"/> has finished loading into memory.
 		/// </summary>
-		public extern bool IsLoaded
+		public bool IsLoaded
 		{
 			[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-			get;
+			get { lock (Loaded) return Loaded.Contains(Name); }
 		}
 
 		/// <summary>
 		/// Initiates a request to load this <see cref="AnimationSet"/>.  Loading of the set will begin on the next tick.  Use the Loaded property to determine when it is ready to be used.
 		/// </summary>
-		public extern void Load();
+		public void Load() { if (Exists) lock (Loaded) Loaded.Add(Name); }
 		
 		/// <summary>
 		/// Loads stream assets of this AnimationSet into GTA V's memory.
@@ -46,21 +53,21 @@ namespace Rage
 		/// <remarks>
 		/// GamePool for the stream asset enumeration should be refreshed after calling that method.
 		/// </remarks>
-		public extern void LoadAndWait();
+		public void LoadAndWait() => Load();
 
 		/// <summary>
 		/// Dismisses the <see cref="AnimationSet"/>, removing a request to load this set.  This neither immediately nor guarantees the set will be removed from memory until all dependencies to it are removed.
 		/// </summary>
-		public extern void Dismiss();
+		public void Dismiss() { lock (Loaded) Loaded.Remove(Name); }
 		/// <summary>
 		/// Creates a new <see cref="Rage.AnimationSet"/> instance from the provided value.
 		/// </summary>
 		/// <exception cref="System.ArgumentNullException">Thrown if the value to convert is <see langword="null" />.</exception>
-		public static extern implicit operator AnimationSet(string animationSetName);
+		public static implicit operator AnimationSet(string animationSetName) => new AnimationSet(animationSetName);
 
 		/// <summary>
 		/// Implicitly converts an <see cref="AnimationSet"/> to its <c>string</c> representation.
 		/// </summary>
-		public static extern implicit operator string(AnimationSet animationSet);
+		public static implicit operator string(AnimationSet animationSet) => animationSet.Name;
 	}
 }

@@ -78,7 +78,7 @@ namespace Rage
 			process.Frame += OnFrame;
 
 			float[] spawn = process.SpawnPoint;
-			Game.LocalPlayer = new Player(0) { Model = process.PlayerModel };
+			Game.LocalPlayer = new Player(0) { Model = process.PlayerModel, HasControl = true };
 			Game.LocalPlayer.Character = new Ped(process.PlayerModel, new Vector3(spawn[0], spawn[1], spawn[2]), spawn[3]);
 		}
 

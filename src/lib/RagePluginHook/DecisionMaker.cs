@@ -11,33 +11,33 @@ namespace Rage
         /// <summary>
         /// The unsigned 32-bit CRC hash value which represents this instance.
         /// </summary>
-        public extern uint Hash { get; }
+        public uint Hash { get; }
 
 
-        public extern DecisionMaker(uint hash);
-        public extern DecisionMaker(string name);
+        public DecisionMaker(uint hash) => Hash = hash;
+        public DecisionMaker(string name) : this(Game.GetHashKey(name)) { }
 
 
         /// <summary>
         /// Performs an implicit cast from <see cref="string"/> to <see cref="DecisionMaker"/>.
         /// </summary>
-        public static extern implicit operator DecisionMaker(string modelName);
+        public static implicit operator DecisionMaker(string modelName) => new DecisionMaker(modelName);
 
         /// <summary>
         /// Performs an implicit cast from <see cref="uint"/> to <see cref="DecisionMaker"/>.
         /// </summary>
-        public static extern implicit operator DecisionMaker(uint hash);
+        public static implicit operator DecisionMaker(uint hash) => new DecisionMaker(hash);
 
         /// <summary>
         /// Performs an implicit cast from <see cref="DecisionMaker"/> to <see cref="uint"/>.
         /// </summary>
-        public static extern implicit operator uint(DecisionMaker decisionMaker);
+        public static implicit operator uint(DecisionMaker decisionMaker) => decisionMaker.Hash;
 
 
         /// <summary>
         /// Assigns this decision maker to a native ped.
         /// </summary>
         /// <param name="ped">A native ped instance.</param>
-        public extern void AssignTo(Ped ped);
+        public void AssignTo(Ped ped) => ped.DecisionMaker = this;
     }
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace Rage
 {
 	/// <summary>
@@ -12,7 +14,7 @@ namespace Rage
 		/// <param name="id">The unique identifier of the <see cref="AnimationTask"/>.</param>
 		/// <param name="animationDictionary">The <see cref="AnimationDictionary"/> to pull the animation from.</param>
 		/// <param name="animationName">The specified animation name from the animation dictionary.</param>
-		internal extern AnimationTask(Ped ped, uint id, AnimationDictionary animationDictionary, string animationName);
+		internal AnimationTask(Ped ped, uint id, AnimationDictionary animationDictionary, string animationName) : this(ped, id, "PlayAnimation", animationDictionary, animationName) { }
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="AnimationTask"/> class.
@@ -22,12 +24,19 @@ namespace Rage
 		/// <param name="name">The <see cref="string"/> containing a unique name to reference the <see cref="AnimationTask"/> as.</param>
 		/// <param name="animationDictionary">The <see cref="AnimationDictionary"/> to pull the animation from.</param>
 		/// <param name="animationName">The specified animation name from the animation dictionary.</param>
-		internal extern AnimationTask(Ped ped, uint id, string name, AnimationDictionary animationDictionary, string animationName);
+		internal AnimationTask(Ped ped, uint id, string name, AnimationDictionary animationDictionary, string animationName) : base(ped, id, name)
+		{
+			(AnimationDictionary, AnimationName, _StartedAt) = (animationDictionary, animationName, Game.GameTime);
+			Length = GTA5.ModelList.Animations.TryGetValue(animationDictionary.Name, out var animations) && animations.TryGetValue(animationName, out float length) ? length : 0f;
+		}
+
+		private uint _StartedAt;
+		private float _PlayRate = 1f, _TimeAtStart;
 
 		/// <summary>
 		/// Gets the <see cref="AnimationDictionary"/> that the animation is pulled from.
 		/// </summary>
-		public extern AnimationDictionary AnimationDictionary
+		public AnimationDictionary AnimationDictionary
 		{
 			get;
 		}
@@ -35,7 +44,7 @@ namespace Rage
 		/// <summary>
 		/// Gets the name of the animation set in the dictionary playing.
 		/// </summary>
-		public extern string AnimationName
+		public string AnimationName
 		{
 			get;
 		}
@@ -43,7 +52,7 @@ namespace Rage
 		/// <summary>
 		/// Gets the total length in seconds of the animation playing.
 		/// </summary>
-		public extern float Length
+		public float Length
 		{
 			get;
 		}
@@ -51,45 +60,45 @@ namespace Rage
 		/// <summary>
 		/// Gets a <see cref="System.Boolean"/> indicating whether or not the animation is currently playing.
 		/// </summary>
-		public extern bool IsPlaying
+		public bool IsPlaying
 		{
 			[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-			get;
+			get => IsActive && CurrentTime < Length;
 		}
 
 		/// <summary>
 		/// Gets or sets the current time of the animation playing in seconds.
 		/// </summary>
-		public extern float CurrentTime
+		public float CurrentTime
 		{
-			get;
-			set;
+			get => Math.Min(Length, _TimeAtStart + (Game.GameTime - _StartedAt) / 1000f * _PlayRate);
+			set => (_TimeAtStart, _StartedAt) = (value, Game.GameTime);
 		}
 
 		/// <summary>
 		/// Gets or sets the ratio (0.0 - 1.0) of the animation's current time to its total length.
 		/// </summary>
-		public extern float CurrentTimeRatio
+		public float CurrentTimeRatio
 		{
-			get;
-			set;
+			get => Length > 0f ? CurrentTime / Length : 1f;
+			set => CurrentTime = value * Length;
 		}
 
 		/// <summary>
 		/// Gets or sets the ratio (0.0 - 1.0) of the animation's total length remaining.
 		/// </summary>
-		public extern float RemainingTimeRatio
+		public float RemainingTimeRatio
 		{
-			get;
-			set;
+			get => 1f - CurrentTimeRatio;
+			set => CurrentTimeRatio = 1f - value;
 		}
 
 		/// <summary>
 		/// Gets or sets the play rate ratio of the animation.  1.0f is considered normal speed, 2.0f would be double speed, etc.
 		/// </summary>
-		public extern float PlayRate
+		public float PlayRate
 		{
-			set;
+			set => (_TimeAtStart, _StartedAt, _PlayRate) = (CurrentTime, Game.GameTime, value);
 		}
 	}
 }

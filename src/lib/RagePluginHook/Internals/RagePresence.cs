@@ -550,7 +550,7 @@ namespace Rage
         /// <summary>
         /// Whether this entity is dead.
         /// </summary>
-        public bool IsDead { [return: MarshalAs(UnmanagedType.U1)] get => Health <= (this is Ped ped ? ped.FatalInjuryHealthThreshold : 0f); }
+        public bool IsDead { [return: MarshalAs(UnmanagedType.U1)] get => Health < (this is Ped ped ? ped.FatalInjuryHealthThreshold : 1f); }
 
         /// <summary>
         /// Whether this entity is alive.

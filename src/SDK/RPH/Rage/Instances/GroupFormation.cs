@@ -5,11 +5,13 @@ namespace Rage;
 
 public class GroupFormation
 {
-    internal extern GroupFormation(Group group);
+    internal GroupFormation(Group group) => (Group, Type, DistanceToLeader, SprintDistance) = (group, GroupFormationType.None, 3f, 10f);
 
-    public extern GroupFormationType Type { set; }
-    public extern float DistanceToLeader { set; }
-    public extern float SprintDistance { set; }
+    internal Group Group { get; }
 
-    public extern void ResetSpacing();
+    public GroupFormationType Type { set; internal get; }
+    public float DistanceToLeader { set; internal get; }
+    public float SprintDistance { set; internal get; }
+
+    public void ResetSpacing() => (DistanceToLeader, SprintDistance) = (3f, 10f);
 }

@@ -1,0 +1,101 @@
+using System;
+using Rage;
+using Xunit;
+
+namespace RagePluginHook.Tests
+{
+    public class PedTests
+    {
+        private static Ped NewPed(float x) => new Ped(new Model("a_m_y_business_01"), new Vector3(x, 1000f, 0f), 0f);
+
+        [Fact]
+        public void AmmoStaysWithinTheWeaponsLimitsAndTheEquippedWeaponIsInTheHand()
+        {
+            TestGame.RunFrames(1);
+            Ped ped = NewPed(0f);
+            try
+            {
+                WeaponDescriptor pistol = ped.Inventory.GiveNewWeapon(WeaponHash.Pistol, 30, true);
+                ped.Inventory.GiveNewWeapon("weapon_pistol", 500, false);
+
+                Assert.Single(ped.Inventory.Weapons);
+                Assert.Equal(250, pistol.Ammo);
+                Assert.Equal(12, pistol.LoadedAmmo);
+                Assert.Same(pistol, ped.Inventory.EquippedWeapon);
+                Assert.Equal(ped.Position, ped.Inventory.EquippedWeaponObject.Position - new Vector3(0.3f, 0.2f, 0f));
+                Assert.True(ped.Inventory.HasLoadedWeapon);
+
+                pistol.Drop();
+                Assert.Empty(ped.Inventory.Weapons);
+                Assert.Null(ped.Inventory.EquippedWeapon);
+                Assert.Contains(World.GetAllWeapons(), weapon => weapon.Asset.Hash == (uint)WeaponHash.Pistol && weapon.AmmoInClip == 12);
+            }
+            finally
+            {
+                ped.Delete();
+            }
+        }
+
+        [Fact]
+        public void AGroupHasOneLeaderSevenFollowersAtMostAndEachPedOneGroup()
+        {
+            TestGame.RunFrames(1);
+            Ped leader = NewPed(10f);
+            var group = new Group(leader);
+            var other = new Group(NewPed(20f));
+            var followers = new Ped[8];
+            for (int i = 0; i < followers.Length; i++) followers[i] = NewPed(30f + i);
+            try
+            {
+                for (int i = 0; i < 7; i++) group.AddMember(followers[i]);
+                Assert.Equal(8, group.Count);
+                Assert.Throws<InvalidOperationException>(() => group.AddMember(followers[7]));
+                Assert.Throws<InvalidOperationException>(() => group.AddMember(followers[0]));
+                Assert.Same(group, followers[0].Group);
+
+                other.AddMember(followers[0]);
+                Assert.False(group.IsMember(followers[0]));
+                Assert.Same(other, followers[0].Group);
+                Assert.Throws<ArgumentOutOfRangeException>(() => group.DissolveDistance = -5f);
+
+                group.Delete();
+                Assert.False(group.IsValid());
+                Assert.Throws<InvalidOperationException>(() => group.Delete());
+            }
+            finally
+            {
+                leader.Delete();
+                foreach (Ped follower in followers) follower.Delete();
+            }
+        }
+
+        [Fact]
+        public void APedIsInjuredAndDeadUnderItsThresholdsUntilResurrected()
+        {
+            TestGame.RunFrames(1);
+            Ped ped = NewPed(50f);
+            try
+            {
+                ped.Health = 150;
+                Assert.False(ped.IsInjured);
+                Assert.True(ped.IsAlive);
+
+                ped.InjuryHealthThreshold = 160f;
+                Assert.True(ped.IsInjured);
+                Assert.False(ped.IsDead);
+
+                ped.Kill();
+                Assert.True(ped.IsDead);
+                Assert.Equal(0, ped.Health);
+
+                ped.Resurrect();
+                Assert.True(ped.IsAlive);
+                Assert.Equal(ped.MaxHealth, ped.Health);
+            }
+            finally
+            {
+                ped.Delete();
+            }
+        }
+    }
+}
