@@ -544,6 +544,7 @@ namespace Rage
             Vector3 side = CurrentVehicle.GetOffsetPositionRight((SeatIndex % 2 == 0 ? 1f : -1f) * (CurrentVehicle.Width / 2f + 0.6f));
             Detach();
             Position = new Vector3(side.X, side.Y, Position.Z);
+            CurrentVehicle.PreviousOccupants[SeatIndex] = this;
             (CurrentVehicle, SeatIndex) = (null, -2);
         }
 

@@ -12,7 +12,7 @@ namespace GTA5
 
 	public sealed class ModelInfo
 	{
-		public ModelInfo(string name, ModelKind kind, float width, float length, float height, string traits = "", int seats = 0)
+		public ModelInfo(string name, ModelKind kind, float width, float length, float height, string traits = "", int seats = 0, float topSpeed = 0f)
 		{
 			Name = name;
 			Kind = kind;
@@ -21,6 +21,7 @@ namespace GTA5
 			Height = height;
 			Traits = " " + traits + " ";
 			Seats = seats;
+			TopSpeed = topSpeed;
 		}
 
 		public string Name { get; }
@@ -35,7 +36,7 @@ namespace GTA5
 
 		/// <summary>
 		/// Words that describe the model: human, animal, male, female, police; car, bike, boat, plane, heli, train,
-		/// bicycle, quad, ambulance, firetruck, siren.
+		/// bicycle, quad, ambulance, firetruck, siren; and a vehicle's class, such as Super or Emergency.
 		/// </summary>
 		public string Traits { get; }
 
@@ -43,6 +44,11 @@ namespace GTA5
 		/// A vehicle's seats, the driver's included.
 		/// </summary>
 		public int Seats { get; }
+
+		/// <summary>
+		/// A vehicle's top speed in meters a second.
+		/// </summary>
+		public float TopSpeed { get; }
 
 		public bool Has(string trait) => Traits.Contains(" " + trait + " ");
 	}
@@ -56,17 +62,17 @@ namespace GTA5
 			new ModelInfo("a_f_y_tourist_01", ModelKind.Ped, 0.6f, 0.4f, 1.7f, "human female"),
 			new ModelInfo("s_m_y_cop_01", ModelKind.Ped, 0.6f, 0.4f, 1.8f, "human male police"),
 			new ModelInfo("a_c_chop", ModelKind.Ped, 0.4f, 0.9f, 0.7f, "animal male"),
-			new ModelInfo("adder", ModelKind.Vehicle, 2.1f, 4.5f, 1.2f, "car", 2),
-			new ModelInfo("police", ModelKind.Vehicle, 2.0f, 5.0f, 1.5f, "car police siren", 4),
-			new ModelInfo("ambulance", ModelKind.Vehicle, 2.4f, 6.6f, 2.8f, "car ambulance siren", 4),
-			new ModelInfo("firetruk", ModelKind.Vehicle, 2.6f, 9.0f, 3.2f, "car firetruck siren", 4),
-			new ModelInfo("bati", ModelKind.Vehicle, 0.8f, 2.1f, 1.2f, "bike", 2),
-			new ModelInfo("bmx", ModelKind.Vehicle, 0.6f, 1.7f, 1.1f, "bicycle", 1),
-			new ModelInfo("blazer", ModelKind.Vehicle, 1.3f, 2.0f, 1.2f, "quad", 1),
-			new ModelInfo("squalo", ModelKind.Vehicle, 2.6f, 8.0f, 2.2f, "boat", 4),
-			new ModelInfo("buzzard", ModelKind.Vehicle, 2.8f, 13.0f, 3.5f, "heli", 4),
-			new ModelInfo("duster", ModelKind.Vehicle, 11.0f, 8.0f, 3.0f, "plane", 2),
-			new ModelInfo("freight", ModelKind.Vehicle, 3.0f, 18.0f, 4.5f, "train", 1),
+			new ModelInfo("adder", ModelKind.Vehicle, 2.1f, 4.5f, 1.2f, "car Super", 2, 60f),
+			new ModelInfo("police", ModelKind.Vehicle, 2.0f, 5.0f, 1.5f, "car police siren Emergency", 4, 50f),
+			new ModelInfo("ambulance", ModelKind.Vehicle, 2.4f, 6.6f, 2.8f, "car ambulance siren Emergency", 4, 40f),
+			new ModelInfo("firetruk", ModelKind.Vehicle, 2.6f, 9.0f, 3.2f, "car firetruck siren Emergency", 4, 35f),
+			new ModelInfo("bati", ModelKind.Vehicle, 0.8f, 2.1f, 1.2f, "bike Motorcycle", 2, 55f),
+			new ModelInfo("bmx", ModelKind.Vehicle, 0.6f, 1.7f, 1.1f, "bicycle Cycle", 1, 12f),
+			new ModelInfo("blazer", ModelKind.Vehicle, 1.3f, 2.0f, 1.2f, "quad OffRoad", 1, 35f),
+			new ModelInfo("squalo", ModelKind.Vehicle, 2.6f, 8.0f, 2.2f, "boat Boat", 4, 30f),
+			new ModelInfo("buzzard", ModelKind.Vehicle, 2.8f, 13.0f, 3.5f, "heli Helicopter", 4, 70f),
+			new ModelInfo("duster", ModelKind.Vehicle, 11.0f, 8.0f, 3.0f, "plane Plane", 2, 60f),
+			new ModelInfo("freight", ModelKind.Vehicle, 3.0f, 18.0f, 4.5f, "train Rail", 1, 30f),
 			new ModelInfo("prop_bench_01a", ModelKind.Object, 1.8f, 0.6f, 0.9f),
 			new ModelInfo("prop_roadcone01a", ModelKind.Object, 0.4f, 0.4f, 0.7f),
 			new ModelInfo("weapon_pistol", ModelKind.Weapon, 0.1f, 0.2f, 0.1f),

@@ -1,6 +1,7 @@
 using Rage.Native;
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Runtime.InteropServices;
 
 namespace Rage
@@ -16,7 +17,12 @@ namespace Rage
   /// <param name="heading"></param>
   /// <exception cref="System.ArgumentNullException"><paramref name="model"/> is null.</exception>
   /// <exception cref="System.InvalidOperationException">The script tried to create a vehicle in an invalid way. (no collision loaded at <paramref name="position"/> for example)</exception>
-  public Vehicle(Model model, Vector3 position, float heading) => Place(model, position, heading, IsVehicleModel);
+  public Vehicle(Model model, Vector3 position, float heading)
+  {
+   Place(model, position, heading, IsVehicleModel);
+   (MaxHealth, Health, EngineHealth, FuelTankHealth, FuelLevel, IsDriveable, CanTiresBurst) = (1000, 1000, 1000f, 1000f, 65f, true, true);
+   LicensePlate = $"{Handle.Value % 100:D2}RPH{Handle.Value * 7919 % 1000:D3}";
+  }
 
   /// <summary>
   /// Initializes a new instance of the <see cref="Vehicle"/> class at the specified position with the same heading as the player.
@@ -90,13 +96,42 @@ namespace Rage
 
   private static bool IsVehicleModel(Model model) => model.IsVehicle;
 
-  public extern bool HasSiren
+  private VehicleModder _Mods;
+  private readonly System.Collections.Generic.Dictionary<int, VehicleDoor> _Doors = new System.Collections.Generic.Dictionary<int, VehicleDoor>();
+  private readonly System.Collections.Generic.Dictionary<int, VehicleWindow> _Windows = new System.Collections.Generic.Dictionary<int, VehicleWindow>();
+  private readonly System.Collections.Generic.Dictionary<int, VehicleWheel> _Wheels = new System.Collections.Generic.Dictionary<int, VehicleWheel>();
+
+  /// <summary>
+  /// Gets who sat last on each seat, the ids of the players that the vehicle is locked for, and when the siren last blipped.
+  /// </summary>
+  internal System.Collections.Generic.Dictionary<int, Ped> PreviousOccupants { get; } = new System.Collections.Generic.Dictionary<int, Ped>();
+
+  internal System.Collections.Generic.HashSet<int> LockedForPlayers { get; } = new System.Collections.Generic.HashSet<int>();
+
+  internal uint SirenBlippedAt { get; private set; }
+
+  /// <summary>
+  /// Gets the doors that the model has: front left and right, rear left and right where it seats four, hood and trunk; cars only.
+  /// </summary>
+  internal bool HasDoor(int index) => IsCar && index >= 0 && index <= 5 && (index < 2 || index > 3 || PassengerCapacity >= 3);
+
+  internal int WindowCount => IsCar ? (PassengerCapacity >= 3 ? 4 : 2) : 0;
+
+  internal int WheelCount => IsCar || IsQuadBike || IsTrain ? 4 : IsBike || IsBicycle ? 2 : IsPlane ? 3 : 0;
+
+  internal VehicleDoor Door(int index) => _Doors.TryGetValue(index, out VehicleDoor door) ? door : _Doors[index] = new VehicleDoor(this, index);
+
+  internal VehicleWindow Window(int index) => _Windows.TryGetValue(index, out VehicleWindow window) ? window : _Windows[index] = new VehicleWindow(this, index);
+
+  internal VehicleWheel Wheel(int index) => _Wheels.TryGetValue(index, out VehicleWheel wheel) ? wheel : _Wheels[index] = new VehicleWheel(this, index);
+
+  public bool HasSiren
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("siren");
   }
 
-  public extern bool IsSirenOn
+  public bool IsSirenOn
   {
    [return: MarshalAs(UnmanagedType.U1)]
    get;
@@ -104,7 +139,7 @@ namespace Rage
    set;
   }
 
-  public extern bool IsSirenSilent
+  public bool IsSirenSilent
   {
    [return: MarshalAs(UnmanagedType.U1)]
    get;
@@ -112,12 +147,13 @@ namespace Rage
    set;
   }
 
-  public extern VehicleIndicatorLightsStatus IndicatorLightsStatus
+  public VehicleIndicatorLightsStatus IndicatorLightsStatus
   {
    set;
+   internal get;
   }
 
-  public extern bool IsDriveable
+  public bool IsDriveable
   {
    [return: MarshalAs(UnmanagedType.U1)]
    get;
@@ -125,34 +161,34 @@ namespace Rage
    set;
   }
 
-  public extern string LicensePlate
+  public string LicensePlate
   {
    get;
    set;
   }
 
-  public extern VehicleDoorPropertyWrapper Doors
+  public VehicleDoorPropertyWrapper Doors
   {
-   get;
+   get => new VehicleDoorPropertyWrapper(this);
   }
 
-  public extern VehicleWindowPropertyWrapper Windows
+  public VehicleWindowPropertyWrapper Windows
   {
-   get;
+   get => new VehicleWindowPropertyWrapper(this);
   }
 
-  public extern VehicleWheelPropertyWrapper Wheels
+  public VehicleWheelPropertyWrapper Wheels
   {
-   get;
+   get => new VehicleWheelPropertyWrapper(this);
   }
 
-  public extern float DirtLevel
+  public float DirtLevel
   {
    get;
    set;
   }
 
-  public extern VehicleLockStatus LockStatus
+  public VehicleLockStatus LockStatus
   {
    get;
    set;
@@ -164,7 +200,7 @@ namespace Rage
    get;
   }
 
-  public extern bool IsHandbrakeForced
+  public bool IsHandbrakeForced
   {
    [return: MarshalAs(UnmanagedType.U1)]
    get;
@@ -178,89 +214,90 @@ namespace Rage
    get;
   }
 
-  public extern bool IsBurnoutForced
+  public bool IsBurnoutForced
   {
+   [param: MarshalAs(UnmanagedType.U1)]
+   set;
+   internal get;
+  }
+
+  public int PassengerCapacity
+  {
+   get => Math.Max(0, (Model.Info?.Seats ?? 0) - 1);
+  }
+
+  public int PassengerCount
+  {
+   get => Passengers.Length;
+  }
+
+  public int FreePassengerSeatsCount
+  {
+   get => PassengerCapacity - PassengerCount;
+  }
+
+  public int FreeSeatsCount
+  {
+   get => PassengerCapacity + 1 - Occupants.Length;
+  }
+
+  public Ped[] Passengers
+  {
+   get => Array.FindAll(Occupants, ped => ped.SeatIndex >= 0);
+  }
+
+  public Ped[] Occupants
+  {
+   get => World.GetAllPeds().Where(ped => ped.CurrentVehicle == this).OrderBy(ped => ped.SeatIndex).ToArray();
+  }
+
+  public Ped Driver
+  {
+   get => GetPedOnSeat(-1);
+  }
+
+  public bool HasDriver
+  {
+   [return: MarshalAs(UnmanagedType.U1)]
+   get => Driver is not null;
+  }
+
+  public bool HasPassengers
+  {
+   [return: MarshalAs(UnmanagedType.U1)]
+   get => PassengerCount > 0;
+  }
+
+  public bool HasOccupants
+  {
+   [return: MarshalAs(UnmanagedType.U1)]
+   get => Occupants.Length > 0;
+  }
+
+  public bool IsEmpty
+  {
+   [return: MarshalAs(UnmanagedType.U1)]
+   get => !HasOccupants;
+  }
+
+  public bool IsFull
+  {
+   [return: MarshalAs(UnmanagedType.U1)]
+   get => FreeSeatsCount == 0;
+  }
+
+  public bool IsTaxiLightOn
+  {
+   [return: MarshalAs(UnmanagedType.U1)]
+   get;
    [param: MarshalAs(UnmanagedType.U1)]
    set;
   }
 
-  public extern int PassengerCapacity
-  {
-   get;
-  }
-
-  public extern int PassengerCount
-  {
-   get;
-  }
-
-  public extern int FreePassengerSeatsCount
-  {
-   get;
-  }
-
-  public extern int FreeSeatsCount
-  {
-   get;
-  }
-
-  public extern Ped[] Passengers
-  {
-   get;
-  }
-
-  public extern Ped[] Occupants
-  {
-   get;
-  }
-
-  public extern Ped Driver
-  {
-   get;
-  }
-
-  public extern bool HasDriver
+  public bool HasRoof
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
-  }
-
-  public extern bool HasPassengers
-  {
-   [return: MarshalAs(UnmanagedType.U1)]
-   get;
-  }
-
-  public extern bool HasOccupants
-  {
-   [return: MarshalAs(UnmanagedType.U1)]
-   get;
-  }
-
-  public extern bool IsEmpty
-  {
-   [return: MarshalAs(UnmanagedType.U1)]
-   get;
-  }
-
-  public extern bool IsFull
-  {
-   [return: MarshalAs(UnmanagedType.U1)]
-   get;
-  }
-
-  public extern bool IsTaxiLightOn
-  {
-   [return: MarshalAs(UnmanagedType.U1)]
-   get;
-   [param: MarshalAs(UnmanagedType.U1)]
-   set;
-  }
-
-  public extern bool HasRoof
-  {
-   [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => IsCar;
   }
 
   public extern bool IsConvertible
@@ -269,13 +306,13 @@ namespace Rage
    get;
   }
 
-  public extern VehicleConvertibleRoofState ConvertibleRoofState
+  public VehicleConvertibleRoofState ConvertibleRoofState
   {
    get;
    set;
   }
 
-  public extern bool IsStolen
+  public bool IsStolen
   {
    [return: MarshalAs(UnmanagedType.U1)]
    get;
@@ -283,39 +320,31 @@ namespace Rage
    set;
   }
 
-  public extern bool IsOnAllWheels
+  public bool IsOnAllWheels
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => !IsInAir && !IsUpsideDown;
   }
 
-  public extern float EngineHealth
+  public float EngineHealth
   {
    get;
    set;
   }
 
-  public extern float FuelTankHealth
+  public float FuelTankHealth
   {
    get;
    set;
   }
 
-  public extern float FuelLevel
+  public float FuelLevel
   {
    get;
    set;
   }
 
-  public extern bool IsEngineStarting
-  {
-   [return: MarshalAs(UnmanagedType.U1)]
-   get;
-   [param: MarshalAs(UnmanagedType.U1)]
-   set;
-  }
-
-  public extern bool IsEngineOn
+  public bool IsEngineStarting
   {
    [return: MarshalAs(UnmanagedType.U1)]
    get;
@@ -323,7 +352,7 @@ namespace Rage
    set;
   }
 
-  public extern bool IsInteriorLightOn
+  public bool IsEngineOn
   {
    [return: MarshalAs(UnmanagedType.U1)]
    get;
@@ -331,7 +360,7 @@ namespace Rage
    set;
   }
 
-  public extern bool MustBeHotwired
+  public bool IsInteriorLightOn
   {
    [return: MarshalAs(UnmanagedType.U1)]
    get;
@@ -339,7 +368,7 @@ namespace Rage
    set;
   }
 
-  public extern bool CanTiresBurst
+  public bool MustBeHotwired
   {
    [return: MarshalAs(UnmanagedType.U1)]
    get;
@@ -347,13 +376,21 @@ namespace Rage
    set;
   }
 
-  public extern bool IsPoliceVehicle
+  public bool CanTiresBurst
   {
    [return: MarshalAs(UnmanagedType.U1)]
    get;
+   [param: MarshalAs(UnmanagedType.U1)]
+   set;
   }
 
-  public extern bool IsDeformationEnabled
+  public bool IsPoliceVehicle
+  {
+   [return: MarshalAs(UnmanagedType.U1)]
+   get => Model.Has("police");
+  }
+
+  public bool IsDeformationEnabled
   {
    [return: MarshalAs(UnmanagedType.U1)]
    get;
@@ -369,112 +406,112 @@ namespace Rage
    set;
   }
 
-  public extern RadioStation RadioStation
+  public RadioStation RadioStation
   {
    get;
    set;
   }
 
-  public extern HandlingData HandlingData
+  public HandlingData HandlingData
+  {
+   get => HandlingData.GetByHash(Model.Hash);
+   set;
+  }
+
+  public Vehicle Trailer
   {
    get;
    set;
   }
 
-  public extern Vehicle Trailer
+  public Color PrimaryColor
   {
    get;
    set;
   }
 
-  public extern Color PrimaryColor
+  public Color SecondaryColor
   {
    get;
    set;
   }
 
-  public extern Color SecondaryColor
+  public Color PearlescentColor
   {
    get;
    set;
   }
 
-  public extern Color PearlescentColor
+  public Color RimColor
   {
    get;
    set;
   }
 
-  public extern Color RimColor
-  {
-   get;
-   set;
-  }
-
-  public extern bool IsCar
+  public bool IsCar
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("car");
   }
 
-  public extern bool IsPlane
+  public bool IsPlane
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("plane");
   }
 
-  public extern bool IsTrailer
+  public bool IsTrailer
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("trailer");
   }
 
-  public extern bool IsQuadBike
+  public bool IsQuadBike
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("quad");
   }
 
-  public extern bool IsHelicopter
+  public bool IsHelicopter
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("heli");
   }
 
-  public extern bool IsBlimp
+  public bool IsBlimp
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("blimp");
   }
 
-  public extern bool IsBike
+  public bool IsBike
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("bike");
   }
 
-  public extern bool IsBicycle
+  public bool IsBicycle
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("bicycle");
   }
 
-  public extern bool IsBoat
+  public bool IsBoat
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("boat");
   }
 
-  public extern bool IsTrain
+  public bool IsTrain
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("train");
   }
 
-  public extern bool IsSubmarine
+  public bool IsSubmarine
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("submarine");
   }
 
   public extern bool IsAmphibious
@@ -531,14 +568,15 @@ namespace Rage
    get;
   }
 
-  public extern Vehicle TowedVehicle
+  public Vehicle TowedVehicle
   {
    get;
+   internal set;
   }
 
-  public extern VehicleModder Mods
+  public VehicleModder Mods
   {
-   get;
+   get => _Mods ??= new VehicleModder(this);
   }
 
   public extern float EngineRevolutionsRatio
@@ -563,9 +601,9 @@ namespace Rage
    set;
   }
 
-  public extern float TopSpeed
+  public float TopSpeed
   {
-   get;
+   get => Model.Info?.TopSpeed ?? 0f;
    set;
   }
 
@@ -611,10 +649,10 @@ namespace Rage
    get;
   }
 
-  public extern bool HasTrailer
+  public bool HasTrailer
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Trailer is not null;
   }
 
   public extern bool IsBig
@@ -623,20 +661,21 @@ namespace Rage
    get;
   }
 
-  public extern LicensePlateType LicensePlateType
+  public LicensePlateType LicensePlateType
   {
    get;
+   internal set;
   }
 
-  public extern LicensePlateStyle LicensePlateStyle
+  public LicensePlateStyle LicensePlateStyle
   {
    get;
    set;
   }
 
-  public extern VehicleClass Class
+  public VehicleClass Class
   {
-   get;
+   get => (VehicleClass)Array.FindIndex(Enum.GetNames(typeof(VehicleClass)), name => Model.Has(name));
   }
 
   public extern float DesiredVerticalFlightPhase
@@ -651,29 +690,29 @@ namespace Rage
    set;
   }
 
-  public extern EmergencyLighting DefaultEmergencyLighting
+  public EmergencyLighting DefaultEmergencyLighting
   {
-   get;
+   get => EmergencyLighting.GetByName(Model.Has("siren") ? Model.Name.ToUpperInvariant() : null);
   }
 
-  public extern EmergencyLighting EmergencyLighting
+  public EmergencyLighting EmergencyLighting
   {
-   get;
+   get => EmergencyLightingOverride ?? DefaultEmergencyLighting;
   }
 
-  public extern EmergencyLighting EmergencyLightingOverride
+  public EmergencyLighting EmergencyLightingOverride
   {
    get;
    set;
   }
 
-  public extern void ApplySirenSettingsFrom(Vehicle vehicle);
+  public void ApplySirenSettingsFrom(Vehicle vehicle) => (EmergencyLightingOverride, IsSirenOn, IsSirenSilent) = (vehicle.EmergencyLighting, vehicle.IsSirenOn, vehicle.IsSirenSilent);
 
-  public extern void PunctureFuelTank();
+  public void PunctureFuelTank() => FuelTankHealth = Math.Min(FuelTankHealth, 0f);
 
-  public extern VehicleDoor[] GetDoors();
+  public VehicleDoor[] GetDoors() => Array.FindAll(Array.ConvertAll(new[] { 0, 1, 2, 3, 4, 5 }, Door), door => door.IsValid());
 
-  public extern Ped CreateRandomDriver();
+  public Ped CreateRandomDriver() { if (!IsSeatFree(-1)) return Driver; var driver = new Ped(model => model.Has("human"), GetOffsetPositionRight(-Width), Heading); driver.WarpIntoVehicle(this, -1); return driver; }
 
   public extern void RepairComponents(VehicleComponents components);
 
@@ -683,47 +722,58 @@ namespace Rage
   [return: MarshalAs(UnmanagedType.U1)]
   public extern bool AreAnyComponentsBroken(VehicleComponents components);
 
-  public override extern void MakePersistent();
+  public override void MakePersistent() => base.MakePersistent();
 
-  public extern void TowVehicle(Vehicle vehicle, [MarshalAs(UnmanagedType.U1)] bool front);
+  public void TowVehicle(Vehicle vehicle, [MarshalAs(UnmanagedType.U1)] bool front) { TowedVehicle = vehicle; vehicle.AttachTo(this, 0, new Vector3(0f, -(Length + vehicle.Length) / 2f, 0.5f), new Rotator(front ? 10f : -10f, 0f, 0f)); }
 
-  public extern void DetachTowedVehicle();
+  public void DetachTowedVehicle() { TowedVehicle?.Detach(); TowedVehicle = null; }
 
-  public extern void DetachFromTowTruck();
+  public void DetachFromTowTruck() => FindTowTruck()?.DetachTowedVehicle();
 
-  public extern Vehicle FindTowTruck();
+  public Vehicle FindTowTruck() => Array.Find(World.GetAllVehicles(), truck => truck.TowedVehicle == this);
 
   public extern void Deform(Vector3 offset, float radius, float amount);
 
   [return: MarshalAs(UnmanagedType.U1)]
-  public extern bool IsLockedForPlayer(Player player);
+  public bool IsLockedForPlayer(Player player) => LockedForPlayers.Contains(player.Id);
 
-  public extern void SetLockedForPlayer(Player player, [MarshalAs(UnmanagedType.U1)] bool locked);
+  public void SetLockedForPlayer(Player player, [MarshalAs(UnmanagedType.U1)] bool locked) { if (locked) LockedForPlayers.Add(player.Id); else LockedForPlayers.Remove(player.Id); }
 
-  public extern int? GetFreePassengerSeatIndex();
+  public int? GetFreePassengerSeatIndex() => GetFreeSeatIndex(0, PassengerCapacity - 1);
 
-  public extern int? GetFreeSeatIndex(int minimumSeatIndex, int maximumSeatIndex);
+  public int? GetFreeSeatIndex(int minimumSeatIndex, int maximumSeatIndex) { for (int seat = Math.Max(minimumSeatIndex, -1); seat <= Math.Min(maximumSeatIndex, PassengerCapacity - 1); seat++) { if (IsSeatFree(seat)) return seat; } return null; }
 
-  public extern int? GetFreeSeatIndex();
+  public int? GetFreeSeatIndex() => GetFreeSeatIndex(-1, PassengerCapacity - 1);
 
   [return: MarshalAs(UnmanagedType.U1)]
-  public extern bool IsSeatFree(int seatIndex);
+  public bool IsSeatFree(int seatIndex) => seatIndex >= -1 && seatIndex < PassengerCapacity && GetPedOnSeat(seatIndex) is null;
 
-  public extern Ped GetPedOnSeat(int seatIndex);
+  public Ped GetPedOnSeat(int seatIndex) => Array.Find(Occupants, ped => ped.SeatIndex == seatIndex);
 
-  public extern Ped GetPreviousPedOnSeat(int seatIndex);
+  public Ped GetPreviousPedOnSeat(int seatIndex) => PreviousOccupants.TryGetValue(seatIndex, out Ped ped) ? ped : null;
 
-  public extern void Repair();
+  public void Repair()
+  {
+   (Health, EngineHealth, FuelTankHealth, IsDriveable, IsOnFire) = (MaxHealth, 1000f, 1000f, true, false);
+   foreach (VehicleDoor door in _Doors.Values) (door.IsDamaged, door.IsRemoved) = (false, false);
+   foreach (VehicleWindow window in _Windows.Values) window.Repair();
+   foreach (VehicleWheel wheel in _Wheels.Values) (wheel.Health, wheel.TireHealth) = (1000f, 1000f);
+  }
 
-  public extern void Wash();
+  public void Wash() => DirtLevel = 0f;
 
-  public extern void Explode([MarshalAs(UnmanagedType.U1)] bool makeExplosion);
+  public void Explode([MarshalAs(UnmanagedType.U1)] bool makeExplosion)
+  {
+   foreach (Ped occupant in Occupants) occupant.Kill();
+   (Health, EngineHealth, FuelTankHealth, IsDriveable, IsEngineOn, IsOnFire) = (0, -4000f, -1000f, false, false, true);
+   if (makeExplosion) World.SpawnExplosion(Position, ExplosionType.Car, 5f, true, false, 1f);
+  }
 
-  public extern void Explode();
+  public void Explode() => Explode(true);
 
   public extern void DetachWindscreen();
 
-  public extern void BlipSiren([MarshalAs(UnmanagedType.U1)] bool evenIfOn);
+  public void BlipSiren([MarshalAs(UnmanagedType.U1)] bool evenIfOn) { if (HasSiren && (evenIfOn || !IsSirenOn)) SirenBlippedAt = Game.GameTime; }
  }
 
  public enum VehicleClass
@@ -784,67 +834,75 @@ namespace Rage
  [Serializable]
  public sealed class VehicleDoor
  {
-  internal extern VehicleDoor(Vehicle vehicle, int index);
+  internal VehicleDoor(Vehicle vehicle, int index) => (Vehicle, Index) = (vehicle, index);
 
-  public extern Vehicle Vehicle
+  /// <summary>
+  /// Gets whether the door was taken off the vehicle.
+  /// </summary>
+  internal bool IsRemoved { get; set; }
+
+  public Vehicle Vehicle
   {
    get;
   }
 
-  public extern int Index
+  public int Index
   {
    get;
   }
 
-  public extern bool IsFullyOpen
+  public bool IsFullyOpen
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => AngleRatio >= 1f;
    [param: MarshalAs(UnmanagedType.U1)]
-   set;
+   set => AngleRatio = value ? 1f : 0f;
   }
 
-  public extern bool IsOpen
+  public bool IsOpen
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => AngleRatio > 0f;
    [param: MarshalAs(UnmanagedType.U1)]
-   set;
+   set => AngleRatio = value ? 1f : 0f;
   }
 
-  public extern bool IsDamaged
+  public bool IsDamaged
   {
    [return: MarshalAs(UnmanagedType.U1)]
    get;
+   internal set;
   }
 
-  public extern float AngleRatio
+  public float AngleRatio
   {
    get;
    set;
   }
 
-  public extern void BreakOff();
+  public void BreakOff() => (IsDamaged, IsRemoved) = (true, true);
 
-  public extern void Remove();
+  public void Remove() => IsRemoved = true;
 
-  public extern void Open([MarshalAs(UnmanagedType.U1)] bool instantly);
+  public void Open([MarshalAs(UnmanagedType.U1)] bool instantly) => AngleRatio = 1f;
 
-  public extern void Open([MarshalAs(UnmanagedType.U1)] bool loose, [MarshalAs(UnmanagedType.U1)] bool instantly);
+  public void Open([MarshalAs(UnmanagedType.U1)] bool loose, [MarshalAs(UnmanagedType.U1)] bool instantly) => AngleRatio = 1f;
 
-  public extern void Close([MarshalAs(UnmanagedType.U1)] bool instantly);
+  public void Close([MarshalAs(UnmanagedType.U1)] bool instantly) => AngleRatio = IsRemoved ? AngleRatio : 0f;
 
   [return: MarshalAs(UnmanagedType.U1)]
-  public extern bool IsValid();
+  public bool IsValid() => Vehicle.Exists() && Vehicle.HasDoor(Index) && !IsRemoved;
  }
 
  public struct VehicleDoorPropertyWrapper
  {
-  internal extern VehicleDoorPropertyWrapper(Vehicle vehicle);
+  internal VehicleDoorPropertyWrapper(Vehicle vehicle) => _Vehicle = vehicle;
 
-  public extern VehicleDoor this[int index]
+  private readonly Vehicle _Vehicle;
+
+  public VehicleDoor this[int index]
   {
-   get;
+   get => _Vehicle.Door(index);
   }
  }
 
@@ -966,196 +1024,237 @@ namespace Rage
  [Serializable]
  public sealed class VehicleModder
  {
-  internal extern VehicleModder(Vehicle vehicle);
+  internal VehicleModder(Vehicle vehicle)
+  {
+   _Vehicle = vehicle;
+   _WheelType = vehicle.IsBike ? VehicleWheelType.Bike : VehicleWheelType.Sport;
+   foreach (var index in GetType().GetProperties().Where(property => property.Name.EndsWith("ModIndex"))) index.SetValue(this, -1);
+  }
 
-  public extern int SpoilerModIndex
+  private readonly Vehicle _Vehicle;
+  private VehicleWheelType _WheelType;
+  private int _WheelModIndex = -1;
+
+  /// <summary>
+  /// Gets whether the mod kit is installed: the model's mods can be had only then.
+  /// </summary>
+  internal bool IsModKitInstalled { get; private set; }
+
+  /// <summary>
+  /// The number of mods of each kind that the game's cars have, by property name.
+  /// </summary>
+  private static readonly System.Collections.Generic.Dictionary<string, int> CarModCounts = new System.Collections.Generic.Dictionary<string, int>
+  {
+   ["SpoilerModCount"] = 4, ["FrontBumperModCount"] = 3, ["RearBumperModCount"] = 3, ["SkirtModCount"] = 2, ["ExhaustModCount"] = 4, ["ChassisModCount"] = 2,
+   ["GrillModCount"] = 2, ["BonnetModCount"] = 3, ["LeftFenderModCount"] = 2, ["RightFenderModCount"] = 2, ["RoofModCount"] = 2, ["EngineModCount"] = 4,
+   ["BrakesModCount"] = 3, ["TransmissionModCount"] = 3, ["HornsModCount"] = 20, ["SuspensionModCount"] = 4, ["ArmorModCount"] = 5,
+  };
+
+  public int SpoilerModIndex
   {
    get;
    set;
   }
 
-  public extern int SpoilerModCount
+  public int SpoilerModCount
   {
    get;
+   internal set;
   }
 
-  public extern int FrontBumperModIndex
-  {
-   get;
-   set;
-  }
-
-  public extern int FrontBumperModCount
-  {
-   get;
-  }
-
-  public extern int RearBumperModIndex
+  public int FrontBumperModIndex
   {
    get;
    set;
   }
 
-  public extern int RearBumperModCount
+  public int FrontBumperModCount
   {
    get;
+   internal set;
   }
 
-  public extern int SkirtModIndex
-  {
-   get;
-   set;
-  }
-
-  public extern int SkirtModCount
-  {
-   get;
-  }
-
-  public extern int ExhaustModIndex
+  public int RearBumperModIndex
   {
    get;
    set;
   }
 
-  public extern int ExhaustModCount
+  public int RearBumperModCount
   {
    get;
+   internal set;
   }
 
-  public extern int ChassisModIndex
-  {
-   get;
-   set;
-  }
-
-  public extern int ChassisModCount
-  {
-   get;
-  }
-
-  public extern int GrillModIndex
+  public int SkirtModIndex
   {
    get;
    set;
   }
 
-  public extern int GrillModCount
+  public int SkirtModCount
   {
    get;
+   internal set;
   }
 
-  public extern int BonnetModIndex
-  {
-   get;
-   set;
-  }
-
-  public extern int BonnetModCount
-  {
-   get;
-  }
-
-  public extern int LeftFenderModIndex
+  public int ExhaustModIndex
   {
    get;
    set;
   }
 
-  public extern int LeftFenderModCount
+  public int ExhaustModCount
   {
    get;
+   internal set;
   }
 
-  public extern int RightFenderModIndex
-  {
-   get;
-   set;
-  }
-
-  public extern int RightFenderModCount
-  {
-   get;
-  }
-
-  public extern int RoofModIndex
+  public int ChassisModIndex
   {
    get;
    set;
   }
 
-  public extern int RoofModCount
+  public int ChassisModCount
   {
    get;
+   internal set;
   }
 
-  public extern int EngineModIndex
-  {
-   get;
-   set;
-  }
-
-  public extern int EngineModCount
-  {
-   get;
-  }
-
-  public extern int BrakesModIndex
+  public int GrillModIndex
   {
    get;
    set;
   }
 
-  public extern int BrakesModCount
+  public int GrillModCount
   {
    get;
+   internal set;
   }
 
-  public extern int TransmissionModIndex
-  {
-   get;
-   set;
-  }
-
-  public extern int TransmissionModCount
-  {
-   get;
-  }
-
-  public extern int HornsModIndex
+  public int BonnetModIndex
   {
    get;
    set;
   }
 
-  public extern int HornsModCount
+  public int BonnetModCount
   {
    get;
+   internal set;
   }
 
-  public extern int SuspensionModIndex
-  {
-   get;
-   set;
-  }
-
-  public extern int SuspensionModCount
-  {
-   get;
-  }
-
-  public extern int ArmorModIndex
+  public int LeftFenderModIndex
   {
    get;
    set;
   }
 
-  public extern int ArmorModCount
+  public int LeftFenderModCount
   {
    get;
+   internal set;
   }
 
-  public extern bool HasTurbo
+  public int RightFenderModIndex
+  {
+   get;
+   set;
+  }
+
+  public int RightFenderModCount
+  {
+   get;
+   internal set;
+  }
+
+  public int RoofModIndex
+  {
+   get;
+   set;
+  }
+
+  public int RoofModCount
+  {
+   get;
+   internal set;
+  }
+
+  public int EngineModIndex
+  {
+   get;
+   set;
+  }
+
+  public int EngineModCount
+  {
+   get;
+   internal set;
+  }
+
+  public int BrakesModIndex
+  {
+   get;
+   set;
+  }
+
+  public int BrakesModCount
+  {
+   get;
+   internal set;
+  }
+
+  public int TransmissionModIndex
+  {
+   get;
+   set;
+  }
+
+  public int TransmissionModCount
+  {
+   get;
+   internal set;
+  }
+
+  public int HornsModIndex
+  {
+   get;
+   set;
+  }
+
+  public int HornsModCount
+  {
+   get;
+   internal set;
+  }
+
+  public int SuspensionModIndex
+  {
+   get;
+   set;
+  }
+
+  public int SuspensionModCount
+  {
+   get;
+   internal set;
+  }
+
+  public int ArmorModIndex
+  {
+   get;
+   set;
+  }
+
+  public int ArmorModCount
+  {
+   get;
+   internal set;
+  }
+
+  public bool HasTurbo
   {
    [return: MarshalAs(UnmanagedType.U1)]
    get;
@@ -1163,7 +1262,7 @@ namespace Rage
    set;
   }
 
-  public extern bool HasXenonHeadlights
+  public bool HasXenonHeadlights
   {
    [return: MarshalAs(UnmanagedType.U1)]
    get;
@@ -1171,15 +1270,29 @@ namespace Rage
    set;
   }
 
-  public extern void InstallModKit();
+  public void InstallModKit()
+  {
+   IsModKitInstalled = true;
+   foreach (var count in CarModCounts) GetType().GetProperty(count.Key).SetValue(this, _Vehicle.IsCar ? count.Value : 0);
+  }
 
-  public extern int GetWheelModCount(VehicleWheelType wheelType);
+  public int GetWheelModCount(VehicleWheelType wheelType) => !IsModKitInstalled ? 0 : wheelType == VehicleWheelType.Bike ? (_Vehicle.IsBike ? 13 : 0) : (_Vehicle.IsCar ? 25 : 0);
 
-  public extern void GetWheelMod(out VehicleWheelType type, out int modIndex);
+  public void GetWheelMod(out VehicleWheelType type, out int modIndex) => (type, modIndex) = (_WheelType, _WheelModIndex);
 
-  public extern void SetWheelMod(VehicleWheelType type, int modIndex, [MarshalAs(UnmanagedType.U1)] bool customTires);
+  public void SetWheelMod(VehicleWheelType type, int modIndex, [MarshalAs(UnmanagedType.U1)] bool customTires) => (_WheelType, _WheelModIndex) = (type, modIndex >= -1 && modIndex < GetWheelModCount(type) ? modIndex : throw new ArgumentOutOfRangeException(nameof(modIndex), modIndex, $"The {type} wheel mods of this vehicle are -1 to {GetWheelModCount(type) - 1}."));
 
-  public extern void ApplyAllMods();
+  /// <summary>
+  /// Applies the mods: an index outside the model's count of its kind goes back to the stock part (-1).
+  /// </summary>
+  public void ApplyAllMods()
+  {
+   foreach (var count in CarModCounts)
+   {
+    var index = GetType().GetProperty(count.Key.Replace("Count", "Index"));
+    if ((int)index.GetValue(this) >= (int)GetType().GetProperty(count.Key).GetValue(this)) index.SetValue(this, -1);
+   }
+  }
  }
 
  public class VehiclePoolEnumerator : AdvancedPoolEnumerator<Vehicle>
@@ -1215,65 +1328,62 @@ namespace Rage
  [Serializable]
  public sealed class VehicleWheel
  {
-  internal extern VehicleWheel(Vehicle vehicle, int index);
+  internal VehicleWheel(Vehicle vehicle, int index)
+  {
+   (_Vehicle, _Index, Health, TireHealth, SuspensionStrength) = (vehicle, index, 1000f, 1000f, 1f);
+   (IsSteeringWheel, IsFacingLeft, IsDriveWheel) = (index < 2, index % 2 == 0, index >= 2 || vehicle.WheelCount < 4);
+  }
 
-  public extern float Health
+  private readonly Vehicle _Vehicle;
+  private readonly int _Index;
+
+  /// <summary>
+  /// Gets where the wheel touches the ground, relative to the vehicle: front pair, then rear pair, left first.
+  /// </summary>
+  private Vector3 Offset => new Vector3((_Index % 2 == 0 ? -1f : 1f) * _Vehicle.Width / 2f, (_Index < 2 ? 1f : -1f) * _Vehicle.Length / 3f, -_Vehicle.Height / 2f);
+
+  public float Health
   {
    get;
    set;
   }
 
-  public extern float TireHealth
+  public float TireHealth
   {
    get;
+   internal set;
   }
 
-  public extern float AngleLimit
-  {
-   get;
-   set;
-  }
-
-  public extern float SuspensionStrength
+  public float AngleLimit
   {
    get;
    set;
   }
 
-  public extern float Temperature
+  public float SuspensionStrength
   {
    get;
    set;
   }
 
-  public extern Vector3 LastContactPoint
+  public float Temperature
   {
    get;
+   set;
   }
 
-  public extern bool IsTouching
+  public Vector3 LastContactPoint
+  {
+   get => _Vehicle.GetOffsetPosition(Offset);
+  }
+
+  public bool IsTouching
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => _Vehicle.GetOffsetPosition(Offset).Z <= 0.1f;
   }
 
-  public extern bool IsSteeringWheel
-  {
-   [return: MarshalAs(UnmanagedType.U1)]
-   get;
-   [param: MarshalAs(UnmanagedType.U1)]
-   set;
-  }
-
-  public extern bool IsFacingLeft
-  {
-   [return: MarshalAs(UnmanagedType.U1)]
-   get;
-   [param: MarshalAs(UnmanagedType.U1)]
-   set;
-  }
-
-  public extern bool IsDriveWheel
+  public bool IsSteeringWheel
   {
    [return: MarshalAs(UnmanagedType.U1)]
    get;
@@ -1281,7 +1391,7 @@ namespace Rage
    set;
   }
 
-  public extern bool IsOnFire
+  public bool IsFacingLeft
   {
    [return: MarshalAs(UnmanagedType.U1)]
    get;
@@ -1289,18 +1399,36 @@ namespace Rage
    set;
   }
 
-  public extern void FixTire();
+  public bool IsDriveWheel
+  {
+   [return: MarshalAs(UnmanagedType.U1)]
+   get;
+   [param: MarshalAs(UnmanagedType.U1)]
+   set;
+  }
 
-  public extern void BurstTire();
+  public bool IsOnFire
+  {
+   [return: MarshalAs(UnmanagedType.U1)]
+   get;
+   [param: MarshalAs(UnmanagedType.U1)]
+   set;
+  }
+
+  public void FixTire() => TireHealth = 1000f;
+
+  public void BurstTire() { if (_Vehicle.CanTiresBurst) TireHealth = 0f; }
  }
 
  public struct VehicleWheelPropertyWrapper
  {
-  internal extern VehicleWheelPropertyWrapper(Vehicle vehicle);
+  internal VehicleWheelPropertyWrapper(Vehicle vehicle) => _Vehicle = vehicle;
 
-  public extern VehicleWheel this[int index]
+  private readonly Vehicle _Vehicle;
+
+  public VehicleWheel this[int index]
   {
-   get;
+   get => _Vehicle.Wheel(index);
   }
  }
 
@@ -1324,32 +1452,43 @@ namespace Rage
  [Serializable]
  public sealed class VehicleWindow
  {
-  internal extern VehicleWindow(Vehicle vehicle, int index);
+  internal VehicleWindow(Vehicle vehicle, int index) => (_Vehicle, _Index) = (vehicle, index);
 
-  public extern bool IsIntact
+  private readonly Vehicle _Vehicle;
+  private readonly int _Index;
+  private bool _Smashed, _Removed;
+
+  /// <summary>
+  /// Gets whether the window is rolled down.
+  /// </summary>
+  internal bool IsRolledDown { get; private set; }
+
+  public bool IsIntact
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => _Index < _Vehicle.WindowCount && !_Smashed && !_Removed;
   }
 
-  public extern void Remove();
+  public void Remove() => _Removed = true;
 
-  public extern void RollUp();
+  public void RollUp() => IsRolledDown = false;
 
-  public extern void RollDown();
+  public void RollDown() => IsRolledDown = true;
 
-  public extern void Smash();
+  public void Smash() => _Smashed = true;
 
-  public extern void Repair();
+  public void Repair() => (_Smashed, _Removed) = (false, false);
  }
 
  public struct VehicleWindowPropertyWrapper
  {
-  internal extern VehicleWindowPropertyWrapper(Vehicle vehicle);
+  internal VehicleWindowPropertyWrapper(Vehicle vehicle) => _Vehicle = vehicle;
 
-  public extern VehicleWindow this[int index]
+  private readonly Vehicle _Vehicle;
+
+  public VehicleWindow this[int index]
   {
-   get;
+   get => _Vehicle.Window(index);
   }
  }
 }
