@@ -12,165 +12,169 @@ namespace Rage
         /// <summary>
         /// An arbitrary rotation delta.
         /// </summary>
-        public extern float RotationDelta   { get; set; }
+        public float RotationDelta   { get; set; }
 
         /// <summary>
         /// The starting rotation.
         /// </summary>
-        public extern float RotationStart   { get; set; }
+        public float RotationStart   { get; set; }
 
         /// <summary>
         /// The speed of rotation.
         /// </summary>
-        public extern float RotationSpeed   { get; set; }
+        public float RotationSpeed   { get; set; }
 
         /// <summary>
         /// The rotation sequence.
         /// </summary>
-        public extern string RotationSequence { get; set; }
+        public string RotationSequence { get; set; }
  
         /// <summary>
         /// Unsigned 32-bit representation of the
         /// rotation sequence.
         /// </summary>
-        public extern uint RotationSequenceRaw { get; set; }
+        public uint RotationSequenceRaw { get; set; }
 
 
         /// <summary>
         /// Rotation delta multiples.
         /// </summary>
-        public extern byte RotationMultiples { get; set; }
+        public byte RotationMultiples { get; set; }
 
         /// <summary>
         /// Whether or not the rotation should be reversed.
         /// </summary>
-        public extern bool RotationDirection { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool RotationDirection { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
 
         /// <summary>
         /// Whether or not the rotation should be changed with according to song BPM.
         /// </summary>
-        public extern bool RotationSynchronizeToBpm { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool RotationSynchronizeToBpm { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
 
 
         /// <summary>
         /// An arbitrary flashiness delta.
         /// </summary>
-        public extern float FlashinessDelta { get; set; }
+        public float FlashinessDelta { get; set; }
 
         /// <summary>
         /// The starting flashiness.
         /// </summary>
-        public extern float FlashinessStart { get; set; }
+        public float FlashinessStart { get; set; }
 
         /// <summary>
         /// The speed of flashiness.
         /// </summary>
-        public extern float FlashinessSpeed { get; set; }
+        public float FlashinessSpeed { get; set; }
 
         /// <summary>
         /// The flashiness sequence.
         /// </summary>
-        public extern string FlashinessSequence { get; set; }
+        public string FlashinessSequence { get; set; }
 
         /// <summary>
         /// Unsigned 32-bit representation of the
         /// flashiness sequence.
         /// </summary>
-        public extern uint FlashinessSequenceRaw { get; set; }
+        public uint FlashinessSequenceRaw { get; set; }
 
 
         /// <summary>
         /// Flash delta multiples.
         /// </summary>
-        public extern byte FlashinessMultiples { get; set; }
+        public byte FlashinessMultiples { get; set; }
 
         /// <summary>
         /// Whether or not the flash should be reversed.
         /// </summary>
-        public extern bool FlashinessDirection { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool FlashinessDirection { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
 
         /// <summary>
         /// Whether or not the flash should be changed with according to song BPM.
         /// </summary>
-        public extern bool FlashinessSynchronizeToBpm { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool FlashinessSynchronizeToBpm { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
 
 
         /// <summary>
         /// The corona intensity, where a corona is the
         /// outer part of a light bulb.
         /// </summary>
-        public extern float CoronaIntensity { get; set; }
+        public float CoronaIntensity { get; set; }
 
         /// <summary>
         /// The corona size, where a corona is the
         /// outer part of a light bulb.
         /// </summary>
-        public extern float CoronaSize { get; set; }
+        public float CoronaSize { get; set; }
 
         /// <summary>
         /// The apparent distance how far the bulb will be offset
         /// towards its direct target.
         /// </summary>
-        public extern float CoronaPull { get; set; }
+        public float CoronaPull { get; set; }
 
         /// <summary>
         /// Whether or not the corona light is always facing the camera.
         /// </summary>
-        public extern bool CoronaFaceCamera { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool CoronaFaceCamera { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
 
 
         /// <summary>
         /// The color of the light.
         /// </summary>
-        public extern Color Color { get; set; }
+        public Color Color { get; set; }
 
         /// <summary>
         /// The intensity, or brightness of the light.
         /// </summary>
-        public extern float Intensity { get; set; }
+        public float Intensity { get; set; }
 
         /// <summary>
         /// The group of lights that this light belongs to.
         /// </summary>
-        public extern byte LightGroup { get; set; }
+        public byte LightGroup { get; set; }
 
         /// <summary>
         /// Whether or not this light will rotate.
         /// </summary>
-        public extern bool Rotate { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool Rotate { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
 
         /// <summary>
         /// Whether or not this light will scale.
         /// </summary>
-        public extern bool Scale { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool Scale { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
 
         /// <summary>
         /// The factor used to scale this light.
         /// </summary>
-        public extern byte ScaleFactor { get; set; }
+        public byte ScaleFactor { get; set; }
 
         /// <summary>
         /// Whether or not this light will flash.
         /// </summary>
-        public extern bool Flash { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool Flash { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
 
         /// <summary>
         /// Whether or not this light will be included.
         /// </summary>
-        public extern bool Light { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool Light { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
 
         /// <summary>
         /// Whether or not this light will be a spot light.
         /// </summary>
-        public extern bool SpotLight { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool SpotLight { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
 
         /// <summary>
         /// Whether or not this light will cast shadows.
         /// </summary>
-        public extern bool CastShadows { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool CastShadows { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
 
 
-        internal extern EmergencyLight(EmergencyLighting emergencyLighting, int lightIndex);
+        internal EmergencyLight(EmergencyLighting emergencyLighting, int lightIndex) => (EmergencyLighting, Index) = (emergencyLighting, lightIndex);
+
+        internal EmergencyLighting EmergencyLighting { get; }
+
+        internal int Index { get; }
     }
 
 
@@ -184,140 +188,140 @@ namespace Rage
         /// <summary>
         /// Gets or sets the identifier, or key.
         /// </summary>
-        public extern uint Id { get; set; }
+        public uint Id { get; set; }
 
         /// <summary>
         /// Gets or sets the name.
         /// </summary>
-        public extern string Name { get; set; }
+        public string Name { get; set; }
 
         /// <summary>
         /// The maximum number of lights each instance can have.
         /// </summary>
-        public static extern int MaxLights { get; }
+        public static int MaxLights => 20;
 
         /// <summary>
         /// Gets or sets the time multiplier applied to all light-sequence calculations.
         /// </summary>
-        public extern float TimeMultiplier { get; set; }
+        public float TimeMultiplier { get; set; }
 
         /// <summary>
         /// Gets or sets the max light falloff.
         /// </summary>
-        public extern float LightFalloffMax { get; set; }
+        public float LightFalloffMax { get; set; }
 
         /// <summary>
         /// Gets or sets the light falloff exponent.<para/>
         /// Refer to <see cref="LightFalloffMax"/> for more details.
         /// </summary>
-        public extern float LightFalloffExponent { get; set; }
+        public float LightFalloffExponent { get; set; }
 
         /// <summary>
         /// Gets or sets the light inner cone angle.<para/>
         /// An attribute for spot lights.
         /// </summary>
-        public extern float LightInnerConeAngle { get; set; }
+        public float LightInnerConeAngle { get; set; }
 
         /// <summary>
         /// Gets or sets the light outer cone angle.<para/>
         /// An attribute for spot lights.
         /// </summary>
-        public extern float LightOuterConeAngle { get; set; }
+        public float LightOuterConeAngle { get; set; }
 
         /// <summary>
         /// Gets or sets the light offset.
         /// </summary>
-        public extern float LightOffset { get; set; }
+        public float LightOffset { get; set; }
 
         /// <summary>
         /// Gets or sets the texture hash for emergency lighting instances.
         /// </summary>
-        public extern uint TextureHash { get; set; }
+        public uint TextureHash { get; set; }
 
         /// <summary>
         /// Gets or sets the sequencer's current Beats-Per-Minute, or BPM (used for calculating sequences based on music).
         /// </summary>
-        public extern uint SequencerBpm { get; set; }
+        public uint SequencerBpm { get; set; }
 
 
         /// <summary>
         /// Gets or sets the sequence of sequences for a left-hand head-light.
         /// </summary>
-        public extern string LeftHeadLightSequence { get; set; }
+        public string LeftHeadLightSequence { get; set; }
 
         /// <summary>
         /// Gets or sets the sequence of sequences for a right-hand head-light.
         /// </summary>
-        public extern string RightHeadLightSequence { get; set; }
+        public string RightHeadLightSequence { get; set; }
 
         /// <summary>
         /// Gets or sets the sequence of sequences for a left-hand tail-light.
         /// </summary>
-        public extern string LeftTailLightSequence { get; set; }
+        public string LeftTailLightSequence { get; set; }
 
         /// <summary>
         /// Gets or sets the sequence of sequences for a right-hand tail-light.
         /// </summary>
-        public extern string RightTailLightSequence { get; set; }
+        public string RightTailLightSequence { get; set; }
  
 
         /// <summary>
         /// Gets or sets the unsigned 32-bit representation
         /// of the sequence of sequences for a left-hand head-light.
         /// </summary>
-        public extern uint LeftHeadLightSequenceRaw { get; set; }
+        public uint LeftHeadLightSequenceRaw { get; set; }
 
         /// <summary>
         /// Gets or sets the unsigned 32-bit representation
         /// of the sequence of sequences for a right-hand head-light.
         /// </summary>
-        public extern uint RightHeadLightSequenceRaw { get; set; }
+        public uint RightHeadLightSequenceRaw { get; set; }
 
         /// <summary>
         /// Gets or sets the unsigned 32-bit representation
         /// of the sequence of sequences for a left-hand tail-light.
         /// </summary>
-        public extern uint LeftTailLightSequenceRaw { get; set; }
+        public uint LeftTailLightSequenceRaw { get; set; }
 
         /// <summary>
         /// Gets or sets the unsigned 32-bit representation
         /// of the sequence of sequences for a right-hand tail-light.
         /// </summary>
-        public extern uint RightTailLightSequenceRaw { get; set; }
+        public uint RightTailLightSequenceRaw { get; set; }
 
 
         /// <summary>
         /// Gets or sets the multiplier for <see cref="LeftHeadLightSequence"/> properties.
         /// </summary>
-        public extern byte LeftHeadLightMultiples { get; set; }
+        public byte LeftHeadLightMultiples { get; set; }
 
         /// <summary>
         /// Gets or sets the multiplier for <see cref="RightHeadLightSequence"/> properties.
         /// </summary>
-        public extern byte RightHeadLightMultiples { get; set; }
+        public byte RightHeadLightMultiples { get; set; }
 
         /// <summary>
         /// Gets or sets the multiplier for <see cref="LeftTailLightSequence"/> properties.
         /// </summary>
-        public extern byte LeftTailLightMultiples { get; set; }
+        public byte LeftTailLightMultiples { get; set; }
 
         /// <summary>
         /// Gets or sets the multiplier for <see cref="RightTailLightSequence"/> properties.
         /// </summary>
-        public extern byte RightTailLightMultiples { get; set; }
+        public byte RightTailLightMultiples { get; set; }
 
 
         /// <summary>
         /// Gets or sets whether real lights, which are lights that affect other objects
         /// and the area around them, should be used.
         /// </summary>
-        public extern bool UseRealLights { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+        public bool UseRealLights { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
 
 
         /// <summary>
         /// An array of lights contained in an emergency lighting instance.
         /// </summary>
-        public extern EmergencyLight[] Lights { get; }
+        public EmergencyLight[] Lights { get; }
 
 
         /// <summary>
@@ -326,14 +330,14 @@ namespace Rage
         /// <param name="builtIn">Include built-in containers.</param>
         /// <param name="custom">Include custom containers.</param>
         /// <returns>An array of <see cref="EmergencyLighting"/>.</returns>
-        public static extern EmergencyLighting[] Get([MarshalAs(UnmanagedType.U1)] bool builtIn, [MarshalAs(UnmanagedType.U1)] bool custom);
+        public static EmergencyLighting[] Get([MarshalAs(UnmanagedType.U1)] bool builtIn, [MarshalAs(UnmanagedType.U1)] bool custom) { lock (All) return All.FindAll(els => els.IsBuiltIn() ? builtIn : custom).ToArray(); }
 
         /// <summary>
         /// Gets an emergency lighting container by name.
         /// </summary>
         /// <param name="name">The name of the container.</param>
         /// <returns>A loaded emergency lighting instance.</returns>
-        public static extern EmergencyLighting GetByName(string name);
+        public static EmergencyLighting GetByName(string name) { lock (All) return All.Find(els => els.Name == name); }
 
 
         /// <summary>
@@ -341,32 +345,32 @@ namespace Rage
         /// </summary>
         /// <param name="name">The name to assign to the new clone.</param>
         /// <returns>A new <see cref="EmergencyLighting"/> instance loaded into memory.</returns>
-        public extern EmergencyLighting Clone(string name);
+        public EmergencyLighting Clone(string name) => new EmergencyLighting(this) { Name = name };
 
         /// <summary>
         /// Creates a new clone of this emergency lighting container instance.
         /// </summary>
         /// <returns>A new <see cref="EmergencyLighting"/> instance loaded into memory.</returns>
-        public extern EmergencyLighting Clone();
+        public EmergencyLighting Clone() => Clone(Name);
 
         /// <summary>
         /// Deletes the instance from memory.
         /// </summary>
-        public extern void Delete();
+        public void Delete() { if (IsBuiltIn()) throw new InvalidOperationException($"{Name} is built into the game."); lock (All) All.Remove(this); }
 
         /// <summary>
         /// Specifies whether this instance is valid.
         /// </summary>
         /// <returns>Yes, or no.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public extern bool IsValid();
+        public bool IsValid() { lock (All) return All.Contains(this); }
 
         /// <summary>
         /// Specifies whether this instance is a built-in container.
         /// </summary>
         /// <returns>Yes, or no.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public extern bool IsBuiltIn();
+        public bool IsBuiltIn() => _BuiltIn;
 
         /// <summary>
         /// Specifies whether this emergency light container instance is equal to another object.
@@ -374,7 +378,7 @@ namespace Rage
         /// <param name="obj">An object to compare for equality.</param>
         /// <returns>Whether or not the instances are equal.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public sealed override extern bool Equals(object obj);
+        public sealed override bool Equals(object obj) => Equals(obj as EmergencyLighting);
 
         /// <summary>
         /// Specifies whether this emergency light container instance is equal to another <see cref="EmergencyLighting"/>.
@@ -382,19 +386,57 @@ namespace Rage
         /// <param name="other">An instance of an emergency light object to compare for equality.</param>
         /// <returns>Whether or not the instances are equal.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public extern bool Equals(EmergencyLighting other);
+        public bool Equals(EmergencyLighting other) => other is not null && other.Id == Id;
 
-        public sealed override extern int GetHashCode();
-
-        [return: MarshalAs(UnmanagedType.U1)]
-        public static extern bool operator !=(EmergencyLighting A_0, EmergencyLighting A_1);
+        public sealed override int GetHashCode() => (int)Id;
 
         [return: MarshalAs(UnmanagedType.U1)]
-        public static extern bool operator ==(EmergencyLighting A_0, EmergencyLighting A_1);
+        public static bool operator !=(EmergencyLighting A_0, EmergencyLighting A_1) => !(A_0 == A_1);
 
-        internal extern EmergencyLighting(IntPtr address);
-        public extern EmergencyLighting(EmergencyLighting templateEls);
-        public extern EmergencyLighting();
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static bool operator ==(EmergencyLighting A_0, EmergencyLighting A_1) => A_0 is null ? A_1 is null : A_0.Equals(A_1);
+
+        internal EmergencyLighting(IntPtr address) : this() => _BuiltIn = true;
+
+        private static readonly System.Collections.Generic.List<EmergencyLighting> All = new System.Collections.Generic.List<EmergencyLighting>();
+        private static uint _LastId;
+        private readonly bool _BuiltIn;
+
+        static EmergencyLighting()
+        {
+            // The game's own lightings: one for each model with a siren, by the model's name.
+            foreach (GTA5.ModelInfo model in GTA5.ModelList.Models)
+            {
+                if (model.Has("siren")) _ = new EmergencyLighting(IntPtr.Zero) { Name = model.Name.ToUpperInvariant(), TimeMultiplier = 1f, SequencerBpm = 120 };
+            }
+        }
+        public EmergencyLighting(EmergencyLighting templateEls) : this()
+        {
+            CopySettings(templateEls, this);
+            for (int i = 0; i < MaxLights; i++) CopySettings(templateEls.Lights[i], Lights[i]);
+        }
+
+        /// <summary>
+        /// Copies every public setting of one object to another of its type.
+        /// </summary>
+        private static void CopySettings(object from, object to)
+        {
+            foreach (var property in from.GetType().GetProperties())
+            {
+                if (property.CanRead && property.CanWrite && property.GetIndexParameters().Length == 0 && property.Name != nameof(Id)) property.SetValue(to, property.GetValue(from));
+            }
+        }
+        public EmergencyLighting()
+        {
+            lock (All)
+            {
+                Id = ++_LastId;
+                All.Add(this);
+            }
+
+            Lights = new EmergencyLight[MaxLights];
+            for (int i = 0; i < MaxLights; i++) Lights[i] = new EmergencyLight(this, i);
+        }
     }
 
     [Flags]

@@ -6,111 +6,127 @@ namespace Rage;
 
 public sealed class HandlingData : IHandleable, IAddressable
 {
-    internal extern HandlingData(PoolHandle handle);
+    internal HandlingData(PoolHandle handle) => Handle = handle;
 
-    public extern PoolHandle Handle { get; }
+    private static readonly System.Collections.Generic.Dictionary<uint, HandlingData> ByHash = new System.Collections.Generic.Dictionary<uint, HandlingData>();
 
-    public extern IntPtr MemoryAddress { get; }
+    public PoolHandle Handle { get; }
 
-    public extern uint Hash { get; }
+    public IntPtr MemoryAddress => Native.Functions.GetEntityAddress(Handle);
 
-    public extern float Mass { get; set; }
+    public uint Hash { get; private set; }
 
-    public extern float BrakeForce { get; set; }
+    public float Mass { get; set; }
 
-    public extern int InitialDriveGears { get; set; }
+    public float BrakeForce { get; set; }
 
-    public extern float DriveInertia { get; set; }
+    public int InitialDriveGears { get; set; }
 
-    public extern float InitialDriveForce { get; set; }
+    public float DriveInertia { get; set; }
 
-    public extern float TopSpeed { get; set; }
+    public float InitialDriveForce { get; set; }
 
-    public extern float ClutchChangeRateScaleUpShift { get; set; }
+    public float TopSpeed { get; set; }
 
-    public extern float ClutchChangeRateScaleDownShift { get; set; }
+    public float ClutchChangeRateScaleUpShift { get; set; }
 
-    public extern Vector3 CenterOfMassOffset { get; set; }
+    public float ClutchChangeRateScaleDownShift { get; set; }
 
-    public extern Vector3 InertiaMultiplier { get; set; }
+    public Vector3 CenterOfMassOffset { get; set; }
 
-    public extern float PercentSubmerged { get; set; }
+    public Vector3 InertiaMultiplier { get; set; }
 
-    public extern float HandBrakeForce { get; set; }
+    public float PercentSubmerged { get; set; }
 
-    public extern float SteeringLock { get; set; }
+    public float HandBrakeForce { get; set; }
 
-    public extern float TractionCurveMaximum { get; set; }
+    public float SteeringLock { get; set; }
 
-    public extern float TractionCurveMinimum { get; set; }
+    public float TractionCurveMaximum { get; set; }
 
-    public extern float TractionSpringDeltaMaximum { get; set; }
+    public float TractionCurveMinimum { get; set; }
 
-    public extern float CamberStiffnesss { get; set; }
+    public float TractionSpringDeltaMaximum { get; set; }
 
-    public extern float TractionBiasFront { get; set; }
+    public float CamberStiffnesss { get; set; }
 
-    public extern float TractionLossMultiplier { get; set; }
+    public float TractionBiasFront { get; set; }
 
-    public extern float SuspensionForce { get; set; }
+    public float TractionLossMultiplier { get; set; }
 
-    public extern float SuspensionCompressionDamping { get; set; }
+    public float SuspensionForce { get; set; }
 
-    public extern float SuspensionReboundDamping { get; set; }
+    public float SuspensionCompressionDamping { get; set; }
 
-    public extern float SuspensionUpperLimit { get; set; }
+    public float SuspensionReboundDamping { get; set; }
 
-    public extern float SuspensionLowerLimit { get; set; }
+    public float SuspensionUpperLimit { get; set; }
 
-    public extern float SuspensionRaise { get; set; }
+    public float SuspensionLowerLimit { get; set; }
 
-    public extern float SuspensionBiasFront { get; set; }
+    public float SuspensionRaise { get; set; }
 
-    public extern float AntiRollBarForce { get; set; }
+    public float SuspensionBiasFront { get; set; }
 
-    public extern float AntiRollBarBiasFront { get; set; }
+    public float AntiRollBarForce { get; set; }
 
-    public extern float RollCenterHeightFront { get; set; }
+    public float AntiRollBarBiasFront { get; set; }
 
-    public extern float RollCenterHeightRear { get; set; }
+    public float RollCenterHeightFront { get; set; }
 
-    public extern float CollisionDamageMultiplier { get; set; }
+    public float RollCenterHeightRear { get; set; }
 
-    public extern float WeaponDamageMultiplier { get; set; }
+    public float CollisionDamageMultiplier { get; set; }
 
-    public extern float DeformationDamageMultiplier { get; set; }
+    public float WeaponDamageMultiplier { get; set; }
 
-    public extern float EngineDamageMultiplier { get; set; }
+    public float DeformationDamageMultiplier { get; set; }
 
-    public extern float PetrolTankVolume { get; set; }
+    public float EngineDamageMultiplier { get; set; }
 
-    public extern float OilVolume { get; set; }
+    public float PetrolTankVolume { get; set; }
 
-    public extern float SeatOffsetDistanceX { get; set; }
+    public float OilVolume { get; set; }
 
-    public extern float SeatOffsetDistanceY { get; set; }
+    public float SeatOffsetDistanceX { get; set; }
 
-    public extern float SeatOffsetDistanceZ { get; set; }
+    public float SeatOffsetDistanceY { get; set; }
 
-    public extern int MonetaryValue { get; set; }
+    public float SeatOffsetDistanceZ { get; set; }
 
-    public extern uint ModelFlags { get; set; }
+    public int MonetaryValue { get; set; }
 
-    public extern uint HandlingFlags { get; set; }
+    public uint ModelFlags { get; set; }
 
-    public extern uint DamageFlags { get; set; }
+    public uint HandlingFlags { get; set; }
 
-    public static extern HandlingData GetByName(string name);
+    public uint DamageFlags { get; set; }
 
-    public static extern HandlingData GetByHash(uint hash);
+    public static HandlingData GetByName(string name) => GetByHash(Game.GetHashKey(name));
 
-    public extern bool Equals(IHandleable obj);
+    /// <summary>
+    /// Gets the handling of a vehicle model of the game, its values first from the model's size and top speed; <see langword="null"/> for any other hash.
+    /// </summary>
+    public static HandlingData GetByHash(uint hash)
+    {
+        GTA5.ModelInfo model = new Model(hash).Info;
+        if (model?.Kind != GTA5.ModelKind.Vehicle) return null;
 
-    public extern bool Equals(HandlingData obj);
+        lock (ByHash)
+        {
+            if (!ByHash.TryGetValue(hash, out HandlingData handling))
+                ByHash[hash] = handling = new HandlingData(Game.EntityPoolProvider.NewHandle()) { Hash = hash, Mass = model.Width * model.Length * model.Height * 150f, TopSpeed = model.TopSpeed * 3.6f, InitialDriveGears = 6 };
+            return handling;
+        }
+    }
 
-    public static extern bool operator ==(HandlingData left, HandlingData right);
+    public bool Equals(IHandleable obj) => obj is HandlingData handling && Equals(handling);
 
-    public static extern bool operator !=(HandlingData left, HandlingData right);
+    public bool Equals(HandlingData obj) => obj is not null && obj.Hash == Hash;
 
-    public extern bool IsValid();
+    public static bool operator ==(HandlingData left, HandlingData right) => left is null ? right is null : left.Equals(right);
+
+    public static bool operator !=(HandlingData left, HandlingData right) => !(left == right);
+
+    public bool IsValid() { lock (ByHash) return ByHash.TryGetValue(Hash, out HandlingData handling) && ReferenceEquals(handling, this); }
 }
