@@ -99,7 +99,7 @@ namespace Rage
         public bool IsStopped { get; }
 
         /// <exclude />
-        public extern bool CanOnlyBeDamagedByPlayer { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool CanOnlyBeDamagedByPlayer { set; internal get; }
 
         /// <exclude />
         public bool IsShooting { get; }
@@ -159,7 +159,7 @@ namespace Rage
         public TaskInvoker Tasks => _Tasks ??= new TaskInvoker(this);
 
         /// <exclude />
-        public extern string Voice { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public string Voice { set; internal get; }
 
         /// <exclude />
         public bool IsAimingFromCover { get; }
@@ -174,16 +174,16 @@ namespace Rage
         public bool IsInMeleeCombat { get; }
 
         /// <exclude />
-        public extern bool CanDrownOutsideVehicles { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool CanDrownOutsideVehicles { set; internal get; }
 
         /// <exclude />
-        public extern bool CanDrownInVehicles { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool CanDrownInVehicles { set; internal get; }
 
         /// <exclude />
-        public extern bool StaysInVehiclesWhenJacked { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool StaysInVehiclesWhenJacked { set; internal get; }
 
         /// <exclude />
-        public extern bool CanBeShotInVehicles { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool CanBeShotInVehicles { set; internal get; }
 
         /// <exclude />
         public int Money { get; set; }
@@ -192,7 +192,7 @@ namespace Rage
         public int Armor { get; set; }
 
         /// <exclude />
-        public extern bool CanBeTargetted { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool CanBeTargetted { set; internal get; }
 
         /// <exclude />
         public bool IsFalling { get; }
@@ -216,22 +216,22 @@ namespace Rage
         public bool IsInTaxi => IsInVehicleWith("taxi");
 
         /// <exclude />
-        public extern float VisionRange { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public float VisionRange { set; internal get; }
 
         /// <exclude />
-        public extern float HearingRange { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public float HearingRange { set; internal get; }
 
         /// <exclude />
-        public extern float VisualFieldMinimumHorizontalAngle { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public float VisualFieldMinimumHorizontalAngle { set; internal get; }
 
         /// <exclude />
-        public extern float VisualFieldMaximumHorizontalAngle { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public float VisualFieldMaximumHorizontalAngle { set; internal get; }
 
         /// <exclude />
-        public extern float VisualFieldMinimumVerticalAngle { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public float VisualFieldMinimumVerticalAngle { set; internal get; }
 
         /// <exclude />
-        public extern float VisualFieldMaximumVerticalAngle { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public float VisualFieldMaximumVerticalAngle { set; internal get; }
 
         /// <exclude />
         public bool IsDoingDriveby { get; }
@@ -264,10 +264,10 @@ namespace Rage
         public bool IsGoingIntoCover { get; }
 
         /// <exclude />
-        public extern bool WillGetOutOfUpsideDownVehiclesAutomatically { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool WillGetOutOfUpsideDownVehiclesAutomatically { set; internal get; }
 
         /// <exclude />
-        public extern bool CanAttackFriendlies { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool CanAttackFriendlies { set; internal get; }
 
         /// <exclude />
         public bool IsGettingUp { get; }
@@ -285,7 +285,7 @@ namespace Rage
         public bool IsBeingStealthKilled { get; }
 
         /// <exclude />
-        public extern bool BlockPermanentEvents { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool BlockPermanentEvents { set; internal get; }
 
         /// <exclude />
         public int SeatIndex { get; internal set; } = -2;
@@ -300,7 +300,7 @@ namespace Rage
         public string LastEuphoriaMessageName => GTA5.EuphoriaNatives.LastMessages.TryGetValue(Handle, out var message) ? message.Name : null;
 
         /// <exclude />
-        public extern bool KeepTasks { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool KeepTasks { set; internal get; }
 
         /// <exclude />
         public bool IsInAnyPoliceVehicle => IsInVehicleWith("police");
@@ -379,46 +379,46 @@ namespace Rage
         public bool CanBeKnockedOffBikes { get; set; }
 
         /// <exclude />
-        public extern bool CanBePulledOutOfVehicles { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool CanBePulledOutOfVehicles { set; internal get; }
 
         /// <exclude />
-        public extern bool CanPlayAmbientAnimations { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool CanPlayAmbientAnimations { set; internal get; }
 
         /// <exclude />
-        public extern bool CanPlayGestureAnimations { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool CanPlayGestureAnimations { set; internal get; }
 
         /// <exclude />
-        public extern bool CanPlayVisemeAnimations { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool CanPlayVisemeAnimations { set; internal get; }
 
         /// <exclude />
-        public extern bool IsArmIkEnabled { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool IsArmIkEnabled { set; internal get; }
 
         /// <exclude />
-        public extern bool IsHeadIkEnabled { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool IsHeadIkEnabled { set; internal get; }
 
         /// <exclude />
-        public extern bool IsLegIkEnabled { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool IsLegIkEnabled { set; internal get; }
 
         /// <exclude />
-        public extern bool IsTorsoIkEnabled { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool IsTorsoIkEnabled { set; internal get; }
 
         /// <exclude />
         public bool IsAnySpeechPlaying { get; }
 
         /// <exclude />
-        public extern bool IsPainAudioEnabled { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool IsPainAudioEnabled { set; internal get; }
 
         /// <exclude />
-        public extern bool StaysInGroups { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool StaysInGroups { set; internal get; }
 
         /// <exclude />
-        public extern FiringPattern FiringPattern { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public FiringPattern FiringPattern { set; internal get; }
 
         /// <exclude />
-        public extern bool DropsCurrentWeaponOnDeath { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool DropsCurrentWeaponOnDeath { set; internal get; }
 
         /// <exclude />
-        public extern bool DiesInstantlyInWater { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool DiesInstantlyInWater { set; internal get; }
 
         /// <exclude />
         public PedInventory Inventory => _Inventory ??= new PedInventory(this);
@@ -430,7 +430,7 @@ namespace Rage
         public PedBoneId LastDamageBone { get; }
 
         /// <exclude />
-        public extern int MinimumGroundTimeForStungun { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public int MinimumGroundTimeForStungun { set; internal get; }
 
         /// <exclude />
         public bool IsStunned { get; }

@@ -47,7 +47,7 @@ namespace Rage
         public bool AreWantedLevelStarsFlashing { get; }
 
         /// <exclude />
-        public extern bool CanUseCover { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool CanUseCover { set; internal get; }
 
         /// <exclude />
         public bool IsDead => Character.IsDead;
@@ -65,7 +65,7 @@ namespace Rage
         public Group Group => Character.Group;
 
         /// <exclude />
-        public extern bool DispatchCops { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public bool DispatchCops { set; internal get; }
 
         /// <exclude />
         public bool IsIgnoredByPolice { get; set; }
