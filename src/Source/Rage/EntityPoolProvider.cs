@@ -53,11 +53,6 @@ namespace Rage
 			}
 		}
 
-		internal bool Contains(PoolHandle handle)
-		{
-			lock (_Items) return _Items.ContainsKey(handle);
-		}
-
 		internal IHandleable Get(PoolHandle handle)
 		{
 			lock (_Items) return _Items.TryGetValue(handle, out IHandleable item) ? item : null;

@@ -26,14 +26,12 @@ namespace Rage
 		/// </summary>
 		public static Model[] Models => ModelList.Models.Select(info => new Model(info.Name)).ToArray();
 
-		internal ModelInfo Info
-		{
-			get
-			{
-				uint hash = Hash;
-				return ModelList.Models.FirstOrDefault(info => Game.GetHashKey(info.Name) == hash);
-			}
-		}
+		/// <summary>
+		/// The game's models by the hash of their names, hashed once.
+		/// </summary>
+		private static readonly System.Collections.Generic.Dictionary<uint, ModelInfo> ByHash = ModelList.Models.ToDictionary(info => Game.GetHashKey(info.Name));
+
+		internal ModelInfo Info => ByHash.TryGetValue(Hash, out ModelInfo info) ? info : null;
 
 		public string Name => Info?.Name ?? string.Empty;
 
