@@ -60,16 +60,23 @@ namespace Rage
 		/// <returns><see langword="false"/> when the position is behind the camera.</returns>
 		internal static bool Project(Vector3 worldPosition, out Vector2 screen, out float pixelsPerMeter)
 		{
-			Camera? camera = Camera.RenderingCamera;
-			Vector3 eye = camera?.Position ?? Game.LocalPlayer.Character.Position + new Vector3(0f, 0f, 50f);
-			Quaternion view = (camera?.Rotation ?? new Rotator(-90f, 0f, 0f)).ToQuaternion();
-			float fieldOfView = camera?.FOV ?? 60f;
-
+			Vector3 eye = View(Camera.RenderingCamera, out Quaternion view, out float pixelsPerMeterAtOneMeter);
 			Vector3 offset = worldPosition - eye;
 			float depth = Vector3.Dot(offset, view.Rotate(new Vector3(0f, 1f, 0f)));
-			pixelsPerMeter = depth > 0f ? Game.Resolution.Height / 2f / (float)Math.Tan(fieldOfView * Math.PI / 360.0) / depth : 0f;
+			pixelsPerMeter = depth > 0f ? pixelsPerMeterAtOneMeter / depth : 0f;
 			screen = new Vector2(Game.Resolution.Width / 2f + Vector3.Dot(offset, view.Rotate(new Vector3(1f, 0f, 0f))) * pixelsPerMeter, Game.Resolution.Height / 2f - Vector3.Dot(offset, view.Rotate(new Vector3(0f, 0f, 1f))) * pixelsPerMeter);
 			return depth > 0f;
+		}
+
+		/// <summary>
+		/// Gets a camera's view, or the view from 50 m above the local player, north up, for none: its eye, its orientation and
+		/// how many pixels a meter across the view is at a depth of one meter.
+		/// </summary>
+		private static Vector3 View(Camera? camera, out Quaternion view, out float pixelsPerMeterAtOneMeter)
+		{
+			view = (camera?.Rotation ?? new Rotator(-90f, 0f, 0f)).ToQuaternion();
+			pixelsPerMeterAtOneMeter = Game.Resolution.Height / 2f / (float)Math.Tan((camera?.FOV ?? 60f) * Math.PI / 360.0);
+			return camera?.Position ?? Game.LocalPlayer.Character.Position + new Vector3(0f, 0f, 50f);
 		}
 
 		/// <summary>
@@ -284,8 +291,8 @@ namespace Rage
 
 		#region Map Related Methods
 
-		public static void LoadNorthYankton() { throw null; }
-		public static void UnloadNorthYankton() { throw null; }
+		public static void LoadNorthYankton() => GameData.IsNorthYanktonLoaded = true;
+		public static void UnloadNorthYankton() => GameData.IsNorthYanktonLoaded = false;
 		public static string GetStreetName(uint hash) => Array.Find(ModelList.Streets, street => Game.GetHashKey(street.Name) == hash).Name ?? string.Empty;
 		public static string GetStreetName(Vector3 position) => GetStreetName(GetStreetHash(position));
 		public static uint GetStreetHash(Vector3 position) => Array.Find(ModelList.Streets, street => street.Area[0] <= position.X && position.X <= street.Area[2] && street.Area[1] <= position.Y && position.Y <= street.Area[3]).Name is string name ? Game.GetHashKey(name) : 0u;
@@ -303,12 +310,19 @@ namespace Rage
 				if (entity.IsInvincible || !entity.CanBeDamaged || entity.IsExplosionProof) continue;
 				entity.Health = Math.Max(0, entity.Health - (int)(entity.MaxHealth * 2f * (1f - entity.DistanceTo(position) / Math.Max(radius, 0.01f))));
 				if (!entity.IsFireProof) entity.IsOnFire = true;
+				(entity as Ped)?.HurtAt(position);
 			}
 		}
 		public static uint AddSpeedZone(Vector3 position, float radius, float maxSpeed) { lock (SpeedZones) { SpeedZones[++_LastSpeedZone] = (position, radius, maxSpeed); return _LastSpeedZone; } }
 		public static bool RemoveSpeedZone(uint speedZoneHandle) { lock (SpeedZones) return SpeedZones.Remove(speedZoneHandle); }
 		public static Vector2 ConvertWorldPositionToScreenPosition(Vector3 worldPosition) => Project(worldPosition, out Vector2 screen, out _) ? screen : new Vector2();
-		public static bool ConvertScreenPositionToTrace(Camera camera, Vector2 screenPosition, out Vector3 traceStartPosition, out Vector3 traceDirection) { throw null; }
+		public static bool ConvertScreenPositionToTrace(Camera camera, Vector2 screenPosition, out Vector3 traceStartPosition, out Vector3 traceDirection)
+		{
+			// Project inverted: the ray from the camera's eye through that point of the screen, or from the view above the player for none.
+			traceStartPosition = View(camera, out Quaternion view, out float pixelsPerMeterAtOneMeter);
+			traceDirection = view.Rotate(new Vector3((screenPosition.X - Game.Resolution.Width / 2f) / pixelsPerMeterAtOneMeter, 1f, (Game.Resolution.Height / 2f - screenPosition.Y) / pixelsPerMeterAtOneMeter)).ToNormalized();
+			return camera is null || camera.IsValid();
+		}
 		public static Vector3 GetRandomPositionOnStreet() { float[] area = ModelList.Streets[Random.Next(ModelList.Streets.Length)].Area; return new Vector3(area[0] + (float)Random.NextDouble() * (area[2] - area[0]), area[1] + (float)Random.NextDouble() * (area[3] - area[1]), 0f); }
 		public static Vector3 GetNextPositionOnStreet(Vector3 position) => ModelList.Streets.Select(street => new Vector3(Math.Max(street.Area[0], Math.Min(street.Area[2], position.X)), Math.Max(street.Area[1], Math.Min(street.Area[3], position.Y)), 0f)).OrderBy(point => Vector3.Distance(point, position)).First();
 		public static float? GetGroundZ(Vector3 position, bool treatWaterAsGround, bool anyMeans) => 0f;

@@ -60,7 +60,7 @@ namespace Rage
 
 
         /// <exclude />
-        protected internal Ped(PoolHandle handle)
+        protected internal Ped(PoolHandle handle) : base(handle)
         {
         }
 
@@ -69,6 +69,28 @@ namespace Rage
         private RelationshipGroup? _RelationshipGroup;
         private TaskInvoker _Tasks;
         private PedInventory _Inventory;
+
+        private readonly System.Collections.Generic.Dictionary<int, (int Drawable, int Texture)> _Variations = new System.Collections.Generic.Dictionary<int, (int, int)>();
+
+        /// <summary>
+        /// Gets the ids of the players that can't target this ped, when its speech ends, how high it is wet, and whether it bleeds.
+        /// </summary>
+        internal System.Collections.Generic.HashSet<int> NotTargetableByPlayers { get; } = new System.Collections.Generic.HashSet<int>();
+
+        internal uint SpeechEndsAt { get; private set; }
+
+        internal float WetnessHeight { get; private set; }
+
+        internal bool IsBloodied { get; private set; }
+
+        /// <summary>
+        /// Hurts this ped at a position: the bone nearest to it is its last damaged bone, and it bleeds.
+        /// </summary>
+        internal void HurtAt(Vector3 position)
+        {
+            var nearest = Bones.Where(bone => bone.Id != 0).OrderBy(bone => Vector3.Distance(GetOffsetPosition(new Vector3(bone.X, bone.Y, bone.Z)), position)).FirstOrDefault();
+            (LastDamageBone, IsBloodied) = ((PedBoneId)nearest.Id, true);
+        }
 
         private bool IsInVehicleWith(params string[] traits) => CurrentVehicle is Vehicle vehicle && Array.Exists(traits, trait => vehicle.Model.Has(trait));
 
@@ -276,7 +298,7 @@ namespace Rage
         public bool IsRagdoll { get; set; }
 
         /// <exclude />
-        public bool IsWearingHelmet { get; }
+        public bool IsWearingHelmet { get; internal set; }
 
         /// <exclude />
         public bool IsPerformingStealthKill { get; }
@@ -315,7 +337,7 @@ namespace Rage
         public bool IsBailingOutOfVehicle { get; }
 
         /// <exclude />
-        public ParachuteState ParachuteState { get; }
+        public ParachuteState ParachuteState { get; internal set; }
         /// <exclude />
         public ParachuteLandingType ParachuteLandingType { get; }
         /// <exclude />
@@ -403,7 +425,7 @@ namespace Rage
         public bool IsTorsoIkEnabled { set; internal get; }
 
         /// <exclude />
-        public bool IsAnySpeechPlaying { get; }
+        public bool IsAnySpeechPlaying => Game.GameTime < SpeechEndsAt;
 
         /// <exclude />
         public bool IsPainAudioEnabled { set; internal get; }
@@ -427,7 +449,7 @@ namespace Rage
         public DecisionMaker DecisionMaker { get; set; }
 
         /// <exclude />
-        public PedBoneId LastDamageBone { get; }
+        public PedBoneId LastDamageBone { get; internal set; }
 
         /// <exclude />
         public int MinimumGroundTimeForStungun { set; internal get; }
@@ -451,13 +473,11 @@ namespace Rage
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void OpenParachute();
+        public void OpenParachute() => ParachuteState = ParachuteState.Deploying;
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void ClearLastDamageBone();
+        public void ClearLastDamageBone() => LastDamageBone = 0;
 
 
         /// <exclude />
@@ -465,38 +485,31 @@ namespace Rage
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void KnockOffBike();
+        public void KnockOffBike() { if (IsOnBike) LeaveVehicle(); }
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public int GetBoneIndex(PedBoneId boneId);
+        public int GetBoneIndex(PedBoneId boneId) => Array.FindIndex(Bones, bone => bone.Id == (ushort)boneId);
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public Vector3 GetBonePosition(PedBoneId boneId);
+        public Vector3 GetBonePosition(PedBoneId boneId) => GetBonePosition(GetBoneIndex(boneId));
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void GetBoneAxes(PedBoneId boneId, out Vector3 right, out Vector3 forward, out Vector3 up);
+        public void GetBoneAxes(PedBoneId boneId, out Vector3 right, out Vector3 forward, out Vector3 up) => GetBoneAxes(GetBoneIndex(boneId), out right, out forward, out up);
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public Quaternion GetBoneOrientation(PedBoneId boneId);
+        public Quaternion GetBoneOrientation(PedBoneId boneId) => GetBoneOrientation(GetBoneIndex(boneId));
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public Rotator GetBoneRotation(PedBoneId boneId);
+        public Rotator GetBoneRotation(PedBoneId boneId) => GetBoneRotation(GetBoneIndex(boneId));
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public bool IsBoneValid(PedBoneId boneId);
+        public bool IsBoneValid(PedBoneId boneId) => HasBone(GetBoneIndex(boneId));
 
 
         /// <exclude />
@@ -508,18 +521,20 @@ namespace Rage
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void SetTargetableByPlayer(Player player, bool value);
+        public void SetTargetableByPlayer(Player player, bool value) { if (value) NotTargetableByPlayers.Remove(player.Id); else NotTargetableByPlayers.Add(player.Id); }
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public bool IsStandingOnVehicle(Vehicle vehicle);
+        public bool IsStandingOnVehicle(Vehicle vehicle)
+        {
+            // The feet are on the vehicle's top, within its length and width.
+            Vector3 feet = vehicle.WorldToLocal(BelowPosition);
+            return IsOnFoot && Math.Abs(feet.X) <= vehicle.Width / 2f && Math.Abs(feet.Y) <= vehicle.Length / 2f && Math.Abs(feet.Z - vehicle.Height / 2f) <= 0.3f;
+        }
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public bool IsStandingOnVehicle();
+        public bool IsStandingOnVehicle() => World.GetAllVehicles().Any(IsStandingOnVehicle);
 
 
         /// <exclude />
@@ -558,28 +573,27 @@ namespace Rage
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void GiveHelmet(bool canBeRemovedByPed, HelmetTypes helmetType, int textureIndex);
+        public void GiveHelmet(bool canBeRemovedByPed, HelmetTypes helmetType, int textureIndex) => IsWearingHelmet = true;
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void RemoveHelmet(bool instantly);
+        public void RemoveHelmet(bool instantly) => IsWearingHelmet = false;
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void PlayAmbientSpeech(string voiceName, string speechName, int number, SpeechModifier modifier);
+        public void PlayAmbientSpeech(string voiceName, string speechName, int number, SpeechModifier modifier)
+        {
+            // The game's speeches play for their lengths; any other name says nothing.
+            if (GTA5.ModelList.Speeches.TryGetValue(speechName, out float seconds)) SpeechEndsAt = Game.GameTime + (uint)(seconds * 1000f);
+        }
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void PlayAmbientSpeech(string speechName, bool useMegaphoneEffect);
+        public void PlayAmbientSpeech(string speechName, bool useMegaphoneEffect) => PlayAmbientSpeech(Voice, speechName, 0, SpeechModifier.Standard);
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void PlayAmbientSpeech(string speechName);
+        public void PlayAmbientSpeech(string speechName) => PlayAmbientSpeech(speechName, false);
 
 
         /// <exclude />
@@ -587,13 +601,11 @@ namespace Rage
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void SetWetnessHeight(float height);
+        public void SetWetnessHeight(float height) => WetnessHeight = height;
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void ClearWetness();
+        public void ClearWetness() => WetnessHeight = 0f;
 
 
         /// <exclude />
@@ -601,38 +613,45 @@ namespace Rage
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public int GetDrawableVariationCount(int componentIndex);
+        public int GetDrawableVariationCount(int componentIndex) => componentIndex >= 0 && componentIndex < Model.Info.Components.Length ? Model.Info.Components[componentIndex].Drawables : 0;
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public int GetTextureVariationCount(int componentIndex, int drawableIndex);
+        public int GetTextureVariationCount(int componentIndex, int drawableIndex) => drawableIndex >= 0 && drawableIndex < GetDrawableVariationCount(componentIndex) ? Model.Info.Components[componentIndex].Textures : 0;
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void GetVariation(int componentIndex, out int drawableIndex, out int drawableTextureIndex);
+        public void GetVariation(int componentIndex, out int drawableIndex, out int drawableTextureIndex) => (drawableIndex, drawableTextureIndex) = _Variations.TryGetValue(componentIndex, out var variation) ? variation : (0, 0);
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void SetVariation(int componentIndex, int drawableIndex, int drawableTextureIndex);
+        public void SetVariation(int componentIndex, int drawableIndex, int drawableTextureIndex)
+        {
+            if (drawableTextureIndex < 0 || drawableTextureIndex >= GetTextureVariationCount(componentIndex, drawableIndex)) throw new ArgumentOutOfRangeException(nameof(drawableTextureIndex), drawableTextureIndex, $"{Model} has no texture {drawableTextureIndex} of drawable {drawableIndex} in component {componentIndex}.");
+            _Variations[componentIndex] = (drawableIndex, drawableTextureIndex);
+        }
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void RandomizeVariation();
+        public void RandomizeVariation()
+        {
+            lock (Random)
+            {
+                for (int component = 0; component < Model.Info.Components.Length; component++)
+                {
+                    int drawable = Random.Next(GetDrawableVariationCount(component));
+                    SetVariation(component, drawable, Random.Next(GetTextureVariationCount(component, drawable)));
+                }
+            }
+        }
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void ResetVariation();
+        public void ResetVariation() => _Variations.Clear();
 
 
         /// <exclude />
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        extern public void ClearBlood();
+        public void ClearBlood() => IsBloodied = false;
 
 
         /// <exclude />

@@ -1,5 +1,5 @@
-// Stands in for the game: its achievement progress, its script threads, its text labels, a block of memory that
-// stands for its code (for pattern scans) and its block of script globals.
+// Stands in for the game: its achievement progress, its script threads, whether North Yankton is loaded, its text
+// labels, a block of memory that stands for its code (for pattern scans) and its block of script globals.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -45,6 +45,11 @@ namespace GTA5
 			lock (RunningScripts) RunningScripts.Add(new KeyValuePair<uint, string>(++_LastThreadId, name));
 			return _LastThreadId;
 		}
+
+		/// <summary>
+		/// Whether North Yankton's map is loaded beside Los Santos.
+		/// </summary>
+		public static bool IsNorthYanktonLoaded { get; set; }
 
 		/// <summary>
 		/// The local player's name.

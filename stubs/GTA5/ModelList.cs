@@ -1,5 +1,7 @@
-// Stands in for the game: its list of models (a few peds, vehicles, objects and weapons) with their sizes and traits,
-// and its streets. The game knows each model by the joaat hash of its name; the hook computes that hash.
+// Stands in for the game: its list of models (a few peds, vehicles, objects and weapons) with their sizes, traits,
+// skeletons and clothing components, its ambient speeches and its streets. The game knows each model by the joaat hash of its name; the hook computes that hash.
+using System;
+
 namespace GTA5
 {
 	public enum ModelKind
@@ -36,7 +38,8 @@ namespace GTA5
 
 		/// <summary>
 		/// Words that describe the model: human, animal, male, female, police; car, bike, boat, plane, heli, train,
-		/// bicycle, quad, ambulance, firetruck, siren; and a vehicle's class, such as Super or Emergency.
+		/// bicycle, quad, ambulance, firetruck, siren, big, convertible, amphibiouscar, amphibiousquad, trailerhitch, bombbay,
+		/// tracks, diggerarm, forks, towarm; and a vehicle's class, such as Super or Emergency.
 		/// </summary>
 		public string Traits { get; }
 
@@ -51,6 +54,17 @@ namespace GTA5
 		public float TopSpeed { get; }
 
 		public bool Has(string trait) => Traits.Contains(" " + trait + " ");
+
+		/// <summary>
+		/// The bones of the model's skeleton, a bone's index being its place here: its name, the ped bone id it answers to
+		/// (0 for none) and its offset from the model's origin in meters, X to the right, Y to the front and Z up.
+		/// </summary>
+		public (string Name, ushort Id, float X, float Y, float Z)[] Bones => ModelList.Skeletons.TryGetValue(Kind, out var bones) ? Array.ConvertAll(bones, bone => (bone.Name, bone.Id, bone.X * Width, bone.Y * Length, bone.Z * Height)) : new (string, ushort, float, float, float)[0];
+
+		/// <summary>
+		/// A ped's clothing components, by component index: how many drawables each has, and how many textures each drawable.
+		/// </summary>
+		public (int Drawables, int Textures)[] Components => Kind != ModelKind.Ped ? new (int, int)[0] : Has("human") ? ModelList.HumanComponents : ModelList.AnimalComponents;
 	}
 
 	public static class ModelList
@@ -72,7 +86,16 @@ namespace GTA5
 			new ModelInfo("squalo", ModelKind.Vehicle, 2.6f, 8.0f, 2.2f, "boat Boat", 4, 30f),
 			new ModelInfo("buzzard", ModelKind.Vehicle, 2.8f, 13.0f, 3.5f, "heli Helicopter", 4, 70f),
 			new ModelInfo("duster", ModelKind.Vehicle, 11.0f, 8.0f, 3.0f, "plane Plane", 2, 60f),
-			new ModelInfo("freight", ModelKind.Vehicle, 3.0f, 18.0f, 4.5f, "train Rail", 1, 30f),
+			new ModelInfo("freight", ModelKind.Vehicle, 3.0f, 18.0f, 4.5f, "train big Rail", 1, 30f),
+			new ModelInfo("carbonizzare", ModelKind.Vehicle, 2.0f, 4.6f, 1.3f, "car convertible Sport", 2, 58f),
+			new ModelInfo("stromberg", ModelKind.Vehicle, 2.0f, 4.8f, 1.3f, "car amphibiouscar SportClassic", 2, 52f),
+			new ModelInfo("blazer5", ModelKind.Vehicle, 1.4f, 2.2f, 1.3f, "quad amphibiousquad OffRoad", 1, 30f),
+			new ModelInfo("phantom", ModelKind.Vehicle, 2.6f, 8.0f, 3.6f, "car big trailerhitch Commercial", 2, 40f),
+			new ModelInfo("towtruck", ModelKind.Vehicle, 2.5f, 7.5f, 3.0f, "car big towarm Utility", 2, 40f),
+			new ModelInfo("forklift", ModelKind.Vehicle, 1.2f, 2.4f, 2.2f, "car forks Utility", 1, 8f),
+			new ModelInfo("bulldozer", ModelKind.Vehicle, 3.2f, 7.0f, 3.6f, "car big diggerarm Industrial", 1, 10f),
+			new ModelInfo("rhino", ModelKind.Vehicle, 3.6f, 9.0f, 3.0f, "car big tracks Military", 1, 20f),
+			new ModelInfo("cuban800", ModelKind.Vehicle, 13.0f, 9.5f, 3.3f, "plane bombbay Plane", 2, 65f),
 			new ModelInfo("prop_bench_01a", ModelKind.Object, 1.8f, 0.6f, 0.9f),
 			new ModelInfo("prop_roadcone01a", ModelKind.Object, 0.4f, 0.4f, 0.7f),
 			new ModelInfo("weapon_pistol", ModelKind.Weapon, 0.1f, 0.2f, 0.1f),
@@ -80,6 +103,43 @@ namespace GTA5
 		};
 
 		public const string PlayerModel = "player_zero";
+
+		/// <summary>
+		/// The skeletons, by kind of model: each bone's name, the ped bone id it answers to and its offset from the model's
+		/// origin as parts of the model's width, length and height.
+		/// </summary>
+		public static readonly System.Collections.Generic.Dictionary<ModelKind, (string Name, ushort Id, float X, float Y, float Z)[]> Skeletons = new System.Collections.Generic.Dictionary<ModelKind, (string, ushort, float, float, float)[]>
+		{
+			[ModelKind.Ped] = new (string, ushort, float, float, float)[]
+			{
+				("SKEL_ROOT", 0, 0f, 0f, 0f), ("SKEL_Pelvis", 11816, 0f, 0f, 0.05f), ("SKEL_Spine3", 24818, 0f, 0f, 0.25f), ("SKEL_Head", 31086, 0f, 0.05f, 0.42f),
+				("SKEL_L_Hand", 18905, -0.45f, 0.1f, 0f), ("SKEL_R_Hand", 57005, 0.45f, 0.1f, 0f), ("SKEL_L_Foot", 14201, -0.2f, 0.1f, -0.48f), ("SKEL_R_Foot", 52301, 0.2f, 0.1f, -0.48f),
+			},
+			[ModelKind.Vehicle] = new (string, ushort, float, float, float)[]
+			{
+				("chassis", 0, 0f, 0f, 0f), ("door_dside_f", 0, -0.5f, 0.1f, 0f), ("door_pside_f", 0, 0.5f, 0.1f, 0f), ("bonnet", 0, 0f, 0.4f, 0.2f), ("boot", 0, 0f, -0.45f, 0.2f),
+				("wheel_lf", 0, -0.45f, 0.32f, -0.35f), ("wheel_rf", 0, 0.45f, 0.32f, -0.35f), ("wheel_lr", 0, -0.45f, -0.32f, -0.35f), ("wheel_rr", 0, 0.45f, -0.32f, -0.35f),
+			},
+		};
+
+		/// <summary>
+		/// The clothing components of human and of animal peds: how many drawables each has, and how many textures each drawable.
+		/// </summary>
+		public static readonly (int Drawables, int Textures)[] HumanComponents = { (3, 3), (1, 1), (4, 5), (5, 3), (4, 2), (1, 1), (3, 2), (2, 1), (3, 1), (1, 1), (1, 1), (6, 4) };
+
+		public static readonly (int Drawables, int Textures)[] AnimalComponents = { (1, 3) };
+
+		/// <summary>
+		/// The ambient speeches that peds say, with their lengths in seconds.
+		/// </summary>
+		public static readonly System.Collections.Generic.Dictionary<string, float> Speeches = new System.Collections.Generic.Dictionary<string, float>
+		{
+			["GENERIC_HI"] = 1.2f,
+			["GENERIC_BYE"] = 1.0f,
+			["GENERIC_THANKS"] = 1.5f,
+			["GENERIC_INSULT_HIGH"] = 2.5f,
+			["GENERIC_CURSE_HIGH"] = 2.0f,
+		};
 
 		/// <summary>
 		/// The streets: each a name and the rectangle it covers, min X, min Y, max X, max Y.

@@ -97,5 +97,38 @@ namespace RagePluginHook.Tests
                 ped.Delete();
             }
         }
+
+        [Fact]
+        public void BonesSitAtTheirOffsetsTurnWithTheEntityAndAnUnknownOneIsRefused()
+        {
+            TestGame.RunFrames(1);
+            Ped ped = NewPed(60f);
+            Vehicle car = new Vehicle(new Model("police"), new Vector3(70f, 1000f, 0f), 90f);
+            try
+            {
+                int head = ped.GetBoneIndex(PedBoneId.Head);
+                Assert.Equal(head, ped.GetBoneIndex("SKEL_Head"));
+                Assert.True(ped.IsBoneValid(PedBoneId.Head));
+                Assert.False(ped.IsBoneValid(PedBoneId.LeftPinky1));
+                Assert.Equal(ped.Height * 0.42f, ped.GetBonePosition(PedBoneId.Head).Z - ped.Position.Z, 3);
+
+                // Turned to the west, the car's left front wheel is to its south.
+                Vector3 wheel = car.GetBonePosition("wheel_lf");
+                Assert.Equal(car.Position.Y - car.Width * 0.45f, wheel.Y, 3);
+                Assert.Equal(car.Position.X - car.Length * 0.32f, wheel.X, 3);
+                car.GetBoneAxes("chassis", out Vector3 right, out Vector3 forward, out Vector3 up);
+                Assert.Equal(car.ForwardVector, forward);
+                Assert.Equal(car.Rotation, car.GetBoneRotation("door_dside_f"));
+
+                Assert.False(car.HasBone("SKEL_Head"));
+                Assert.Equal(-1, car.GetBoneIndex("SKEL_Head"));
+                Assert.Throws<ArgumentOutOfRangeException>(() => car.GetBonePosition("SKEL_Head"));
+            }
+            finally
+            {
+                ped.Delete();
+                car.Delete();
+            }
+        }
     }
 }

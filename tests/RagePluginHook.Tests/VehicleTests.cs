@@ -106,5 +106,38 @@ namespace RagePluginHook.Tests
                 bike.Delete();
             }
         }
+
+        [Fact]
+        public void TraitsComeFromTheModelAndGearsFromTheSpeedAgainstTheTopSpeed()
+        {
+            TestGame.RunFrames(1);
+            Vehicle car = NewPolice(300f);
+            Vehicle truck = new Vehicle(new Model("towtruck"), new Vector3(320f, -2000f, 0f), 0f);
+            try
+            {
+                Assert.True(truck.HasTowArm && truck.IsBig);
+                Assert.False(car.HasTowArm || car.IsBig || car.IsAmphibious);
+                Assert.Equal(6, car.NumberOfGears);
+
+                car.IsEngineOn = true;
+                car.Velocity = new Vector3(0f, car.TopSpeed * 0.45f, 0f);
+                Assert.Equal(3, car.CurrentGear);
+                Assert.Equal(0.76f, car.EngineRevolutionsRatio, 3);
+                car.Velocity = new Vector3(0f, car.TopSpeed, 0f);
+                Assert.Equal(6, car.CurrentGear);
+
+                car.Explode(false);
+                car.RepairComponents(VehicleComponents.LeftHeadLight);
+                Assert.True(car.AreAnyComponentsBroken(VehicleComponents.LeftHeadLight | VehicleComponents.RightHeadLight));
+                Assert.False(car.AreAllComponentsBroken(VehicleComponents.LeftHeadLight | VehicleComponents.RightHeadLight));
+                car.Repair();
+                Assert.False(car.AreAnyComponentsBroken(VehicleComponents.All));
+            }
+            finally
+            {
+                car.Delete();
+                truck.Delete();
+            }
+        }
     }
 }

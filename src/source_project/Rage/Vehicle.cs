@@ -22,6 +22,7 @@ namespace Rage
    Place(model, position, heading, IsVehicleModel);
    (MaxHealth, Health, EngineHealth, FuelTankHealth, FuelLevel, IsDriveable, CanTiresBurst) = (1000, 1000, 1000f, 1000f, 65f, true, true);
    LicensePlate = $"{Handle.Value % 100:D2}RPH{Handle.Value * 7919 % 1000:D3}";
+   (NumberOfGears, DriveForce) = ((byte)HandlingData.InitialDriveGears, HandlingData.InitialDriveForce);
   }
 
   /// <summary>
@@ -111,6 +112,20 @@ namespace Rage
   internal uint SirenBlippedAt { get; private set; }
 
   /// <summary>
+  /// Gets the lights that are broken, when the alarm stops sounding, and how fast the vehicle goes against its top speed, from 0 to 1.
+  /// </summary>
+  internal VehicleComponents BrokenComponents { get; private set; }
+
+  internal uint AlarmEndsAt { get; private set; }
+
+  private float SpeedRatio => TopSpeed > 0f ? Math.Min(Speed / TopSpeed, 1f) : 0f;
+
+  /// <summary>
+  /// The index of the windscreen among the windows, as in the game; cars have one.
+  /// </summary>
+  internal const int WindscreenIndex = 6;
+
+  /// <summary>
   /// Gets the doors that the model has: front left and right, rear left and right where it seats four, hood and trunk; cars only.
   /// </summary>
   internal bool HasDoor(int index) => IsCar && index >= 0 && index <= 5 && (index < 2 || index > 3 || PassengerCapacity >= 3);
@@ -194,7 +209,7 @@ namespace Rage
    set;
   }
 
-  public extern bool IsStoppedAtTrafficLights
+  public bool IsStoppedAtTrafficLights
   {
    [return: MarshalAs(UnmanagedType.U1)]
    get;
@@ -208,10 +223,10 @@ namespace Rage
    set;
   }
 
-  public extern bool IsInBurnout
+  public bool IsInBurnout
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => IsBurnoutForced;
   }
 
   public bool IsBurnoutForced
@@ -300,10 +315,10 @@ namespace Rage
    get => IsCar;
   }
 
-  public extern bool IsConvertible
+  public bool IsConvertible
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("convertible");
   }
 
   public VehicleConvertibleRoofState ConvertibleRoofState
@@ -398,7 +413,7 @@ namespace Rage
    set;
   }
 
-  public extern bool HasBeenDisabledByWater
+  public bool HasBeenDisabledByWater
   {
    [return: MarshalAs(UnmanagedType.U1)]
    get;
@@ -514,58 +529,58 @@ namespace Rage
    get => Model.Has("submarine");
   }
 
-  public extern bool IsAmphibious
+  public bool IsAmphibious
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => IsAmphibiousCar || IsAmphibiousQuadBike;
   }
 
-  public extern bool IsAmphibiousCar
+  public bool IsAmphibiousCar
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("amphibiouscar");
   }
 
-  public extern bool IsAmphibiousQuadBike
+  public bool IsAmphibiousQuadBike
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("amphibiousquad");
   }
 
-  public extern bool HasTrailerHitch
+  public bool HasTrailerHitch
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("trailerhitch");
   }
 
-  public extern bool HasBombBay
+  public bool HasBombBay
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("bombbay");
   }
 
-  public extern bool HasTracks
+  public bool HasTracks
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("tracks");
   }
 
-  public extern bool HasDiggerArm
+  public bool HasDiggerArm
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("diggerarm");
   }
 
-  public extern bool HasForks
+  public bool HasForks
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("forks");
   }
 
-  public extern bool HasTowArm
+  public bool HasTowArm
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("towarm");
   }
 
   public Vehicle TowedVehicle
@@ -579,23 +594,23 @@ namespace Rage
    get => _Mods ??= new VehicleModder(this);
   }
 
-  public extern float EngineRevolutionsRatio
+  public float EngineRevolutionsRatio
   {
-   get;
+   get => IsEngineOn ? 0.2f + 0.8f * Math.Min(1f, SpeedRatio * NumberOfGears - (CurrentGear - 1)) : 0f;
   }
 
-  public extern byte CurrentGear
+  public byte CurrentGear
   {
-   get;
+   get => (byte)Math.Min(NumberOfGears, 1 + (int)(SpeedRatio * NumberOfGears));
   }
 
-  public extern byte NumberOfGears
+  public byte NumberOfGears
   {
    get;
    set;
   }
 
-  public extern float DriveForce
+  public float DriveForce
   {
    get;
    set;
@@ -607,29 +622,30 @@ namespace Rage
    set;
   }
 
-  public extern float TowingCraneRaisedAmount
+  public float TowingCraneRaisedAmount
   {
    set;
+   internal get;
   }
 
-  public extern float SteeringScale
+  public float SteeringScale
   {
    get;
    set;
   }
 
-  public extern float SteeringAngle
+  public float SteeringAngle
   {
    get;
    set;
   }
 
-  public extern float AccelerationScale
+  public float AccelerationScale
   {
    get;
   }
 
-  public extern bool ShouldVehiclesYieldToThisVehicle
+  public bool ShouldVehiclesYieldToThisVehicle
   {
    [return: MarshalAs(UnmanagedType.U1)]
    get;
@@ -637,16 +653,16 @@ namespace Rage
    set;
   }
 
-  public extern TimeSpan AlarmTimeLeft
+  public TimeSpan AlarmTimeLeft
   {
-   get;
-   set;
+   get => AlarmEndsAt > Game.GameTime ? TimeSpan.FromMilliseconds(AlarmEndsAt - Game.GameTime) : TimeSpan.Zero;
+   set => AlarmEndsAt = Game.GameTime + (uint)Math.Max(0d, value.TotalMilliseconds);
   }
 
-  public extern bool IsAlarmSounding
+  public bool IsAlarmSounding
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => AlarmTimeLeft > TimeSpan.Zero;
   }
 
   public bool HasTrailer
@@ -655,10 +671,10 @@ namespace Rage
    get => Trailer is not null;
   }
 
-  public extern bool IsBig
+  public bool IsBig
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get;
+   get => Model.Has("big");
   }
 
   public LicensePlateType LicensePlateType
@@ -678,13 +694,13 @@ namespace Rage
    get => (VehicleClass)Array.FindIndex(Enum.GetNames(typeof(VehicleClass)), name => Model.Has(name));
   }
 
-  public extern float DesiredVerticalFlightPhase
+  public float DesiredVerticalFlightPhase
   {
    get;
    set;
   }
 
-  public extern float VerticalFlightPhase
+  public float VerticalFlightPhase
   {
    get;
    set;
@@ -714,13 +730,13 @@ namespace Rage
 
   public Ped CreateRandomDriver() { if (!IsSeatFree(-1)) return Driver; var driver = new Ped(model => model.Has("human"), GetOffsetPositionRight(-Width), Heading); driver.WarpIntoVehicle(this, -1); return driver; }
 
-  public extern void RepairComponents(VehicleComponents components);
+  public void RepairComponents(VehicleComponents components) => BrokenComponents &= ~components;
 
   [return: MarshalAs(UnmanagedType.U1)]
-  public extern bool AreAllComponentsBroken(VehicleComponents components);
+  public bool AreAllComponentsBroken(VehicleComponents components) => (BrokenComponents & components) == components;
 
   [return: MarshalAs(UnmanagedType.U1)]
-  public extern bool AreAnyComponentsBroken(VehicleComponents components);
+  public bool AreAnyComponentsBroken(VehicleComponents components) => (BrokenComponents & components) != 0;
 
   public override void MakePersistent() => base.MakePersistent();
 
@@ -732,7 +748,7 @@ namespace Rage
 
   public Vehicle FindTowTruck() => Array.Find(World.GetAllVehicles(), truck => truck.TowedVehicle == this);
 
-  public extern void Deform(Vector3 offset, float radius, float amount);
+  public void Deform(Vector3 offset, float radius, float amount) => Health = Math.Max(0, Health - (int)(amount * radius));
 
   [return: MarshalAs(UnmanagedType.U1)]
   public bool IsLockedForPlayer(Player player) => LockedForPlayers.Contains(player.Id);
@@ -758,6 +774,7 @@ namespace Rage
    foreach (VehicleDoor door in _Doors.Values) (door.IsDamaged, door.IsRemoved) = (false, false);
    foreach (VehicleWindow window in _Windows.Values) window.Repair();
    foreach (VehicleWheel wheel in _Wheels.Values) (wheel.Health, wheel.TireHealth) = (1000f, 1000f);
+   BrokenComponents = 0;
   }
 
   public void Wash() => DirtLevel = 0f;
@@ -765,13 +782,13 @@ namespace Rage
   public void Explode([MarshalAs(UnmanagedType.U1)] bool makeExplosion)
   {
    foreach (Ped occupant in Occupants) occupant.Kill();
-   (Health, EngineHealth, FuelTankHealth, IsDriveable, IsEngineOn, IsOnFire) = (0, -4000f, -1000f, false, false, true);
+   (Health, EngineHealth, FuelTankHealth, IsDriveable, IsEngineOn, IsOnFire, BrokenComponents) = (0, -4000f, -1000f, false, false, true, VehicleComponents.All);
    if (makeExplosion) World.SpawnExplosion(Position, ExplosionType.Car, 5f, true, false, 1f);
   }
 
   public void Explode() => Explode(true);
 
-  public extern void DetachWindscreen();
+  public void DetachWindscreen() => Window(WindscreenIndex).Remove();
 
   public void BlipSiren([MarshalAs(UnmanagedType.U1)] bool evenIfOn) { if (HasSiren && (evenIfOn || !IsSirenOn)) SirenBlippedAt = Game.GameTime; }
  }
@@ -1466,7 +1483,7 @@ namespace Rage
   public bool IsIntact
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get => _Index < _Vehicle.WindowCount && !_Smashed && !_Removed;
+   get => (_Index < _Vehicle.WindowCount || _Index == Vehicle.WindscreenIndex && _Vehicle.IsCar) && !_Smashed && !_Removed;
   }
 
   public void Remove() => _Removed = true;

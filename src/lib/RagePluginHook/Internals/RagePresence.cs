@@ -513,7 +513,7 @@ namespace Rage
         /// </summary>
         private Vector3 Rotate(Vector3 local) => Orientation.Rotate(local);
 
-        private static readonly Random Random = new Random();
+        private protected static readonly Random Random = new Random();
 
         /// <summary>
         /// Picks at random one of the game's models of a kind that a predicate accepts.
@@ -983,21 +983,21 @@ namespace Rage
         /// </summary>
         /// <param name="boneName">An existing bone name in this entity's model.</param>
         /// <returns>The bone index for this entity's model.</returns>
-        public extern int GetBoneIndex(string boneName);
+        public int GetBoneIndex(string boneName) => Array.FindIndex(Bones, bone => bone.Name == boneName);
 
         /// <summary>
         /// Gets the position of the specified <paramref name="boneIndex"/>.
         /// </summary>
         /// <param name="boneIndex">The skeletal bone index to get the position from.</param>
         /// <returns>The position of the given bone index for this entity.</returns>
-        public extern Vector3 GetBonePosition(int boneIndex);
+        public Vector3 GetBonePosition(int boneIndex) => GetOffsetPosition(BoneOffset(boneIndex));
  
         /// <summary>
         /// Gets the position of the specified <paramref name="boneName"/>.
         /// </summary>
         /// <param name="boneName">An existing bone name in this entity's model.</param>
         /// <returns>The position of the specified bone for this entity.</returns>
-        public extern Vector3 GetBonePosition(string boneName);
+        public Vector3 GetBonePosition(string boneName) => GetBonePosition(GetBoneIndex(boneName));
 
         /// <summary>
         /// Gets the axis directions of the specified bone in the world.
@@ -1006,7 +1006,11 @@ namespace Rage
         /// <param name="right">The <see cref="Vector3"/> pointing right of the bone.</param>
         /// <param name="forward">The <see cref="Vector3"/> pointing forward of the bone.</param>
         /// <param name="up">The <see cref="Vector3"/> pointing up of the bone.</param>
-        public extern void GetBoneAxes(int boneIndex, out Vector3 right, out Vector3 forward, out Vector3 up);
+        public void GetBoneAxes(int boneIndex, out Vector3 right, out Vector3 forward, out Vector3 up)
+        {
+            CheckBone(boneIndex);
+            (right, forward, up) = (RightVector, ForwardVector, UpVector);
+        }
 
         /// <summary>
         /// Gets the axis directions of the specified bone in the world.
@@ -1015,35 +1019,39 @@ namespace Rage
         /// <param name="right">The <see cref="Vector3"/> pointing right of the bone.</param>
         /// <param name="forward">The <see cref="Vector3"/> pointing forward of the bone.</param>
         /// <param name="up">The <see cref="Vector3"/> pointing up of the bone.</param>
-        public extern void GetBoneAxes(string boneName, out Vector3 right, out Vector3 forward, out Vector3 up);
+        public void GetBoneAxes(string boneName, out Vector3 right, out Vector3 forward, out Vector3 up) => GetBoneAxes(GetBoneIndex(boneName), out right, out forward, out up);
 
         /// <summary>
         /// Gets the <see cref="Quaternion"/> orientation of the specified bone in the world.
         /// </summary>
         /// <param name="boneIndex">A bone index of this entity's model.</param>
         /// <returns>The <see cref="Quaternion"/> of the specified bone in the world.</returns>
-        public extern Quaternion GetBoneOrientation(int boneIndex);
+        public Quaternion GetBoneOrientation(int boneIndex) => GetBoneRotation(boneIndex).ToQuaternion();
 
         /// <summary>
         /// Gets the <see cref="Quaternion"/> orientation of the specified bone in the world.
         /// </summary>
         /// <param name="boneName">An existing bone name in this entity's model.</param>
         /// <returns>The <see cref="Quaternion"/> of the specified bone in the world.</returns>
-        public extern Quaternion GetBoneOrientation(string boneName);
+        public Quaternion GetBoneOrientation(string boneName) => GetBoneOrientation(GetBoneIndex(boneName));
 
         /// <summary>
         /// Gets the <see cref="Rotator"/> orientation of the specified bone in the world.
         /// </summary>
         /// <param name="boneIndex">A bone index of this entity's model.</param>
         /// <returns>The <see cref="Rotator"/> of the specified bone in the world.</returns>
-        public extern Rotator GetBoneRotation(int boneIndex);
+        public Rotator GetBoneRotation(int boneIndex)
+        {
+            CheckBone(boneIndex);
+            return Rotation;
+        }
  
         /// <summary>
         /// Gets the <see cref="Rotator"/> orientation of the specified bone in the world.
         /// </summary>
         /// <param name="boneName">An existing bone name in this entity's model.</param>
         /// <returns>The <see cref="Rotator"/> of the specified bone in the world.</returns>
-        public extern Rotator GetBoneRotation(string boneName);
+        public Rotator GetBoneRotation(string boneName) => GetBoneRotation(GetBoneIndex(boneName));
 
 
         /// <summary>
@@ -1052,7 +1060,7 @@ namespace Rage
         /// <param name="boneIndex">A bone index for this entity instance's model.</param>
         /// <returns><see langword="true"/> if this instance has the specified bone index; otherwise, <see langword="false"/>.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public extern bool HasBone(int boneIndex);
+        public bool HasBone(int boneIndex) => boneIndex >= 0 && boneIndex < Bones.Length;
 
         /// <summary>
         /// Determines whether this instance has the specified bone name.
@@ -1060,7 +1068,31 @@ namespace Rage
         /// <param name="boneName">A bone name for this entity instance's model.</param>
         /// <returns><see langword="true"/> if this instance has the specified bone name; otherwise, <see langword="false"/>.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public extern bool HasBone(string boneName);
+        public bool HasBone(string boneName) => HasBone(GetBoneIndex(boneName));
+
+        /// <summary>
+        /// Gets the bones of this entity's model, a bone's index being its place here.
+        /// </summary>
+        internal (string Name, ushort Id, float X, float Y, float Z)[] Bones => Model.Info?.Bones ?? new (string, ushort, float, float, float)[0];
+
+        /// <summary>
+        /// Throws unless this entity's model has a bone of that index.
+        /// </summary>
+        /// <exception cref="ArgumentOutOfRangeException">The model has no bone of that index, or the name given has no bone.</exception>
+        private void CheckBone(int boneIndex)
+        {
+            if (!HasBone(boneIndex)) throw new ArgumentOutOfRangeException(nameof(boneIndex), boneIndex, $"{Model} has no bone of index {boneIndex}.");
+        }
+
+        /// <summary>
+        /// Gets the offset of a bone of this entity's model from its origin, in its axes.
+        /// </summary>
+        private Vector3 BoneOffset(int boneIndex)
+        {
+            CheckBone(boneIndex);
+            var bone = Bones[boneIndex];
+            return new Vector3(bone.X, bone.Y, bone.Z);
+        }
 
 
         /// <summary>

@@ -115,7 +115,7 @@ public sealed class HandlingData : IHandleable, IAddressable
         lock (ByHash)
         {
             if (!ByHash.TryGetValue(hash, out HandlingData handling))
-                ByHash[hash] = handling = new HandlingData(Game.EntityPoolProvider.NewHandle()) { Hash = hash, Mass = model.Width * model.Length * model.Height * 150f, TopSpeed = model.TopSpeed * 3.6f, InitialDriveGears = 6 };
+                ByHash[hash] = handling = new HandlingData(Game.EntityPoolProvider.NewHandle()) { Hash = hash, Mass = model.Width * model.Length * model.Height * 150f, TopSpeed = model.TopSpeed * 3.6f, InitialDriveGears = 6, InitialDriveForce = model.TopSpeed / 200f };
             return handling;
         }
     }
