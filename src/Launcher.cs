@@ -36,7 +36,7 @@ namespace Rage
 			process.Run();
 
 			foreach (Plugin plugin in PluginDomainLoader.LoadedPlugins)
-				PluginDomainLoader.Unload(plugin, true);
+				PluginDomainLoader.Unload(plugin, true, isTerminating: true);
 
 			Environment.Exit(0);
 		}

@@ -21,6 +21,12 @@ namespace RagePluginHook.Tests
         [ConsoleCommand(Name = "TestWeather")]
         private static void Weather(WeatherType weather) => Last = weather.ToString();
 
+        [ConsoleCommand(Name = "TestFollow")]
+        private static void Follow(Entity target, Model model) => Last = $"{target.Model.Name}|{model.Name}";
+
+        [ConsoleCommand(Name = "TestGreet")]
+        private static void Greet(Ped ped) => Last = ped.Model.Name;
+
         [ConsoleVariable("A test variable.")]
         private static int TestLevel { get; set; } = 3;
 
@@ -65,6 +71,35 @@ namespace RagePluginHook.Tests
 
             Assert.Null(Run(line));
             Assert.Contains(error, LastLogLine());
+        }
+
+        [Fact]
+        public void EntitiesAndModelsAreParsedAndAPedParameterCompletesWithPedsOnly()
+        {
+            TestGame.RunFrames(1);
+            Game.AddConsoleCommands(new[] { typeof(ConsoleTests) });
+            var car = new Vehicle(new Model("police"), new Vector3(0f, 3000f, 0f), 0f);
+            var ped = new Ped(new Model("a_f_y_tourist_01"), new Vector3(5f, 3000f, 0f), 0f);
+            try
+            {
+                Assert.Equal("police|adder", Run($"TestFollow {car.Handle} adder"));
+                Assert.Equal("a_f_y_tourist_01|bati", Run($"TestFollow {ped.Handle} {new Model("bati").Hash}"));
+                Assert.Null(Run("TestFollow 1 no_such_model"));
+                Assert.Contains("no model no_such_model", LastLogLine());
+
+                var completer = Game.Console.Commands.Find(command => command.Name == "TestGreet").Parameters[0].AutoCompleter;
+                completer.UpdateOptions();
+                Assert.Contains(completer.Options, option => option.Value == ped.Handle.ToString());
+                Assert.DoesNotContain(completer.Options, option => option.Value == car.Handle.ToString());
+
+                Assert.Null(Run("TestRecord 1 2 x f\t"));
+                Assert.EndsWith("false", LastLogLine());
+            }
+            finally
+            {
+                car.Delete();
+                ped.Delete();
+            }
         }
 
         [Fact]

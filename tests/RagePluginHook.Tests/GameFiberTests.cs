@@ -35,6 +35,17 @@ namespace RagePluginHook.Tests
         }
 
         [Fact]
+        public void WaitUntilTimesOutWhileTheFrameWaitsForIt()
+        {
+            TestGame.RunFrames(1);
+            bool gaveUp = false;
+            GameFiber.StartNew(() => { GameFiber.WaitUntil(() => false, 200); gaveUp = true; });
+
+            Assert.True(System.Threading.Tasks.Task.Run(() => TestGame.RunFrames(1)).Wait(5000));
+            Assert.True(gaveUp);
+        }
+
+        [Fact]
         public void SleepWaitsForGameTimeNotFrames()
         {
             bool woke = false;

@@ -11,6 +11,7 @@ namespace RagePluginHook.Tests
         {
             public SettingsForm()
             {
+                Text = "Settings";
                 ClientSize = new System.Drawing.Size(300, 200);
                 Controls.Add(new WinForms.Label { Text = "Volume", Left = 10, Top = 20, Width = 80, Height = 20 });
                 Controls.Add(new WinForms.Button { Text = "Save", Left = 100, Top = 150, Width = 90, Height = 30 });
@@ -19,12 +20,15 @@ namespace RagePluginHook.Tests
         }
 
         [Fact]
-        public void AWindowsFormsTypeBecomesACanvasWithItsLabelsAndButtons()
+        public void AWindowsFormsTypeBecomesACanvasWithAWindowOfItsLabelsAndButtons()
         {
             var form = new GwenForm(typeof(SettingsForm));
-            var controls = form.InternalCanvas.Children;
+            var controls = form.Window.Children;
 
             Assert.Equal(300, form.InternalCanvas.Width);
+            Assert.Equal("Settings", form.Window.Caption);
+            form.Position = new System.Drawing.Point(40, 50);
+            Assert.Equal(new System.Drawing.Point(40, 50), form.Position);
             Assert.Equal(2, controls.Count);
             Assert.IsType<Gwen.Control.Label>(controls[0]);
             Assert.Equal("Volume", controls[0].Text);

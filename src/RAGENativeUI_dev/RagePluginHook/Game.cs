@@ -53,6 +53,7 @@ namespace Rage
 		public static void LogAndNotifyHandled(Exception exception)
 		{
 			LogTrivial($"Handled exception: {exception}");
+			DisplayNotification(exception.Message);
 		}
 
 		private static readonly object LogLock = new object();
@@ -1142,10 +1143,13 @@ namespace Rage
 		/// </summary>
 		private static void RunOnStaThread(Action action)
 		{
-			var thread = new System.Threading.Thread(() => action());
+			// What the action throws reaches the caller, who can catch it.
+			Exception thrown = null;
+			var thread = new System.Threading.Thread(() => { try { action(); } catch (Exception exception) { thrown = exception; } });
 			thread.SetApartmentState(System.Threading.ApartmentState.STA);
 			thread.Start();
 			thread.Join();
+			if (thrown != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(thrown).Throw();
 		}
 
 		/// <summary>

@@ -98,6 +98,12 @@ namespace Rage
 		{
 			try
 			{
+				if (line.EndsWith("\t"))
+				{
+					Complete(line.TrimEnd('\t'));
+					return;
+				}
+
 				List<string> words = Split(line);
 				if (words.Count == 0) return;
 
@@ -117,6 +123,29 @@ namespace Rage
 			catch (Exception exception) when (exception is FormatException || exception is ArgumentException)
 			{
 				Print($"Error: {exception.Message}");
+			}
+		}
+
+		/// <summary>
+		/// Prints the options that the auto-completer of the parameter being typed gives for the word being typed, and runs nothing.
+		/// </summary>
+		private void Complete(string line)
+		{
+			List<string> words = Split(line);
+			if (line.Length == 0 || char.IsWhiteSpace(line[line.Length - 1])) words.Add(string.Empty);
+			if (words.Count < 2) return;
+
+			int index = words.Count - 2;
+			var completers = new List<ConsoleCommandParameterAutoCompleter>();
+			lock (Commands) completers.AddRange(Commands.Where(command => string.Equals(command.Name, words[0], StringComparison.OrdinalIgnoreCase) && index < command.Parameters.Count).Select(command => command.Parameters[index].AutoCompleter));
+			lock (Variables) completers.AddRange(Variables.Where(variable => string.Equals(variable.Name, words[0], StringComparison.OrdinalIgnoreCase) && index == 0).Select(variable => variable.AutoCompleter));
+
+			var printed = new HashSet<string>();
+			foreach (ConsoleCommandParameterAutoCompleter completer in completers.Where(completer => completer != null))
+			{
+				completer.UpdateOptions();
+				foreach (AutoCompleteOption option in completer.GetApplicableOptions(words[words.Count - 1]))
+					if (printed.Add(option.Value)) Print(option.Description == null ? option.Text : $"{option.Text} - {option.Description}");
 			}
 		}
 
@@ -179,7 +208,7 @@ namespace Rage
 
 		protected override void InitializeHookCommands()
 		{
-			foreach (string name in new[] { nameof(LoadPlugin), nameof(UnloadPlugin) })
+			foreach (string name in new[] { nameof(LoadPlugin), nameof(UnloadPlugin), nameof(RunCodeSnippet) })
 			{
 				MethodInfo method = typeof(GameConsole).GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic);
 				Add(ConsoleCommand.FromMethod(method, method.GetCustomAttribute<ConsoleCommandAttribute>()));
@@ -187,6 +216,7 @@ namespace Rage
 
 			Commands[0].Parameters[0].AutoCompleter = new ConsoleCommandPluginFileNameParameterAutoCompleter(typeof(string));
 			Commands[1].Parameters[0].AutoCompleter = new ConsoleCommandLoadedPluginFileNameParameterAutoCompleter(typeof(string));
+			Commands[2].Parameters[0].AutoCompleter = new ConsoleCommandCodeSnippetFileNameParameterAutoCompleter(typeof(string));
 		}
 
 		[ConsoleCommand("Loads a plugin from the Plugins folder.")]
@@ -203,6 +233,27 @@ namespace Rage
 			Plugin plugin = Array.Find(PluginDomainLoader.LoadedPlugins, loaded => string.Equals(loaded.FileName, fileName, StringComparison.OrdinalIgnoreCase));
 			if (plugin != null) Hook.Post(() => PluginDomainLoader.Unload(plugin, true));
 			else Game.Console.Print($"Error: no loaded plugin has the file name {fileName}.");
+		}
+
+		[ConsoleCommand("Compiles a C# snippet from the snippets folder, a static class with a static Main(), and runs its Main.")]
+		private static void RunCodeSnippet([ConsoleCommandParameter("The snippet's file name.", NoAutoCompletion = true)] string fileName)
+		{
+			string path = Path.Combine(new ConsoleCommandCodeSnippetFileNameParameterAutoCompleter(typeof(string)).Folder, fileName);
+			if (!File.Exists(path))
+			{
+				Game.Console.Print($"Error: there is no snippet {path}.");
+				return;
+			}
+
+			var options = new System.CodeDom.Compiler.CompilerParameters(new[] { "System.dll", "System.Core.dll", typeof(Game).Assembly.Location }) { GenerateInMemory = true };
+			System.CodeDom.Compiler.CompilerResults results = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromFile(options, path);
+			System.CodeDom.Compiler.CompilerError[] errors = results.Errors.Cast<System.CodeDom.Compiler.CompilerError>().Where(error => !error.IsWarning).ToArray();
+			foreach (System.CodeDom.Compiler.CompilerError error in errors) Game.Console.Print($"{fileName}({error.Line},{error.Column}): error {error.ErrorNumber}: {error.ErrorText}");
+			if (errors.Length > 0) return;
+
+			MethodInfo main = results.CompiledAssembly.GetTypes().Where(type => type.IsAbstract && type.IsSealed).Select(type => type.GetMethod("Main", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null)).FirstOrDefault(method => method != null);
+			if (main != null) ((Action)Delegate.CreateDelegate(typeof(Action), main))();
+			else Game.Console.Print($"Error: {fileName} has no static class with a static Main().");
 		}
 
 		protected override void InitializeHookVariables()

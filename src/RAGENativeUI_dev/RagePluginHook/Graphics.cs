@@ -39,6 +39,7 @@ namespace Rage
 		/// <exception cref="T:System.FormatException">The mandatory <paramref name="fontName" /> is not found in the font library.</exception>
 		public void DrawText(string text, string fontName, float fontSize, PointF position, Color color, RectangleF clipRectangle)
 		{
+			CheckFont(fontName);
 			AddDrawCall(GraphicsDrawCall.DrawTextClipping, text, fontName, fontSize, position, color, clipRectangle);
 		}
 
@@ -54,6 +55,7 @@ namespace Rage
 		/// <exception cref="T:System.FormatException">The mandatory <paramref name="fontName" /> is not found in the font library.</exception>
 		public void DrawText(string text, string fontName, float fontSize, PointF position, Color color)
 		{
+			CheckFont(fontName);
 			AddDrawCall(GraphicsDrawCall.DrawText, text, fontName, fontSize, position, color);
 		}
 
@@ -275,6 +277,22 @@ namespace Rage
 		/// <summary>
 		/// Internal use only.
 		/// </summary>
+		/// <summary>
+		/// Throws, as <see cref="DrawText(string, string, float, PointF, Color)"/> promises, for a font that the game's screen can't find.
+		/// </summary>
+		/// <exception cref="FormatException"><paramref name="fontName"/> is not found in the font library.</exception>
+		private static void CheckFont(string fontName)
+		{
+			try
+			{
+				GTA5.Screen.CreateFont(fontName, 1f).Dispose();
+			}
+			catch (ArgumentException exception)
+			{
+				throw new FormatException($"The font \"{fontName}\" is not found in the font library.", exception);
+			}
+		}
+
 		protected void AddDrawCall(GraphicsDrawCall drawCall, params object[] arguments)
 		{
 			Hook.Process.Screen.Add((int)drawCall, arguments);

@@ -24,6 +24,7 @@ namespace Rage.Forms
         public GwenForm(Type windowsFormsBase)
         {
             _InternalCanvas = GwenUtils.Instance.Create(windowsFormsBase);
+            _Window = (WindowControl)_InternalCanvas.Children[0];
 
             InitializeLayout();
 

@@ -12,7 +12,7 @@ namespace Gwen.UnitTest
     /// </summary>
     public sealed class GwenUtils
     {
-        private readonly List<Canvas> _Shown = new List<Canvas>();
+        private readonly List<(Canvas Canvas, Rage.Plugin Plugin)> _Shown = new List<(Canvas, Rage.Plugin)>();
         private readonly GraphicsRenderer _Renderer = new GraphicsRenderer();
         private bool _WasMouseDown;
 
@@ -33,7 +33,8 @@ namespace Gwen.UnitTest
         public Skin.Base Skin { get; }
 
         /// <summary>
-        /// Creates a canvas from a Windows Forms form type: its size, and its labels and buttons as Gwen controls with their positions, sizes and texts.
+        /// Creates a canvas from a Windows Forms form type: its size, and one window captioned with the form's text that holds
+        /// its labels and buttons as Gwen controls with their positions, sizes and texts.
         /// </summary>
         /// <param name="windowsFormsBase">The <see cref="System.Windows.Forms.Form"/>-based type to build the canvas from.</param>
         public Canvas Create(Type windowsFormsBase)
@@ -41,13 +42,14 @@ namespace Gwen.UnitTest
             using var form = (System.Windows.Forms.Form)Activator.CreateInstance(windowsFormsBase);
             var canvas = new Canvas(Skin);
             canvas.SetSize(form.ClientSize.Width, form.ClientSize.Height);
+            var window = new WindowControl(canvas, form.Text, false);
 
             foreach (System.Windows.Forms.Control control in form.Controls)
             {
                 Base created = control switch
                 {
-                    System.Windows.Forms.Button => new Button(canvas),
-                    System.Windows.Forms.Label => new Label(canvas),
+                    System.Windows.Forms.Button => new Button(window),
+                    System.Windows.Forms.Label => new Label(window),
                     _ => null,
                 };
 
@@ -59,20 +61,24 @@ namespace Gwen.UnitTest
         }
 
         /// <summary>
-        /// Draws a canvas each frame from now on.
+        /// Draws a canvas each frame from now on, while the plugin that shows it stays loaded.
         /// </summary>
         internal void Shown(Canvas canvas)
         {
             lock (_Shown)
             {
-                if (!_Shown.Contains(canvas)) _Shown.Add(canvas);
+                if (!_Shown.Exists(shown => shown.Canvas == canvas)) _Shown.Add((canvas, Rage.GameFiber.Current?.Plugin));
             }
         }
 
         private void Render(object sender, Rage.GraphicsEventArgs e)
         {
             Canvas[] shown;
-            lock (_Shown) shown = _Shown.ToArray();
+            lock (_Shown)
+            {
+                _Shown.RemoveAll(shown => shown.Plugin != null && Array.IndexOf(Rage.PluginDomainLoader.LoadedPlugins, shown.Plugin) < 0);
+                shown = _Shown.ConvertAll(shown => shown.Canvas).ToArray();
+            }
 
             Rage.MouseState mouse = Rage.Game.GetMouseState();
             bool clicked = mouse.IsLeftButtonDown && !_WasMouseDown;

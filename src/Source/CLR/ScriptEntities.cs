@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.IO.Compression;
+using System.Linq;
 using System.Management;
 using System.Reflection;
 using System.Runtime.ConstrainedExecution;
@@ -144,7 +145,7 @@ namespace Rage.ConsoleCommands
 		/// <param name="parameterType">The console command parameter <see cref="Type"/>.</param>
 		internal static Attributes.ConsoleCommandParameterAutoCompleterTypesAttribute FindConsoleCommandParameterAutoCompleterTypesAttributeFromConsoleCommandParameterType(Type parameterType)
 		{
-			var types = new List<Type>();
+			var types = new List<(Type Type, int Distance)>();
 
 			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
 			{
@@ -158,11 +159,23 @@ namespace Rage.ConsoleCommands
 
 					var attribute = type.GetCustomAttribute<Attributes.ConsoleCommandParameterAutoCompleterAttribute>();
 					if (attribute?.SupportedTypes != null && Array.Exists(attribute.SupportedTypes, supported => supported.IsAssignableFrom(parameterType)))
-						types.Add(type);
+						types.Add((type, attribute.SupportedTypes.Where(supported => supported.IsAssignableFrom(parameterType)).Min(supported => BaseTypeSteps(parameterType, supported))));
 				}
 			}
 
-			return new Attributes.ConsoleCommandParameterAutoCompleterTypesAttribute(types.ToArray());
+			// The completer whose supported type is nearest to the parameter's type comes first: a Ped's before an Entity's.
+			return new Attributes.ConsoleCommandParameterAutoCompleterTypesAttribute(types.OrderBy(found => found.Distance).Select(found => found.Type).ToArray());
+		}
+
+		/// <summary>
+		/// Counts the steps from a type up its base types to another, or <see cref="int.MaxValue"/> where the other is not among them, as an interface.
+		/// </summary>
+		private static int BaseTypeSteps(Type type, Type baseType)
+		{
+			int steps = 0;
+			for (Type? current = type; current != null; current = current.BaseType, steps++)
+				if (current == baseType) return steps;
+			return int.MaxValue;
 		}
 
 		internal static ArgumentNullException CreateArgumentNullException(string parameterName) => new ArgumentNullException(parameterName);
@@ -456,6 +469,26 @@ namespace Rage.ConsoleCommands.ArgumentParsers
         public sealed override object Parse(string argument) => Game.EntityPoolProvider.Get(uint.Parse(argument)) as Ped ?? throw new ArgumentException($"No ped has the id {argument}.");
     }
     
+	[Attributes.ConsoleCommandArgumentParser(new[] { typeof(Entity) })]
+    public sealed class ConsoleCommandArgumentParserEntity : ConsoleCommandArgumentParser
+    {
+        /// <summary>
+        /// Parses the specified argument.
+        /// </summary>
+        /// <param name="argument"></param>
+        public sealed override object Parse(string argument) => Game.EntityPoolProvider.Get(uint.Parse(argument)) as Entity ?? throw new ArgumentException($"No entity has the id {argument}.");
+    }
+
+	[Attributes.ConsoleCommandArgumentParser(new[] { typeof(Model) })]
+    public sealed class ConsoleCommandArgumentParserModel : ConsoleCommandArgumentParser
+    {
+        /// <summary>
+        /// Parses the specified argument: a model's name or hash.
+        /// </summary>
+        /// <param name="argument"></param>
+        public sealed override object Parse(string argument) => (uint.TryParse(argument, out uint hash) ? new Model(hash) : new Model(argument)) is Model model && model.IsValid ? model : throw new ArgumentException($"The game has no model {argument}.");
+    }
+
 	[Attributes.ConsoleCommandArgumentParser(new[] { typeof(Vehicle) })]
     public sealed class ConsoleCommandArgumentParserVehicle : ConsoleCommandArgumentParser
     {

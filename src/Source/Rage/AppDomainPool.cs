@@ -49,7 +49,11 @@ namespace Rage
         /// <param name="appDomainName">The name of the app domain to get or create.</param>
         public void RequestNamedAppDomain(string appDomainName)
         {
-            _ThreadDomains[Environment.CurrentManagedThreadId] = _NamedDomains.GetOrAdd(appDomainName, name => AppDomain.CreateDomain(name));
+            AppDomain named = _NamedDomains.GetOrAdd(appDomainName, name => AppDomain.CreateDomain(name)), replaced = null;
+            _ThreadDomains.AddOrUpdate(Environment.CurrentManagedThreadId, named, (_, previous) => { replaced = previous; return named; });
+
+            // The pool's domain that the thread had goes back to the pool, for Dispose to unload with the others.
+            if (replaced != null && !_NamedDomains.Values.Contains(replaced)) _Pool.Enqueue(replaced);
         }
 
         /// <summary>

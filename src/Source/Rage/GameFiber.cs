@@ -281,8 +281,9 @@ namespace Rage
 		/// <param name="timeOut">The <see cref="System.Int32"/> representation of the duration (in seconds) to exit sleeping.  Specifying -1 for TimeOut will have the thread sleep indefinitely until the condition is met.</param>
 		public static void WaitUntil(System.Func<bool> condition, int timeOut)
 		{
-			ulong start = Game.TickCount;
-			while (!condition() && (timeOut < 0 || Game.TickCount - start < (ulong)timeOut)) Thread.Sleep(1);
+			// The game's clock stands still while the frame waits here, so the wait is measured by a clock of its own.
+			var waited = System.Diagnostics.Stopwatch.StartNew();
+			while (!condition() && (timeOut < 0 || waited.ElapsedMilliseconds < timeOut)) Thread.Sleep(1);
 		}
 
 		/// <summary>

@@ -96,9 +96,10 @@ namespace Rage
 		}
 
 		/// <summary>
-		/// Unloads a plugin: runs its exit point when asked, aborts its fibers and deletes what it created and did not make persistent.
+		/// Unloads a plugin: runs its exit point when asked, telling it whether the hook is terminating, aborts its fibers and deletes
+		/// what it created and did not make persistent.
 		/// </summary>
-		internal static void Unload(Plugin plugin, bool runExitPoint)
+		internal static void Unload(Plugin plugin, bool runExitPoint, bool isTerminating = false)
 		{
 			lock (Plugins)
 			{
@@ -109,7 +110,7 @@ namespace Rage
 
 			try
 			{
-				if (runExitPoint) exitPoint?.Invoke(null, exitPoint.GetParameters().Length == 1 ? new object[] { false } : null);
+				if (runExitPoint) exitPoint?.Invoke(null, exitPoint.GetParameters().Length == 1 ? new object[] { isTerminating } : null);
 			}
 			catch (TargetInvocationException exception)
 			{

@@ -35,6 +35,11 @@ namespace Rage.ConsoleCommands.AutoCompleters
         /// <summary>
         /// Sets the predicate that checks each file found for whether to add it to the options.
         /// </summary>
+        /// <summary>
+        /// Gets the folder whose files this completes.
+        /// </summary>
+        internal string Folder => BuildForFileDirectory;
+
         protected Predicate<string> Predicate
         {
             set => BuildForPredicate = value;
