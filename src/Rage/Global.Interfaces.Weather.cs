@@ -124,7 +124,7 @@ namespace Rage
 			}
 		}
 
-		private static bool Intersects(Entity entity, TraceFlags flags) =>
+		private static bool Intersects(Entity entity, TraceFlags flags) => entity.IsCollisionEnabled &&
 			(flags & (entity is Ped ? TraceFlags.IntersectPeds | TraceFlags.IntersectRagdolls : entity is Vehicle ? TraceFlags.IntersectVehicles : TraceFlags.IntersectObjects)) != 0;
 
 		private static MaterialHash MaterialOf(Entity entity) => entity is Ped ? MaterialHash.Flesh : entity is Vehicle ? MaterialHash.CarMetal : MaterialHash.Concrete;
@@ -302,7 +302,12 @@ namespace Rage
 		#region Miscellaneous Methods
 
 		public static void SpawnExplosion(Vector3 position, ExplosionType explosionType, float radius, bool audible, bool invisible, float cameraShakeAmount) => SpawnExplosion(position, (int)explosionType, radius, audible, invisible, cameraShakeAmount);
-		public static void SpawnExplosion(Vector3 position, int explosionType, float radius, bool audible, bool invisible, float cameraShakeAmount)
+		public static void SpawnExplosion(Vector3 position, int explosionType, float radius, bool audible, bool invisible, float cameraShakeAmount) => SpawnExplosion(position, radius, null);
+
+		/// <summary>
+		/// Spawns an explosion that an entity, if any, is behind: each entity within the radius but that one has been damaged by it.
+		/// </summary>
+		internal static void SpawnExplosion(Vector3 position, float radius, Entity culprit)
 		{
 			// Each entity within the radius loses health, all of it within half the radius, and catches fire unless it is proof.
 			foreach (Entity entity in GetEntities(position, radius, GetEntitiesFlags.ConsiderAllPeds | GetEntitiesFlags.ConsiderAllVehicles | GetEntitiesFlags.ConsiderAllObjects))
@@ -311,6 +316,7 @@ namespace Rage
 				entity.Health = Math.Max(0, entity.Health - (int)(entity.MaxHealth * 2f * (1f - entity.DistanceTo(position) / Math.Max(radius, 0.01f))));
 				if (!entity.IsFireProof) entity.IsOnFire = true;
 				(entity as Ped)?.HurtAt(position);
+				if (culprit != null && entity != culprit) entity.DamagedBy(culprit);
 			}
 		}
 		public static uint AddSpeedZone(Vector3 position, float radius, float maxSpeed) { lock (SpeedZones) { SpeedZones[++_LastSpeedZone] = (position, radius, maxSpeed); return _LastSpeedZone; } }

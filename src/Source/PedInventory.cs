@@ -74,6 +74,7 @@ namespace Rage
         /// <exclude />
         public WeaponDescriptor GiveNewWeapon(WeaponDescriptor weapon, short ammoCount, bool equipNow)
         {
+            if (!weapon.Asset.IsValid) throw new ArgumentException($"0x{weapon.Asset.Hash:X8} is not a weapon of the game.", nameof(weapon));
             WeaponDescriptor given = Weapons.FirstOrDefault(owned => owned.Hash == weapon.Hash) ?? Weapons.Add(weapon.Hash);
             given.Ammo = (short)Math.Min(given.Ammo + ammoCount, given.MaximumAmmo);
             given.LoadedAmmo = Math.Min(given.Ammo, given.MagazineSize);
@@ -91,11 +92,12 @@ namespace Rage
         internal Dictionary<uint, List<string>> Components { get; } = new Dictionary<uint, List<string>>();
 
         /// <summary>
-        /// Puts a weapon of the inventory in the ped's hand, as a weapon object attached to it, or empties the hand.
+        /// Puts a weapon of the inventory in the ped's hand, as a weapon object attached to it, or empties the hand; the
+        /// inventory's own descriptor of that weapon is the one equipped.
         /// </summary>
         private void Equip(WeaponDescriptor weapon)
         {
-            if (weapon != null && !Weapons.Contains(weapon)) throw new ArgumentException($"{Ped} does not have {weapon.Hash}.", nameof(weapon));
+            if (weapon != null) weapon = Weapons.FirstOrDefault(owned => owned.Hash == weapon.Hash) ?? throw new ArgumentException($"{Ped} does not have {weapon.Hash}.", nameof(weapon));
             if (_EquippedObject.Exists()) _EquippedObject.Delete();
 
             _Equipped = weapon;

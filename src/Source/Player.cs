@@ -35,7 +35,7 @@ namespace Rage
         public Ped Character { get; set; }
 
         /// <exclude />
-        public Model Model { get; set; }
+        public Model Model { get => Character.Model; set => Character.Model = value; }
 
         /// <exclude />
         public bool HasControl { get; set; }

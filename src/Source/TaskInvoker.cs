@@ -18,9 +18,9 @@ namespace Rage
         public Ped Ped { get; }
 
         /// <summary>
-        /// Gets the task that the ped performs, if any.
+        /// Gets the task that the ped performs, if any: an animation that is not looped ends at its end.
         /// </summary>
-        public Task CurrentTask { get; private set; }
+        public Task CurrentTask { get => field is AnimationTask { HasEnded: true } ? null : field; private set; }
 
         private T Start<T>(T task) where T : Task
         {
@@ -34,7 +34,7 @@ namespace Rage
         public AnimationTask PlayAnimation(AnimationDictionary animationDictionary, string animationName, float blendInSpeed, AnimationFlags flags)
         {
             if (!animationDictionary.IsLoaded) animationDictionary.Load();
-            return Start(new AnimationTask(Ped, ++_LastId, animationDictionary, animationName));
+            return Start(new AnimationTask(Ped, ++_LastId, animationDictionary, animationName) { Flags = flags });
         }
 
         /// <summary>

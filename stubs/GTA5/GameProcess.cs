@@ -1,4 +1,5 @@
-// Stands in for the game: its clock and frames, its player's model and spawn point, and its window.
+// Stands in for the game: its clock and frames, its player's model and spawn point, its respawn of a dead player, and
+// its window.
 // Each frame the game advances its clock and calls whatever hooked its Frame event; it is not a game:
 // no physics, AI or 3D.
 using System;
@@ -69,6 +70,43 @@ namespace GTA5
 		public GameProcess() => Screen = new Screen(this);
 
 		/// <summary>
+		/// The game's respawn: a dead player is respawned through this event <see cref="RespawnDelay"/> milliseconds after dying,
+		/// unless the automatic respawn is disabled; the screen fades out on death when asked, and back in after the respawn.
+		/// Whoever hooks the game tells it each frame whether the player is dead and how it wants the respawn.
+		/// </summary>
+		public event Action Respawn;
+
+		public const int RespawnDelay = 3000;
+
+		public bool IsPlayerDead { get; set; }
+
+		public bool IsAutomaticRespawnDisabled { get; set; }
+
+		public bool FadeScreenOutOnDeath { get; set; }
+
+		private uint? _DiedAt;
+
+		private void UpdateRespawn()
+		{
+			if (!IsPlayerDead)
+			{
+				_DiedAt = null;
+				return;
+			}
+
+			if (_DiedAt == null)
+			{
+				_DiedAt = GameTime;
+				if (FadeScreenOutOnDeath) Screen.StartFade(true, 1000);
+			}
+
+			if (IsAutomaticRespawnDisabled || GameTime - _DiedAt < RespawnDelay) return;
+			(_DiedAt, IsPlayerDead) = (null, false);
+			Respawn?.Invoke();
+			if (FadeScreenOutOnDeath) Screen.StartFade(false, 1000);
+		}
+
+		/// <summary>
 		/// Runs one frame that lasted <paramref name="frameTime"/> seconds.
 		/// </summary>
 		public void RunFrame(float frameTime)
@@ -77,6 +115,7 @@ namespace GTA5
 			FrameCount++;
 			if (!IsPaused) _GameTime += frameTime * 1000.0 * TimeScale;
 			Screen.BeginFrame();
+			UpdateRespawn();
 			Frame?.Invoke();
 		}
 

@@ -1,5 +1,6 @@
-// Stands in for the game: the keyboard and mouse state that its window receives, and the table of the controls that
-// a keyboard drives (by the game's control index) with the key bound to each; the other controls never fire.
+// Stands in for the game: the keyboard and mouse state that its window receives, a controller (none is connected
+// unless a test connects one), and the table of the controls that a keyboard drives (by the game's control index) with
+// the key bound to each; the other controls never fire.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -36,6 +37,13 @@ namespace GTA5
 		public Point MousePosition { get; private set; }
 
 		public MouseButtons MouseButtonsDown { get; private set; }
+
+		/// <summary>
+		/// Whether a controller is connected, and the buttons held on it, as the game's button flags.
+		/// </summary>
+		public bool IsControllerConnected { get; set; }
+
+		public int ControllerButtonsDown { get; set; }
 
 		public void SetKey(Keys key, bool down)
 		{

@@ -423,6 +423,7 @@ namespace Rage
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get;
+			internal set;
 		}
 
 		/// <summary>
@@ -684,7 +685,7 @@ namespace Rage
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool IsControllerButtonDown(ControllerButtons controllerButton)
 		{
-			return false;
+			return (Hook.ControllerButtonsDown & controllerButton) != 0 && (Hook.ControllerButtonsDownBefore & controllerButton) == 0;
 		}
 
 		/// <summary>
@@ -694,7 +695,7 @@ namespace Rage
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool IsControllerButtonDownRightNow(ControllerButtons controllerButton)
 		{
-			return false;
+			return Hook.Process.Input.IsControllerConnected && (Hook.Process.Input.ControllerButtonsDown & (int)controllerButton) != 0;
 		}
 
 		/// <summary>
@@ -758,6 +759,7 @@ namespace Rage
 			float[] spawn = Hook.Process.SpawnPoint;
 			LocalPlayer.Character.Position = new Vector3(spawn[0], spawn[1], spawn[2]);
 			LocalPlayer.Character.Heading = spawn[3];
+			LocalPlayer.Character.Resurrect();
 		}
 
 		/// <summary>

@@ -58,7 +58,7 @@ namespace Rage
 		public Ped Leader
 		{
 			get;
-			set;
+			set { int follower = field is null ? -1 : _Followers.IndexOf(value); if (follower >= 0) _Followers[follower] = field; field = value; }
 		}
 
 		/// <summary>

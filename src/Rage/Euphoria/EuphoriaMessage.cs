@@ -22,6 +22,13 @@ namespace Rage.Euphoria
         {
             _Name = name;
 
+            // A new message starts from its parameters' defaults.
+            foreach (PropertyInfo property in GetType().GetProperties())
+            {
+                if (property.CanWrite && property.GetCustomAttribute<Attributes.EuphoriaParameterAttribute>()?.DefaultValue is { } defaultValue)
+                    property.SetValue(this, Convert.ChangeType(defaultValue, property.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
+            }
+
             if (startNow) NativeFunction.Natives.StartNewOverrideMessage();
         }
 

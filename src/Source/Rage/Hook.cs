@@ -18,6 +18,13 @@ namespace Rage
 		/// </summary>
 		internal static HashSet<Keys> KeysDown { get; private set; } = new HashSet<Keys>();
 
+		/// <summary>
+		/// Gets the controller buttons down at this frame and at the last one.
+		/// </summary>
+		internal static ControllerButtons ControllerButtonsDown { get; private set; }
+
+		internal static ControllerButtons ControllerButtonsDownBefore { get; private set; }
+
 		internal static HashSet<Keys> KeysDownBefore { get; private set; } = new HashSet<Keys>();
 
 		/// <summary>
@@ -49,6 +56,9 @@ namespace Rage
 			KeysDownBefore = KeysDown;
 			KeysDown = new HashSet<Keys>(Process.Input.GetKeysDown());
 			MouseWheelDelta = Process.Input.TakeMouseWheelDelta();
+			Game.IsControllerConnected = Process.Input.IsControllerConnected;
+			ControllerButtonsDownBefore = ControllerButtonsDown;
+			ControllerButtonsDown = Game.IsControllerConnected ? (ControllerButtons)Process.Input.ControllerButtonsDown : ControllerButtons.None;
 			lock (DisabledControls) DisabledControls.Clear();
 
 			Game.IsControlKeyDownRightNow = KeysDown.Overlaps(new[] { Keys.ControlKey, Keys.LControlKey, Keys.RControlKey });
@@ -76,9 +86,14 @@ namespace Rage
 			UpdateClock();
 			Game.UpdateFade();
 			process.Frame += OnFrame;
+			process.Respawn += Game.HandleRespawn;
+
+			// The game's cameras follow the entities whose state the hook keeps.
+			GTA5.CameraNatives.EntityOffsetPosition = (handle, offset) =>
+				Game.EntityPoolProvider.Get(handle) is Entity entity && entity.IsValid() && entity.GetOffsetPosition(new Vector3(offset[0], offset[1], offset[2])) is Vector3 position ? new[] { position.X, position.Y, position.Z } : null;
 
 			float[] spawn = process.SpawnPoint;
-			Game.LocalPlayer = new Player(0) { Model = process.PlayerModel, HasControl = true };
+			Game.LocalPlayer = new Player(0) { HasControl = true };
 			Game.LocalPlayer.Character = new Ped(process.PlayerModel, new Vector3(spawn[0], spawn[1], spawn[2]), spawn[3]);
 		}
 
@@ -91,6 +106,8 @@ namespace Rage
 		{
 			Process.TimeScale = Game.TimeScale;
 			Process.IsPaused = Game.IsPaused;
+			Process.IsPlayerDead = Game.LocalPlayer?.Character is Ped player && player.Exists() && player.IsDead;
+			(Process.IsAutomaticRespawnDisabled, Process.FadeScreenOutOnDeath) = (Game.DisableAutomaticRespawn, Game.FadeScreenOutOnDeath);
 			Game.TickCount = Process.TickCount;
 			Game.GameTime = Process.GameTime;
 			Game.FrameCount = Process.FrameCount;

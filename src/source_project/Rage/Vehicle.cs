@@ -22,7 +22,7 @@ namespace Rage
    Place(model, position, heading, IsVehicleModel);
    (MaxHealth, Health, EngineHealth, FuelTankHealth, FuelLevel, IsDriveable, CanTiresBurst) = (1000, 1000, 1000f, 1000f, 65f, true, true);
    LicensePlate = $"{Handle.Value % 100:D2}RPH{Handle.Value * 7919 % 1000:D3}";
-   (NumberOfGears, DriveForce) = ((byte)HandlingData.InitialDriveGears, HandlingData.InitialDriveForce);
+   (NumberOfGears, DriveForce, TopSpeed) = ((byte)HandlingData.InitialDriveGears, HandlingData.InitialDriveForce, Model.Info.TopSpeed);
   }
 
   /// <summary>
@@ -429,14 +429,14 @@ namespace Rage
 
   public HandlingData HandlingData
   {
-   get => HandlingData.GetByHash(Model.Hash);
+   get => field ?? HandlingData.GetByHash(Model.Hash);
    set;
   }
 
   public Vehicle Trailer
   {
    get;
-   set;
+   set { if (field != value) field?.Detach(); value?.AttachTo(this, 0, new Vector3(0f, -(Length + value.Length) / 2f, 0f), Rotator.Zero); field = value; }
   }
 
   public Color PrimaryColor
@@ -618,7 +618,7 @@ namespace Rage
 
   public float TopSpeed
   {
-   get => Model.Info?.TopSpeed ?? 0f;
+   get;
    set;
   }
 
@@ -783,7 +783,7 @@ namespace Rage
   {
    foreach (Ped occupant in Occupants) occupant.Kill();
    (Health, EngineHealth, FuelTankHealth, IsDriveable, IsEngineOn, IsOnFire, BrokenComponents) = (0, -4000f, -1000f, false, false, true, VehicleComponents.All);
-   if (makeExplosion) World.SpawnExplosion(Position, ExplosionType.Car, 5f, true, false, 1f);
+   if (makeExplosion) World.SpawnExplosion(Position, 5f, this);
   }
 
   public void Explode() => Explode(true);

@@ -1,4 +1,6 @@
-// Stands in for the game: its script cameras, kept by handle with the state that the camera natives set.
+// Stands in for the game: its script cameras, kept by handle with the state that the camera natives set; a camera
+// attached to an entity moves with it, and one pointed at an entity turns to it.
+using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
@@ -31,6 +33,29 @@ namespace GTA5
 
 		private static uint _LastActivated;
 
+		/// <summary>
+		/// Gives the world position of an offset from an entity, in the entity's axes, by the entity's handle; null where no
+		/// entity has that handle. The entities' state is the hook's, which sets this.
+		/// </summary>
+		public static Func<uint, float[], float[]> EntityOffsetPosition;
+
+		/// <summary>
+		/// Gets where a camera is: at its offset from the entity it is attached to, while that entity exists.
+		/// </summary>
+		private static float[] PositionOf(ScriptCamera camera) => camera.AttachedTo != 0 && EntityOffsetPosition?.Invoke(camera.AttachedTo, camera.AttachOffset) is float[] attached ? attached : camera.Position;
+
+		/// <summary>
+		/// Gets a camera's rotation as SET_CAM_ROT was given it; pointed at an entity that exists, the direction from the camera to
+		/// its offset from that entity, in the same form as the hook sets it.
+		/// </summary>
+		private static float[] RotationOf(ScriptCamera camera)
+		{
+			if (camera.PointedAt == 0 || !(EntityOffsetPosition?.Invoke(camera.PointedAt, camera.PointOffset) is float[] target)) return camera.Rotation;
+			float[] eye = PositionOf(camera), direction = { target[0] - eye[0], target[1] - eye[1], target[2] - eye[2] };
+			float length = (float)Math.Sqrt(direction[0] * direction[0] + direction[1] * direction[1] + direction[2] * direction[2]);
+			return length > 0f ? new[] { direction[0] / length, direction[1] / length, direction[2] / length } : camera.Rotation;
+		}
+
 		private static ScriptCamera Get(NativeContext context) => Cameras.TryGetValue(context.GetUInt(0), out ScriptCamera camera) ? camera : new ScriptCamera();
 
 		private static void Read(NativeContext context, int first, float[] into)
@@ -59,9 +84,9 @@ namespace GTA5
 			};
 			natives["GET_RENDERING_CAM"] = context => context.SetResult(RenderingCamera);
 			natives["IS_CAM_RENDERING"] = context => context.SetResult(RenderingCamera != 0 && RenderingCamera == context.GetUInt(0));
-			natives["GET_CAM_COORD"] = context => { float[] p = Get(context).Position; context.SetResult(p[0], p[1], p[2]); };
+			natives["GET_CAM_COORD"] = context => { float[] p = PositionOf(Get(context)); context.SetResult(p[0], p[1], p[2]); };
 			natives["SET_CAM_COORD"] = context => Read(context, 1, Get(context).Position);
-			natives["GET_CAM_ROT"] = context => { float[] r = Get(context).Rotation; context.SetResult(r[0], r[1], r[2]); };
+			natives["GET_CAM_ROT"] = context => { float[] r = RotationOf(Get(context)); context.SetResult(r[0], r[1], r[2]); };
 			natives["SET_CAM_ROT"] = context => Read(context, 1, Get(context).Rotation);
 			natives["SET_CAM_QUATERNION"] = context => Read(context, 1, Get(context).Quaternion);
 			natives["GET_CAM_QUATERNION"] = context =>

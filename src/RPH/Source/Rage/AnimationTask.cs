@@ -34,6 +34,23 @@ namespace Rage
 		private float _PlayRate = 1f, _TimeAtStart;
 
 		/// <summary>
+		/// Gets how the animation plays: a looped one starts again at its end until the task is cleared.
+		/// </summary>
+		internal AnimationFlags Flags { get; set; }
+
+		/// <summary>
+		/// Gets how far the animation has played since it started, in seconds, counting each loop.
+		/// </summary>
+		private float PlayedTime => _TimeAtStart + (Game.GameTime - _StartedAt) / 1000f * _PlayRate;
+
+		private bool IsLooped => (Flags & AnimationFlags.Loop) != 0 && Length > 0f;
+
+		/// <summary>
+		/// Gets whether an animation that is not looped has played to its end.
+		/// </summary>
+		internal bool HasEnded => !IsLooped && PlayedTime >= Length;
+
+		/// <summary>
 		/// Gets the <see cref="AnimationDictionary"/> that the animation is pulled from.
 		/// </summary>
 		public AnimationDictionary AnimationDictionary
@@ -71,7 +88,7 @@ namespace Rage
 		/// </summary>
 		public float CurrentTime
 		{
-			get => Math.Min(Length, _TimeAtStart + (Game.GameTime - _StartedAt) / 1000f * _PlayRate);
+			get => IsLooped ? PlayedTime % Length : Math.Min(Length, PlayedTime);
 			set => (_TimeAtStart, _StartedAt) = (value, Game.GameTime);
 		}
 

@@ -54,7 +54,7 @@ namespace Rage
 		/// Creates a blip at the specified <see cref="Entity"/> position.
 		/// </summary>
 		/// <param name="entity">The <see cref="Entity"/> to attach the blip to.</param>
-		public Blip(Entity entity) : this(Game.EntityPoolProvider.NewHandle()) => (Entity, Sprite) = (entity ?? throw new ArgumentNullException(nameof(entity)), BlipSprite.Destination);
+		public Blip(Entity entity) : this(entity is null ? throw new ArgumentNullException(nameof(entity)) : Game.EntityPoolProvider.NewHandle()) => (Entity, Sprite) = (entity, BlipSprite.Destination);
 
 		#region Properties
 

@@ -497,11 +497,13 @@ namespace Rage
         internal Plugin Creator { get; private set; }
 
         /// <summary>
-        /// Gets the entity that this one is attached to, if any, and the offset from it.
+        /// Gets the entity that this one is attached to, if any, and the offset and rotation from it, in its axes.
         /// </summary>
         internal Entity AttachedTo { get; private set; }
 
         internal Vector3 AttachOffset { get; private set; }
+
+        internal Rotator AttachRotation { get; private set; }
 
         /// <summary>
         /// Gets this entity, if it is still in the world; otherwise throws.
@@ -634,7 +636,7 @@ namespace Rage
         /// <summary>
         /// Gets or sets the spatial rotation of this instance.
         /// </summary>
-        public virtual Rotator Rotation { get => Checked._Rotation; set => Checked._Rotation = value; }
+        public virtual Rotator Rotation { get => AttachedTo is Entity parent && parent.IsValid() ? (parent.Orientation * AttachRotation.ToQuaternion()).ToRotation() : Checked._Rotation; set => Checked._Rotation = value; }
 
         /// <summary>
         /// Gets or sets the direction this instance is facing in the game world.
@@ -943,7 +945,20 @@ namespace Rage
         /// <param name="entity">The entity to check.</param>
         /// <returns><see langword="true"/> if the specified entity has damaged this instance; otherwise <see langword="false"/>.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public bool HasBeenDamagedBy(Entity entity) => false;
+        public bool HasBeenDamagedBy(Entity entity) { lock (_DamagedBy) return _DamagedBy.Contains(entity); }
+
+        private readonly System.Collections.Generic.HashSet<Entity> _DamagedBy = new System.Collections.Generic.HashSet<Entity>();
+
+        /// <summary>
+        /// Records that an entity has damaged this one.
+        /// </summary>
+        internal void DamagedBy(Entity culprit)
+        {
+            lock (_DamagedBy) _DamagedBy.Add(culprit);
+            if (culprit is Ped) HasBeenDamagedByAnyPed = true;
+            else if (culprit is Vehicle) HasBeenDamagedByAnyVehicle = true;
+            else if (culprit is Object) HasBeenDamagedByAnyObject = true;
+        }
 
 
         /// <summary>
@@ -971,12 +986,12 @@ namespace Rage
         /// <param name="boneIndex">The skeletal bone index to attach to.</param>
         /// <param name="offset">The position to attach this instance to the specified <paramref name="boneIndex"/>.</param>
         /// <param name="rotation">The spatial rotation to attach this instance to the specified <paramref name="boneIndex"/> with.</param>
-        public void AttachTo(Entity entity, int boneIndex, Vector3 offset, Rotator rotation) => (AttachedTo, AttachOffset, Rotation) = (entity, offset, new Rotator(entity.Rotation.Pitch + rotation.Pitch, entity.Rotation.Roll + rotation.Roll, entity.Rotation.Yaw + rotation.Yaw));
+        public void AttachTo(Entity entity, int boneIndex, Vector3 offset, Rotator rotation) => (AttachedTo, AttachOffset, AttachRotation) = (entity, offset, rotation);
 
         /// <summary>
         /// Detaches this instance from its parent entity, if any.
         /// </summary>
-        public void Detach() => (_Position, AttachedTo) = (Position, null);
+        public void Detach() => (_Position, _Rotation, AttachedTo) = (Position, Rotation, null);
 
         /// <summary>
         /// Returns the bone index for a given bone name.
@@ -1291,6 +1306,9 @@ namespace Rage
         public virtual void Delete()
         {
             foreach (Blip blip in GetAttachedBlips()) blip.Delete();
+
+            // What is attached to this entity stays where it is.
+            foreach (Entity child in World.GetAllEntities()) if (child.AttachedTo == this) child.Detach();
             Game.EntityPoolProvider.Remove(Handle);
         }
 
