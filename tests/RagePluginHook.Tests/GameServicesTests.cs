@@ -94,5 +94,33 @@ namespace RagePluginHook.Tests
             Assert.Equal(gameThread, ranOn);
             Assert.True(after);
         }
+
+        [Fact]
+        public void ADeadPlayerRespawnsAfterAWhileFadedOutWhenAskedUnlessRespawnIsDisabled()
+        {
+            TestGame.RunFrames(1);
+            Ped player = Game.LocalPlayer.Character;
+            player.Position += new Vector3(100f, 0f, 0f);
+            try
+            {
+                (Game.DisableAutomaticRespawn, Game.FadeScreenOutOnDeath) = (true, true);
+                player.Kill();
+                TestGame.RunFrames(40);
+                Assert.True(player.IsDead);
+                Assert.True(Game.IsScreenFadedOut);
+
+                Game.DisableAutomaticRespawn = false;
+                TestGame.RunFrames(2);
+                Assert.True(player.IsAlive);
+                Assert.Equal(-75f, player.Position.X, 3);
+                TestGame.RunFrames(15);
+                Assert.True(Game.IsScreenFadedIn);
+            }
+            finally
+            {
+                (Game.DisableAutomaticRespawn, Game.FadeScreenOutOnDeath) = (false, false);
+                player.Resurrect();
+            }
+        }
     }
 }

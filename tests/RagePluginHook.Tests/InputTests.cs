@@ -78,5 +78,31 @@ namespace RagePluginHook.Tests
             Assert.Null(read.ParseSpecialKey(Keys.D7, false, false, false));
             Assert.Contains("LanguageNameNative=\"Deutsch\"", System.Text.Encoding.UTF8.GetString(stream.ToArray()));
         }
+
+        [Fact]
+        public void AConnectedControllersButtonsAreReadFrameByFrame()
+        {
+            GTA5.Input input = TestGame.Process.Input;
+            input.ControllerButtonsDown = (int)ControllerButtons.A;
+            TestGame.RunFrames(1);
+            Assert.False(Game.IsControllerButtonDownRightNow(ControllerButtons.A));
+
+            input.IsControllerConnected = true;
+            TestGame.RunFrames(1);
+            try
+            {
+                Assert.True(Game.IsControllerConnected);
+                Assert.True(Game.IsControllerButtonDown(ControllerButtons.A));
+                Assert.False(Game.IsControllerButtonDown(ControllerButtons.B));
+                TestGame.RunFrames(1);
+                Assert.False(Game.IsControllerButtonDown(ControllerButtons.A));
+                Assert.True(Game.IsControllerButtonDownRightNow(ControllerButtons.A));
+            }
+            finally
+            {
+                (input.IsControllerConnected, input.ControllerButtonsDown) = (false, 0);
+                TestGame.RunFrames(1);
+            }
+        }
     }
 }

@@ -78,6 +78,31 @@ namespace RagePluginHook.Tests
             var arguments = GTA5.EuphoriaNatives.LastMessages[ped.Handle].Arguments;
             Assert.Equal(BitConverter.ToUInt32(BitConverter.GetBytes(12f), 0), (uint)arguments["bodyStiffness"]);
             Assert.Contains("angVelScaleMask", arguments.Keys);
+            Assert.Equal(BitConverter.ToUInt32(BitConverter.GetBytes(1f), 0), (uint)arguments["spineDamping"]);
+        }
+
+        [Fact]
+        public void ACameraAttachedToAnEntityMovesWithItAndOnePointedAtAnEntityTurnsToIt()
+        {
+            TestGame.RunFrames(1);
+            var car = new Vehicle(new Model("adder"), new Vector3(3000f, 0f, 0f), 0f);
+            var follower = new Camera(false);
+            var watcher = new Camera(false) { Position = new Vector3(3000f, -50f, 0f) };
+            try
+            {
+                follower.AttachToEntity(car, new Vector3(0f, -6f, 2f), true);
+                watcher.PointAtEntity(car, Vector3.Zero, true);
+                car.Position += new Vector3(40f, 0f, 0f);
+
+                Assert.Equal(new Vector3(3040f, -6f, 2f), follower.Position);
+                Assert.Equal(360f - (float)(Math.Atan2(40f, 50f) * 180.0 / Math.PI), watcher.Rotation.Yaw, 2);
+            }
+            finally
+            {
+                car.Delete();
+                follower.Delete();
+                watcher.Delete();
+            }
         }
     }
 }

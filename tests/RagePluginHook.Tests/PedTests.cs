@@ -130,5 +130,76 @@ namespace RagePluginHook.Tests
                 car.Delete();
             }
         }
+
+        [Fact]
+        public void TheInventoryEquipsItsOwnWeaponAndABadNameChangesNothing()
+        {
+            TestGame.RunFrames(1);
+            Ped ped = NewPed(80f);
+            try
+            {
+                WeaponDescriptor pistol = ped.Inventory.GiveNewWeapon("weapon_pistol", 60, false);
+                ped.Inventory.EquippedWeapon = "WEAPON_PISTOL";
+                Assert.Same(pistol, ped.Inventory.EquippedWeapon);
+                Weapon inHand = ped.Inventory.EquippedWeaponObject;
+
+                Assert.Throws<ArgumentException>(() => ped.Inventory.GiveNewWeapon("WEAPON_DOES_NOT_EXIST", 50, true));
+                Assert.Throws<ArgumentException>(() => ped.Inventory.GiveNewWeapon("WEAPON_DOES_NOT_EXIST", 50, false));
+                Assert.Single(ped.Inventory.Weapons);
+                Assert.Same(inHand, ped.Inventory.EquippedWeaponObject);
+                Assert.True(inHand.Exists());
+            }
+            finally
+            {
+                ped.Delete();
+            }
+        }
+
+        [Fact]
+        public void AFollowerMadeLeaderSwapsPlacesWithTheOldLeader()
+        {
+            TestGame.RunFrames(1);
+            Ped leader = NewPed(90f), follower = NewPed(91f);
+            var group = new Group(leader);
+            try
+            {
+                group.AddMember(follower);
+                group.Leader = follower;
+                Assert.Equal(2, group.Count);
+                Assert.True(group.IsMember(leader));
+                Assert.Same(follower, group.Members[0]);
+            }
+            finally
+            {
+                group.Delete();
+                leader.Delete();
+                follower.Delete();
+            }
+        }
+
+        [Fact]
+        public void ALoopedAnimationPlaysOnAndAnotherEndsItsTask()
+        {
+            TestGame.RunFrames(1);
+            Ped looping = NewPed(100f), once = NewPed(101f);
+            try
+            {
+                var dictionary = new AnimationDictionary("random@arrests");
+                AnimationTask loop = looping.Tasks.PlayAnimation(dictionary, "idle_2_hands_up", 1f, AnimationFlags.Loop);
+                AnimationTask single = once.Tasks.PlayAnimation(dictionary, "idle_2_hands_up", 1f, AnimationFlags.None);
+                TestGame.RunFrames(25);
+
+                Assert.True(loop.IsActive);
+                Assert.True(loop.IsPlaying);
+                Assert.Equal(0.5f, loop.CurrentTime, 1);
+                Assert.False(single.IsActive);
+                Assert.Null(once.Tasks.CurrentTask);
+            }
+            finally
+            {
+                looping.Delete();
+                once.Delete();
+            }
+        }
     }
 }

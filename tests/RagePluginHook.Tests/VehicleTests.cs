@@ -139,5 +139,35 @@ namespace RagePluginHook.Tests
                 truck.Delete();
             }
         }
+
+        [Fact]
+        public void AVehiclesBlastHasDamagedWhatItHurtsAndATrailerFollowsItsTruck()
+        {
+            TestGame.RunFrames(1);
+            Vehicle car = NewPolice(400f);
+            Ped near = new Ped(new Model("a_m_y_business_01"), new Vector3(402f, -2000f, 0f), 0f);
+            Vehicle truck = new Vehicle(new Model("phantom"), new Vector3(450f, -2000f, 0f), 0f);
+            Vehicle trailer = new Vehicle(new Model("adder"), new Vector3(470f, -2000f, 0f), 0f);
+            try
+            {
+                World.SpawnExplosion(near.Position, ExplosionType.Grenade, 1f, true, false, 0f);
+                Assert.False(near.HasBeenDamagedByAnyVehicle);
+                car.Explode();
+                Assert.True(near.HasBeenDamagedBy(car));
+                Assert.True(near.HasBeenDamagedByAnyVehicle);
+                Assert.False(near.HasBeenDamagedByAnyPed);
+
+                truck.Trailer = trailer;
+                truck.Position += new Vector3(0f, 10f, 0f);
+                Assert.Equal(truck.Position.Y - (truck.Length + trailer.Length) / 2f, trailer.Position.Y, 3);
+                truck.Trailer = null;
+                truck.Position += new Vector3(0f, 10f, 0f);
+                Assert.Equal(truck.Position.Y - 10f - (truck.Length + trailer.Length) / 2f, trailer.Position.Y, 3);
+            }
+            finally
+            {
+                foreach (Entity entity in new Entity[] { car, near, truck, trailer }) entity.Delete();
+            }
+        }
     }
 }

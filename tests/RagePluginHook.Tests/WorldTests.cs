@@ -103,6 +103,8 @@ namespace RagePluginHook.Tests
 
                 Assert.Same(farther, World.TraceLine(Far + new Vector3(0f, 0f, 1f), Far + new Vector3(0f, 30f, 1f), TraceFlags.IntersectVehicles, near).HitEntity);
                 Assert.False(World.TraceLine(Far + new Vector3(0f, 0f, 1f), Far + new Vector3(0f, 30f, 1f), TraceFlags.IntersectPeds).Hit);
+                near.IsCollisionEnabled = false;
+                Assert.Same(farther, World.TraceLine(Far + new Vector3(0f, 0f, 1f), Far + new Vector3(0f, 30f, 1f), TraceFlags.IntersectVehicles).HitEntity);
 
                 HitResult ground = World.TraceLine(Far + new Vector3(50f, 0f, 10f), Far + new Vector3(50f, 0f, -10f), TraceFlags.IntersectWorld);
                 Assert.Equal(0f, ground.HitPosition.Z, 4);
@@ -135,6 +137,30 @@ namespace RagePluginHook.Tests
             finally
             {
                 foreach (Entity entity in new Entity[] { near, proof, outside }) entity.Delete();
+            }
+        }
+
+        [Fact]
+        public void AnAttachedEntityTurnsWithItsParentAndStaysWhereItWasWhenTheParentGoes()
+        {
+            TestGame.RunFrames(1);
+            var truck = new Vehicle(new Model("phantom"), Far, 0f);
+            var cone = new Rage.Object(new Model("prop_roadcone01a"), Far, 0f);
+            try
+            {
+                cone.AttachTo(truck, 0, new Vector3(0f, 5f, 0f), new Rotator(0f, 0f, 30f));
+                truck.Heading = 90f;
+                Assert.Equal(120f, cone.Heading, 3);
+                Assert.Equal(Far.X - 5f, cone.Position.X, 3);
+
+                Vector3 before = cone.Position;
+                truck.Delete();
+                Assert.Equal(before, cone.Position);
+                Assert.Equal(120f, cone.Heading, 3);
+            }
+            finally
+            {
+                cone.Delete();
             }
         }
     }
