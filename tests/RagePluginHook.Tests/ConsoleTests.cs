@@ -84,7 +84,7 @@ namespace RagePluginHook.Tests
             {
                 Assert.Equal("police|adder", Run($"TestFollow {car.Handle} adder"));
                 Assert.Equal("a_f_y_tourist_01|bati", Run($"TestFollow {ped.Handle} {new Model("bati").Hash}"));
-                Assert.Null(Run("TestFollow 1 no_such_model"));
+                Assert.Null(Run($"TestFollow {car.Handle} no_such_model"));
                 Assert.Contains("no model no_such_model", LastLogLine());
 
                 var completer = Game.Console.Commands.Find(command => command.Name == "TestGreet").Parameters[0].AutoCompleter;
