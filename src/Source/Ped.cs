@@ -88,7 +88,7 @@ namespace Rage
         /// </summary>
         internal void HurtAt(Vector3 position)
         {
-            var nearest = Bones.Where(bone => bone.Id != 0).OrderBy(bone => Vector3.Distance(GetOffsetPosition(new Vector3(bone.X, bone.Y, bone.Z)), position)).FirstOrDefault();
+            var nearest = Bones.Where(bone => bone.Id != 0).OrderBy(bone => Vector3.Distance(GetBonePosition(bone.Name), position)).FirstOrDefault();
             (LastDamageBone, IsBloodied) = ((PedBoneId)nearest.Id, true);
         }
 

@@ -158,8 +158,8 @@ namespace Rage.ConsoleCommands
 					if (type.IsAbstract || !typeof(AutoCompleters.ConsoleCommandParameterAutoCompleter).IsAssignableFrom(type)) continue;
 
 					var attribute = type.GetCustomAttribute<Attributes.ConsoleCommandParameterAutoCompleterAttribute>();
-					if (attribute?.SupportedTypes != null && Array.Exists(attribute.SupportedTypes, supported => supported.IsAssignableFrom(parameterType)))
-						types.Add((type, attribute.SupportedTypes.Where(supported => supported.IsAssignableFrom(parameterType)).Min(supported => BaseTypeSteps(parameterType, supported))));
+					Type[] supporting = attribute?.SupportedTypes?.Where(supported => supported.IsAssignableFrom(parameterType)).ToArray() ?? Type.EmptyTypes;
+					if (supporting.Length > 0) types.Add((type, supporting.Min(supported => BaseTypeSteps(parameterType, supported))));
 				}
 			}
 
