@@ -155,7 +155,7 @@ namespace Rage
 		public void AttachToEntity(Entity entity, Vector3 offset, bool relativeOffset)
 		{
 			if (entity && relativeOffset)
-				entity.WorldToLocal(offset);
+				offset = entity.WorldToLocal(offset);
 
 			Native.Functions.AttachCamToEntity(Handle, entity.Handle, offset.X, offset.Y, offset.Z, true);
 		}
@@ -163,7 +163,7 @@ namespace Rage
 		public void PointAtEntity(Entity entity, Vector3 offset, bool relativeOffset)
 		{
 			if (entity && relativeOffset)
-				entity.WorldToLocal(offset);
+				offset = entity.WorldToLocal(offset);
 
 			Native.Functions.PointCamAtEntity(Handle, entity.Handle, offset.X, offset.Y, offset.Z, true);
 		}

@@ -988,7 +988,7 @@ namespace Rage
 		/// </summary>
 		/// <param name="item"></param>
 		/// <returns>A WeaponDescriptor object that represents the newly added weapon.</returns>
-		public WeaponDescriptor Add(WeaponHash item) { var weapon = new WeaponDescriptor(Inventory.Ped, item); Add(weapon); return weapon; }
+		public WeaponDescriptor Add(WeaponHash item) { Add(new WeaponDescriptor(Inventory.Ped, item)); return _Weapons.Find(weapon => weapon.Hash == item); }
 
 		public void Add(WeaponDescriptor item) { if (!Contains(item.Hash)) _Weapons.Add(item.Ped == Inventory.Ped ? item : new WeaponDescriptor(Inventory.Ped, item.Asset)); }
 

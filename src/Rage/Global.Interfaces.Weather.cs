@@ -152,7 +152,7 @@ namespace Rage
 				Vector3 a = entity.WorldToLocal(start), b = entity.WorldToLocal(end);
 				float[] from = { a.X, a.Y, a.Z }, to = { b.X, b.Y, b.Z }, half = { entity.Width / 2f + radius, entity.Length / 2f + radius, entity.Height / 2f + radius };
 				float enter = 0f, exit = 1f;
-				int axis = -1;
+				int axis = 0;
 				for (int i = 0; i < 3 && enter <= exit; i++)
 				{
 					float d = to[i] - from[i];
@@ -164,7 +164,7 @@ namespace Rage
 
 				if (enter > exit || enter >= nearest) continue;
 				Vector3[] axes = { entity.RightVector, entity.ForwardVector, entity.UpVector };
-				Vector3 normal = axis == -1 ? -direction.ToNormalized() : axes[Math.Abs(axis) - 1] * Math.Sign(axis);
+				Vector3 normal = axis == 0 ? -direction.ToNormalized() : axes[Math.Abs(axis) - 1] * Math.Sign(axis);
 				(nearest, result) = (enter, new HitResult(true, start + direction * enter, normal, (uint)MaterialOf(entity), entity.Handle));
 			}
 

@@ -639,8 +639,8 @@ namespace Rage
             {
                 for (int component = 0; component < Model.Info.Components.Length; component++)
                 {
-                    int drawable = Random.Next(GetDrawableVariationCount(component));
-                    SetVariation(component, drawable, Random.Next(GetTextureVariationCount(component, drawable)));
+                    int drawable = Random.Next(GetDrawableVariationCount(component)), textures = GetTextureVariationCount(component, drawable);
+                    if (textures > 0) SetVariation(component, drawable, Random.Next(textures));
                 }
             }
         }

@@ -63,7 +63,7 @@ namespace GTA5
 		public Screen Screen { get; }
 
 		/// <summary>
-		/// The window's handle while it is open; it stands for the game's swap chain and device.
+		/// The window's handle while it is open.
 		/// </summary>
 		public IntPtr WindowHandle { get; private set; }
 

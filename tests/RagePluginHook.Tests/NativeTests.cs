@@ -90,8 +90,8 @@ namespace RagePluginHook.Tests
             var watcher = new Camera(false) { Position = new Vector3(3000f, -50f, 0f) };
             try
             {
-                follower.AttachToEntity(car, new Vector3(0f, -6f, 2f), true);
-                watcher.PointAtEntity(car, Vector3.Zero, true);
+                follower.AttachToEntity(car, new Vector3(3000f, -6f, 2f), true);
+                watcher.PointAtEntity(car, car.Position, true);
                 car.Position += new Vector3(40f, 0f, 0f);
 
                 Assert.Equal(new Vector3(3040f, -6f, 2f), follower.Position);

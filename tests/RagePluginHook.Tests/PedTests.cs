@@ -141,6 +141,7 @@ namespace RagePluginHook.Tests
                 WeaponDescriptor pistol = ped.Inventory.GiveNewWeapon("weapon_pistol", 60, false);
                 ped.Inventory.EquippedWeapon = "WEAPON_PISTOL";
                 Assert.Same(pistol, ped.Inventory.EquippedWeapon);
+                Assert.Same(pistol, ped.Inventory.Weapons.Add(WeaponHash.Pistol));
                 Weapon inHand = ped.Inventory.EquippedWeaponObject;
 
                 Assert.Throws<ArgumentException>(() => ped.Inventory.GiveNewWeapon("WEAPON_DOES_NOT_EXIST", 50, true));

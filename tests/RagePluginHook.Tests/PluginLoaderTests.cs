@@ -66,6 +66,23 @@ public static class LoaderTest
         }
 
         [Fact]
+        public void APluginsTypesFindTheAssembliesInItsProbingPaths()
+        {
+            TestGame.RunFrames(1);
+            string library = TestGame.CompilePlugin("public class Base { }");
+            string folder = "Probed-" + Path.GetFileNameWithoutExtension(library);
+            string plugin = TestGame.CompilePlugin($@"[assembly: Rage.Attributes.Plugin(""Probe Test"", AssemblyProbingPaths = ""{folder}"")]
+public class Derived : Base {{ }}
+public static class EntryPoint {{ public static void Main() {{ }} }}", library);
+            Directory.CreateDirectory(Path.Combine(Game.InstallFolder, folder));
+            File.Move(library, Path.Combine(Game.InstallFolder, folder, Path.GetFileName(library)));
+
+            Plugin loaded = PluginDomainLoader.Load(plugin);
+            Assert.NotNull(loaded);
+            PluginDomainLoader.Unload(loaded, false);
+        }
+
+        [Fact]
         public void AnAssemblyWithoutThePluginAttributeIsNotLoaded()
         {
             Assert.Null(PluginDomainLoader.Load(TestGame.CompilePlugin("public static class EntryPoint { public static void Main() { } }")));

@@ -33,10 +33,10 @@ namespace RagePluginHook.Tests
         /// <summary>
         /// Compiles a plugin from its source into a new file, as a user builds one.
         /// </summary>
-        internal static string CompilePlugin(string source)
+        internal static string CompilePlugin(string source, params string[] references)
         {
             string path = Path.Combine(Path.GetTempPath(), "plugin-" + Guid.NewGuid().ToString("N") + ".dll");
-            var options = new CompilerParameters(new[] { "System.dll", typeof(Game).Assembly.Location }, path);
+            var options = new CompilerParameters(new[] { "System.dll", typeof(Game).Assembly.Location }.Concat(references).ToArray(), path);
             CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(options, source);
             Assert.False(results.Errors.HasErrors, string.Join(Environment.NewLine, results.Output.Cast<string>()));
             return path;

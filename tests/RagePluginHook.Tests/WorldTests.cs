@@ -100,6 +100,7 @@ namespace RagePluginHook.Tests
                 Assert.Same(near, hit.HitEntity);
                 Assert.Equal(10f - 2.25f, hit.HitPosition.Y - Far.Y, 3);
                 Assert.Equal(-1f, hit.HitNormal.Y, 3);
+                Assert.Equal(-1f, World.TraceLine(Far + new Vector3(-5f, 8f, 1f), Far + new Vector3(5f, 12f, 1f), TraceFlags.IntersectVehicles).HitNormal.X, 3);
 
                 Assert.Same(farther, World.TraceLine(Far + new Vector3(0f, 0f, 1f), Far + new Vector3(0f, 30f, 1f), TraceFlags.IntersectVehicles, near).HitEntity);
                 Assert.False(World.TraceLine(Far + new Vector3(0f, 0f, 1f), Far + new Vector3(0f, 30f, 1f), TraceFlags.IntersectPeds).Hit);
@@ -157,6 +158,12 @@ namespace RagePluginHook.Tests
                 truck.Delete();
                 Assert.Equal(before, cone.Position);
                 Assert.Equal(120f, cone.Heading, 3);
+
+                var man = new Ped(new Model("a_m_y_business_01"), Far, 0f);
+                int head = man.GetBoneIndex("SKEL_Head");
+                cone.AttachTo(man, head, new Vector3(0f, 0f, 0.2f), Rotator.Zero);
+                Assert.Equal(0f, Vector3.Distance(man.GetBonePosition(head) + new Vector3(0f, 0f, 0.2f), cone.Position), 3);
+                man.Delete();
             }
             finally
             {

@@ -250,7 +250,7 @@ namespace Rage
 		/// <returns><see cref="T:System.IntPtr" /> that represents a pointer to the game's D3D11 swap chain for the main window of the current process.</returns>
 		public static nint GetSwapChain()
 		{
-			return Hook.Process.WindowHandle;
+			return IntPtr.Zero;
 		}
 
 		/// <summary>
@@ -259,7 +259,7 @@ namespace Rage
 		/// <returns>The pointer to the game's underlying D3D11 device.</returns>
 		public static nint GetDevice()
 		{
-			return Hook.Process.WindowHandle;
+			return IntPtr.Zero;
 		}
 
 		/// <summary>
@@ -269,7 +269,7 @@ namespace Rage
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool TryGetRenderTarget(out GraphicsRenderTarget target)
 		{
-			// The window stands for the render target: the game's resolution, DXGI_FORMAT_R8G8B8A8_UNORM (28).
+			// The stand-in game has no D3D11 device, so none is got; the window gives the size and format: DXGI_FORMAT_R8G8B8A8_UNORM (28).
 			target = new GraphicsRenderTarget { Device = GetDevice(), Texture = GetSwapChain(), Width = Game.Resolution.Width, Height = Game.Resolution.Height, Format = 28 };
 			return target.Device != IntPtr.Zero;
 		}

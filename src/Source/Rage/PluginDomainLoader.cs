@@ -15,6 +15,11 @@ namespace Rage
 	{
 		private static readonly List<Plugin> Plugins = new List<Plugin>();
 
+		/// <summary>
+		/// The attribute of the plugin that <see cref="Load"/> is reading: its types may need its probing paths before it is loaded.
+		/// </summary>
+		private static PluginAttribute Loading;
+
 		static PluginDomainLoader()
 		{
 			AppDomain.CurrentDomain.AssemblyResolve += ResolveFromProbingPaths;
@@ -76,9 +81,11 @@ namespace Rage
 				return null;
 			}
 
+			Loading = attribute;
 			MethodInfo entryPoint = attribute.EntryPoint != null
 				? FindMethod(assembly, attribute.EntryPoint)
 				: assembly.GetTypes().FirstOrDefault(type => type.Name == "EntryPoint")?.GetMethod("Main", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+			Loading = null;
 
 			if (entryPoint == null)
 			{
@@ -172,15 +179,15 @@ namespace Rage
 		}
 
 		/// <summary>
-		/// Finds an assembly that a plugin needs in the folders of its <see cref="PluginAttribute.AssemblyProbingPaths"/>, relative to <see cref="Game.InstallFolder"/>.
+		/// Finds an assembly that a plugin, loaded or being loaded, needs in the folders of its <see cref="PluginAttribute.AssemblyProbingPaths"/>, relative to <see cref="Game.InstallFolder"/>.
 		/// </summary>
 		private static Assembly ResolveFromProbingPaths(object sender, ResolveEventArgs args)
 		{
 			string fileName = new AssemblyName(args.Name).Name + ".dll";
 
-			foreach (Plugin plugin in LoadedPlugins)
+			foreach (PluginAttribute attribute in LoadedPlugins.Select(plugin => plugin.Attribute).Concat(new[] { Loading }))
 			{
-				foreach (string folder in (plugin.Attribute.AssemblyProbingPaths ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+				foreach (string folder in (attribute?.AssemblyProbingPaths ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
 				{
 					string path = Path.Combine(Game.InstallFolder, folder.Trim(), fileName);
 					if (File.Exists(path)) return Assembly.LoadFrom(path);

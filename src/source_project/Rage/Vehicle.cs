@@ -1397,7 +1397,7 @@ namespace Rage
   public bool IsTouching
   {
    [return: MarshalAs(UnmanagedType.U1)]
-   get => _Vehicle.GetOffsetPosition(Offset).Z <= 0.1f;
+   get => LastContactPoint.Z <= World.GetGroundZ(LastContactPoint, false, true) + 0.1f;
   }
 
   public bool IsSteeringWheel

@@ -986,7 +986,7 @@ namespace Rage
         /// <param name="boneIndex">The skeletal bone index to attach to.</param>
         /// <param name="offset">The position to attach this instance to the specified <paramref name="boneIndex"/>.</param>
         /// <param name="rotation">The spatial rotation to attach this instance to the specified <paramref name="boneIndex"/> with.</param>
-        public void AttachTo(Entity entity, int boneIndex, Vector3 offset, Rotator rotation) => (AttachedTo, AttachOffset, AttachRotation) = (entity, offset, rotation);
+        public void AttachTo(Entity entity, int boneIndex, Vector3 offset, Rotator rotation) => (AttachedTo, AttachOffset, AttachRotation) = (entity, entity.HasBone(boneIndex) ? entity.BoneOffset(boneIndex) + offset : offset, rotation);
 
         /// <summary>
         /// Detaches this instance from its parent entity, if any.
