@@ -75,7 +75,7 @@ namespace Rage
         public WeaponDescriptor GiveNewWeapon(WeaponDescriptor weapon, short ammoCount, bool equipNow)
         {
             if (!weapon.Asset.IsValid) throw new ArgumentException($"0x{weapon.Asset.Hash:X8} is not a weapon of the game.", nameof(weapon));
-            WeaponDescriptor given = Weapons.FirstOrDefault(owned => owned.Hash == weapon.Hash) ?? Weapons.Add(weapon.Hash);
+            WeaponDescriptor given = Weapons.Add(weapon.Hash);
             given.Ammo = (short)Math.Min(given.Ammo + ammoCount, given.MaximumAmmo);
             given.LoadedAmmo = Math.Min(given.Ammo, given.MagazineSize);
             if (equipNow) EquippedWeapon = given;

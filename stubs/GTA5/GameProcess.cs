@@ -62,11 +62,6 @@ namespace GTA5
 		/// </summary>
 		public Screen Screen { get; }
 
-		/// <summary>
-		/// The window's handle while it is open.
-		/// </summary>
-		public IntPtr WindowHandle { get; private set; }
-
 		public GameProcess() => Screen = new Screen(this);
 
 		/// <summary>
@@ -125,7 +120,6 @@ namespace GTA5
 		public void Run()
 		{
 			using var window = new Window { Text = "Grand Theft Auto V", ClientSize = Resolution, BackColor = Color.FromArgb(40, 44, 52) };
-			WindowHandle = window.Handle;
 			window.Paint += (sender, e) => Screen.Paint(e.Graphics);
 			using var timer = new Timer { Interval = 16 };
 			var clock = Stopwatch.StartNew();
@@ -142,7 +136,6 @@ namespace GTA5
 			Input.Listen(window);
 			timer.Start();
 			Application.Run(window);
-			WindowHandle = IntPtr.Zero;
 		}
 
 		private sealed class Window : Form
