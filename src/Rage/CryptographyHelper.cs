@@ -94,14 +94,14 @@ namespace Rage
 
 		static string GenerateHash<T>(string text, Encoding encoding) where T : HashAlgorithm, new()
 		{
-			byte[] shaBytes;
+			byte[] hashBytes;
 			using (var algorithm = new T())
 			{
-				shaBytes = algorithm.ComputeHash(encoding.GetBytes(text));
+				hashBytes = algorithm.ComputeHash(encoding.GetBytes(text));
 			}
 
 			var sb = new StringBuilder();
-			foreach (var item in shaBytes)
+			foreach (var item in hashBytes)
 			{
 				sb.Append(item.ToString("x2"));
 			}
@@ -111,14 +111,14 @@ namespace Rage
 
 		static string GenerateHash<T>(Stream stream) where T : HashAlgorithm, new()
 		{
-			byte[] shaBytes;
+			byte[] hashBytes;
 			using (var algorithm = new T())
 			{
-				shaBytes = algorithm.ComputeHash(stream);
+				hashBytes = algorithm.ComputeHash(stream);
 			}
 
 			var sb = new StringBuilder();
-			foreach (var item in shaBytes)
+			foreach (var item in hashBytes)
 			{
 				sb.Append(item.ToString("x2"));
 			}

@@ -391,10 +391,10 @@ namespace Rage
         public sealed override int GetHashCode() => (int)Id;
 
         [return: MarshalAs(UnmanagedType.U1)]
-        public static bool operator !=(EmergencyLighting A_0, EmergencyLighting A_1) => !(A_0 == A_1);
+        public static bool operator !=(EmergencyLighting left, EmergencyLighting right) => !(left == right);
 
         [return: MarshalAs(UnmanagedType.U1)]
-        public static bool operator ==(EmergencyLighting A_0, EmergencyLighting A_1) => A_0 is null ? A_1 is null : A_0.Equals(A_1);
+        public static bool operator ==(EmergencyLighting left, EmergencyLighting right) => left is null ? right is null : left.Equals(right);
 
         internal EmergencyLighting(IntPtr address) : this() => _BuiltIn = true;
 

@@ -36,22 +36,22 @@ namespace Rage.Native
         {
             static ulong ComputeJoaat(string value)
             {
-                uint Hash = 0;
+                uint hash = 0;
 
                 for (int i = 0; i < value.Length; ++i)
                 {
                     char ch = char.ToLower(value[i]);
 
-                    Hash += (byte)ch;
-                    Hash += Hash << 10;
-                    Hash ^= Hash >> 6;
+                    hash += (byte)ch;
+                    hash += hash << 10;
+                    hash ^= hash >> 6;
                 }
 
-                Hash += Hash << 3;
-                Hash ^= Hash >> 11;
-                Hash += Hash << 15;
+                hash += hash << 3;
+                hash ^= hash >> 11;
+                hash += hash << 15;
 
-                return Hash;
+                return hash;
             }
 
             ulong nativeHash = ComputeJoaat(nativeName);
@@ -70,22 +70,22 @@ namespace Rage.Native
         {
             static ulong ComputeJoaat(string value)
             {
-                uint Hash = 0;
+                uint hash = 0;
 
                 for (int i = 0; i < value.Length; ++i)
                 {
                     char ch = char.ToLower(value[i]);
 
-                    Hash += (byte)ch;
-                    Hash += Hash << 10;
-                    Hash ^= Hash >> 6;
+                    hash += (byte)ch;
+                    hash += hash << 10;
+                    hash ^= hash >> 6;
                 }
 
-                Hash += Hash << 3;
-                Hash ^= Hash >> 11;
-                Hash += Hash << 15;
+                hash += hash << 3;
+                hash ^= hash >> 11;
+                hash += hash << 15;
 
-                return Hash;
+                return hash;
             }
 
             ulong nativeHash = ComputeJoaat(nativeName);

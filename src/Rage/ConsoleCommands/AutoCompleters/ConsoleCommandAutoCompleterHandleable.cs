@@ -70,6 +70,6 @@ namespace Rage.ConsoleCommands.AutoCompleters
         /// </summary>
         /// <param name="option">The option to order.</param>
         /// <returns>The distance between the option's entity and the local player.</returns>
-        protected float OrderOptions(OptionHandleablePair option) => World.GetAllEntities().First(Entity => Entity.Handle == uint.Parse(option.Option)).DistanceTo(Game.LocalPlayer.Character);
+        protected float OrderOptions(OptionHandleablePair option) => World.GetAllEntities().First(entity => entity.Handle == uint.Parse(option.Option)).DistanceTo(Game.LocalPlayer.Character);
     }
 }

@@ -12,9 +12,9 @@ namespace Rage.ConsoleCommands.AutoCompleters
     [Serializable]
     public unsafe class ConsoleCommandFileNameParameterAutoCompleter : ConsoleCommandParameterAutoCompleter
     {
-        private List<string> BuildForSupplyingFileNames;
-        private string BuildForFileDirectory;
-        private Predicate<string> BuildForPredicate;
+        private List<string> _FileNames;
+        private string _Folder;
+        private Predicate<string> _Predicate;
 
         /// <summary>
         /// Constructs a new instance of the <see cref="ConsoleCommandFileNameParameterAutoCompleter"/> class.
@@ -27,9 +27,9 @@ namespace Rage.ConsoleCommands.AutoCompleters
         /// </param>
         public ConsoleCommandFileNameParameterAutoCompleter(Type type, string path, Predicate<string> predicate) : base(type)
         {
-            BuildForSupplyingFileNames = new List<string>();
-            BuildForFileDirectory = Path.Combine(Game.InstallFolder, path.Replace('\\', Path.DirectorySeparatorChar));
-            BuildForPredicate = predicate;
+            _FileNames = new List<string>();
+            _Folder = Path.Combine(Game.InstallFolder, path.Replace('\\', Path.DirectorySeparatorChar));
+            _Predicate = predicate;
         }
 
         /// <summary>
@@ -38,28 +38,28 @@ namespace Rage.ConsoleCommands.AutoCompleters
         /// <summary>
         /// Gets the folder whose files this completes.
         /// </summary>
-        internal string Folder => BuildForFileDirectory;
+        internal string Folder => _Folder;
 
         protected Predicate<string> Predicate
         {
-            set => BuildForPredicate = value;
+            set => _Predicate = value;
         }
 
         /// <inheritdoc />
         public override void UpdateOptions()
         {
             Options.Clear();
-            BuildForSupplyingFileNames.Clear();
+            _FileNames.Clear();
 
-            if (!Directory.Exists(BuildForFileDirectory)) return;
+            if (!Directory.Exists(_Folder)) return;
 
-            foreach (string filePath in Directory.GetFiles(BuildForFileDirectory))
+            foreach (string filePath in Directory.GetFiles(_Folder))
             {
-                if (!BuildForPredicate(filePath)) continue;
+                if (!_Predicate(filePath)) continue;
 
-                string supplyingFileName = Path.GetFileName(filePath);
-                BuildForSupplyingFileNames.Add(supplyingFileName);
-                Options.Add(supplyingFileName);
+                string fileName = Path.GetFileName(filePath);
+                _FileNames.Add(fileName);
+                Options.Add(fileName);
             }
         }
     }
