@@ -9,7 +9,6 @@ namespace Rage
 
 		public static void DeleteAllCameras()
 		{
-			var world = Game.World; // Make sure we've got the latest version of it
 			Native.Functions.DestroyAllCams(false);
 		}
 

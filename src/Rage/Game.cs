@@ -37,11 +37,6 @@ namespace Rage
 		public static EntityPoolProvider EntityPoolProvider { get; } = new EntityPoolProvider();
 
 		/// <summary>
-		/// Gets the version of the world: a number that changes whenever an entity is created or deleted.
-		/// </summary>
-		internal static int World => EntityPoolProvider.Version;
-
-		/// <summary>
 		/// Gets the folder that the game and the hook run in.
 		/// </summary>
 		public static string InstallFolder => System.IO.Path.GetDirectoryName(typeof(Game).Assembly.Location);
