@@ -462,8 +462,8 @@ namespace Rage.Native
         /// <summary>
         /// Releases the data held by the <see cref="NativeArgument"/>.
         /// </summary>
-        /// <param name="A_0">Determines whether the method was called explicitly.</param>
-        protected void Dispose(bool A_0)
+        /// <param name="disposing">Determines whether the method was called explicitly.</param>
+        protected void Dispose(bool disposing)
         {
             CleanUp();
         }

@@ -55,11 +55,11 @@ namespace Rage.Native
         /// <summary>
         /// Disposes the native pointer and frees the allocated memory.
         /// </summary>
-        /// <param name="A_0">
+        /// <param name="disposing">
         /// Determines whether the method was called implicitly or explicitly where <c>true</c> is implicitly,
         /// <c>false</c> is explicitly respectively.
         /// </param>
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
             Marshal.FreeHGlobal((IntPtr)_pointer);
             _pointer = null;

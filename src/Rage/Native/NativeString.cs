@@ -42,11 +42,11 @@ namespace Rage.Native
         /// <summary>
         /// Disposes the native string and frees the allocated string english memory address.
         /// </summary>
-        /// <param name="A_0">
+        /// <param name="disposing">
         /// Determines whether the method was called implicitly or explicitly where <c>true</c> is implicitly,
         /// <c>false</c> is explicitly respectively.
         /// </param>
-        protected void Dispose(bool A_0)
+        protected void Dispose(bool disposing)
         {
             Marshal.FreeHGlobal((IntPtr)_pointer);
             _pointer = null;
