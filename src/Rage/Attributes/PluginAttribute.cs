@@ -84,7 +84,6 @@ namespace Rage.Attributes
 				string author = this.author;
 				if (string.IsNullOrWhiteSpace(author))
 					author = "unknown developer";
-				System.GC.KeepAlive(this);
 				return author;
 			}
 
