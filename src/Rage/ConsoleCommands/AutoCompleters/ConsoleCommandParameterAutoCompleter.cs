@@ -70,10 +70,10 @@ namespace Rage.ConsoleCommands.AutoCompleters
             if (parameterType == null)
                 throw ConsoleCommand.CreateArgumentNullException(nameof(parameterType));
 
-            object[] allowedTypes = ConsoleCommand.FindConsoleCommandParameterAutoCompleterTypesAttributeFromConsoleCommandParameterType(parameterType).Types;
+            Type[] allowedTypes = ConsoleCommand.FindConsoleCommandParameterAutoCompleterTypesAttributeFromConsoleCommandParameterType(parameterType).Types;
 
             if (!allowedTypes.Contains(autoCompleterParameterType))
-                throw ConsoleCommand.CreateException($"Cannot apply {autoCompleterParameterType} to a console command parameter of type [{parameterType}], Only allowed values are {ConsoleCommand.ConvertConsoleCommandParameterAutoCompleterTypeArrayToString(allowedTypes.Cast<Type>().ToArray())}", new InvalidOperationException());
+                throw ConsoleCommand.CreateException($"Cannot apply {autoCompleterParameterType} to a console command parameter of type [{parameterType}], Only allowed values are {ConsoleCommand.ConvertConsoleCommandParameterAutoCompleterTypeArrayToString(allowedTypes)}", new InvalidOperationException());
 
             return ConsoleCommand.CreateConsoleCommandParameterAutoCompleterFromType(autoCompleterParameterType, parameterType);
         }
